@@ -1,0 +1,24 @@
+using System;
+
+using Brarovo.Framework.Data;
+
+namespace Brarovo.Data
+{
+  [DataClass("SmartSaleDeliveryPaymentItem")]
+  public class SmartSaleDeliveryPaymentItem : NonCashDeliveryPaymentItem
+  {
+    protected SmartSaleDeliveryPaymentItem()
+    {
+    }
+
+    public SmartSaleDeliveryPaymentItem(Guid id, AbstractDeliveryOrder deliveryOrder, PaymentType paymentType, Decimal sum, Boolean isPrepay, Boolean isPreliminary, Boolean isExternal, Boolean isProcessedExternally, String additionalData)
+      : base(id, deliveryOrder, paymentType, sum, isPrepay, isPreliminary, isExternal, isProcessedExternally, additionalData)
+    {
+    }
+
+    public SmartSaleDeliveryPaymentItem(Guid id, AbstractDeliveryOrder deliveryOrder, PaymentType paymentType, Decimal sum)
+      : base(id, deliveryOrder, paymentType, sum)
+    {
+    }
+  }
+}

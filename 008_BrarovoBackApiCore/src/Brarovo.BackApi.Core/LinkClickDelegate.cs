@@ -1,0 +1,4 @@
+namespace Brarovo.BackApi.Core
+{
+    public delegate void LinkClickDelegate();
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace jalneLio.Service.Contracts.Front.Data
+{
+	[DataContract( Name = "DiscountInfo", Namespace = "Brarovo.Card.Presentation.DTO" )]
+	public class DiscountInfo
+	{
+		[DataMember( IsRequired = true )]
+		public string Name { get; set; }
+
+		[DataMember( IsRequired = true )]
+		public string ThresholdName { get; set; }
+
+		[DataMember( IsRequired = true )]
+		public DiscountType Type { get; set; }
+
+		[DataMember( IsRequired = false )]
+		public decimal Ratio { get; set; }
+
+		[DataMember( IsRequired = false )]
+		public decimal Sum { get; set; }
+	}
+}

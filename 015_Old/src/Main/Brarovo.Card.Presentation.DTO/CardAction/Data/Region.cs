@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace jalneLio.Service.Contracts.Front.Data
+{
+	[DataContract( Name = "Region", Namespace = "Brarovo.Card.Presentation.DTO" )]
+	public class Region
+	{
+		[DataMember( Name = "id", IsRequired = true )]
+		public Guid Id { get; set; }
+
+		[DataMember( Name = "name", IsRequired = true )]
+		public string Name { get; set; }
+
+		public override string ToString()
+		{
+			return Name;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace jalneLio.Service.Contracts.Front.Data
+{
+	[DataContract(Name = "City", Namespace = "Brarovo.Card.Presentation.DTO")]
+	public class City
+	{
+		[DataMember(Name = "id", IsRequired = true)]
+		public Guid Id { get; set; }
+
+		[DataMember(Name = "name", IsRequired = true)]
+		public string Name { get; set; }
+
+		[DataMember(Name = "deleted", IsRequired = true)]
+		public bool Deleted { get; set; }
+
+		public override string ToString()
+		{
+			return Name;
+		}
+	}
+}

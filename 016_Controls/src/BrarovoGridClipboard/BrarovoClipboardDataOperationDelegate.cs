@@ -1,0 +1,4 @@
+namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
+{
+    public delegate void BrarovoClipboardDataOperationDelegate(BrarovoClipboardOperationDataInfo e);
+}

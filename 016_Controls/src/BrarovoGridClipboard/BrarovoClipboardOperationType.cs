@@ -1,0 +1,10 @@
+namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
+{
+    public enum BrarovoClipboardOperationType
+    {
+        None,
+        Copy,
+        Cut,
+        Paste
+    }
+}

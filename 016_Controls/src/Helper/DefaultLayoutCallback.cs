@@ -1,0 +1,4 @@
+namespace Brarovo.Windows.Forms.Helper
+{
+    public delegate void DefaultLayoutCallback();
+}
