@@ -1,0 +1,50 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using Brarovo.BackApi.Core;
+using Brarovo.BackApi.Core.BackgroundTask.Extensions;
+using Brarovo.BackApi.Core.Departments;
+using Brarovo.BackApi.Core.Plugin;
+using log4net;
+using log4net.Config;
+
+namespace Brarovo.BackOffice
+{
+    /// <summary>
+    /// Запуск BackOffice: заполняет точки подключения BackApi, связывает плагины с адаптерами и показывает главное окно
+    /// </summary>
+    public static class Program
+    {
+        public static readonly ILog Log = LogManager.GetLogger(typeof(Program));
+
+        [STAThread]
+        public static void Main()
+        {
+            var baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.SetCurrentDirectory(baseDir);
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(baseDir, "log4net.config")));
+            LogAccessor.GetLoggerOfType = LogManager.GetLogger;
+            BackgroundTaskExtension.StartBackgroundTaskFunc = BackgroundTaskContext.Start;
+            MultiDepartmentsProvider.Instance = new SettingsDepartmentsProvider(ConfigurationManager.AppSettings);
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            var host = PluginHost.FromAssembly(typeof(IPlugin).Assembly);
+            host.Bind();
+            Log.InfoFormat("Плагинов: {0}, адаптеров: {1}, связано: {2}", host.Plugins.Count, host.Adapters.Count, host.Bindings.Count);
+            // Собственные вкладки продукта, которых нет ни в одной группе плагинов
+            var ownGroups = new MenuGroup[0];
+            // У единственного локального пользователя все права
+            var navigation = host.BuildNavigation(ownGroups, permission => true);
+            try
+            {
+                Application.Run(new MainForm(navigation));
+            }
+            finally
+            {
+                host.Deactivate();
+            }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Brarovo.BackApi.Core;
+using Brarovo.BackApi.Core.Plugin;
+using Brarovo.BackOffice;
+using Brarovo.Framework.Plugin;
+using Brarovo.UI.Common.UserAndPermission;
+using Xunit;
+using NavMenuItem = Brarovo.BackApi.Core.MenuItem;
+
+namespace Brarovo.Tests
+{
+    public class BackOfficeHostTests
+    {
+        private class Page : PluginTabPageBase
+        {
+            public readonly List<string> Calls = new List<string>();
+            public bool Load = true;
+            public bool AllowClose = true;
+            private readonly string id;
+
+            public Page(string id) : base("Страница " + id)
+            {
+                this.id = id;
+            }
+
+            public override UserControl CreateControl() { Calls.Add("create"); return new UserControl(); }
+            public override string GetTabPageId() { return id; }
+            public override bool LoadData(UserControl control) { Calls.Add("load"); return Load; }
+            public override void Focused(UserControl control, bool closing) { Calls.Add("focused"); }
+            public override void LostFocus(UserControl control) { Calls.Add("lost"); }
+            public override bool Closed(UserControl control) { Calls.Add("closed"); return AllowClose; }
+        }
+
+        private class Plugin : IPlugin
+        {
+            public IPluginAdapter Adapter;
+            public void SetAdapter(IPluginAdapter adapter) { Adapter = adapter; }
+        }
+
+        private class OtherPlugin : IPlugin
+        {
+            public void SetAdapter(IPluginAdapter adapter) { }
+        }
+
+        private class Adapter : INavBarPluginAdapter
+        {
+            public Plugin Active;
+            public bool Deactivated;
+            public bool IsSupportedPlugin(IPlugin plugin) { return plugin is Plugin; }
+            public void Activate(IPlugin plugin) { Active = (Plugin)plugin; }
+            public void Deactivate() { Deactivated = true; }
+
+            public MenuGroup MenuGroup
+            {
+                get
+                {
+                    // как адаптер: группа строится при чтении и требует связанного плагина
+                    return new MenuPermGroup("Отчёты", new BaseMenuItem[]
+                    {
+                        new MenuPermItem(new Page(Active.GetHashCode().ToString()), new[] { Permission.CAN_ACCESS_REPORTS }),
+                        new MenuSeparator()
+                    }, "Reports");
+                }
+            }
+        }
+
+        [Fact]
+        public void BindsEachPluginToTheAdapterThatSupportsItAndDeactivates()
+        {
+            var plugin = new Plugin();
+            var adapter = new Adapter();
+            var host = new PluginHost(new IPlugin[] { plugin, new OtherPlugin() }, new IPluginAdapter[] { adapter });
+
+            host.Bind();
+            host.Deactivate();
+
+            Assert.Same(adapter, plugin.Adapter);
+            Assert.Same(plugin, adapter.Active);
+            Assert.Single(host.Bindings);
+            Assert.True(adapter.Deactivated);
+        }
+
+        [Fact]
+        public void NavigationMergesGroupsOfOneNameAndHidesItemsWithoutPermission()
+        {
+            var host = new PluginHost(new IPlugin[] { new Plugin() }, new IPluginAdapter[] { new Adapter() });
+            host.Bind();
+            var own = new MenuGroup("Отчёты", new BaseMenuItem[] { new NavMenuItem(new Page("own")) }, "OwnReports");
+
+            var withReports = host.BuildNavigation(new[] { own }, p => p == Permission.CAN_ACCESS_REPORTS);
+            var withoutReports = host.BuildNavigation(new[] { own }, p => false);
+
+            Assert.Equal(new[] { "Reports" }, withReports.Select(g => g.Id));
+            Assert.Equal(3, withReports[0].Items.Length);
+            Assert.IsType<MenuSeparator>(withoutReports[0].Items[0]);
+            Assert.Equal(2, withoutReports[0].Items.Length);
+        }
+
+        [Fact]
+        public void TabLifeCycleOpensOncePerIdSwitchesAndRespectsARefusedClose()
+        {
+            var first = new Page("first") { AllowClose = false };
+            var second = new Page("second");
+            var refused = new Page("refused") { Load = false };
+            using (var form = new MainForm(new MenuGroup[0]))
+            {
+                var tab = form.OpenTab(first);
+                Assert.Same(tab, form.OpenTab(new Page("first")));
+                form.Run(new NavMenuItem(second));
+                Assert.Null(form.OpenTab(refused));
+
+                Assert.False(form.CloseTab(tab));
+                Assert.Equal(2, form.Tabs.TabPages.Count);
+                Assert.True(form.CloseTab(form.Tabs.TabPages["second"]));
+
+                Assert.Equal(new[] { "create", "load", "focused", "lost", "closed", "focused" }, first.Calls);
+                Assert.Equal(new[] { "create", "load", "focused", "closed" }, second.Calls);
+                Assert.Equal("Страница first", tab.Text);
+                Assert.Equal(1, form.Tabs.TabPages.Count);
+            }
+        }
+    }
+}
