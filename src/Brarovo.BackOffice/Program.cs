@@ -6,6 +6,9 @@ using Brarovo.BackApi.Core;
 using Brarovo.BackApi.Core.BackgroundTask.Extensions;
 using Brarovo.BackApi.Core.Departments;
 using Brarovo.BackApi.Core.Plugin;
+using Brarovo.Framework.Rpc;
+using Brarovo.Licensing.Client;
+using LicenseServer;
 using log4net;
 using log4net.Config;
 
@@ -27,6 +30,8 @@ namespace Brarovo.BackOffice
             LogAccessor.GetLoggerOfType = LogManager.GetLogger;
             BackgroundTaskExtension.StartBackgroundTaskFunc = BackgroundTaskContext.Start;
             MultiDepartmentsProvider.Instance = new SettingsDepartmentsProvider(ConfigurationManager.AppSettings);
+            SetLicenseService(Path.Combine(baseDir, "License"));
+            ServerConnection.Connect(new BackOfficeServer.Server());
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -45,6 +50,20 @@ namespace Brarovo.BackOffice
             {
                 host.Deactivate();
             }
+        }
+
+        /// <summary>
+        /// Клиент лицензий с файловым кэшем в licenseFolder, связанный с главным сервисом лицензий; через него работает LicenseServiceAccessor
+        /// </summary>
+        public static ILicenseServiceClient SetLicenseService(string licenseFolder)
+        {
+            Directory.CreateDirectory(licenseFolder);
+            var licenseClient = LicenseServiceClient.CreateFileCached(licenseFolder);
+            licenseClient.SetMainLicenseService(new MainLicenseService());
+            LicenseServiceAccessor.CheckExistingConnectionOrGetNew =
+                moduleId => licenseClient.GetSingularConnections(moduleId).Status == GetConnectionsResponse.ResponseStatus.Success;
+            LicenseServiceAccessor.ReleaseLicenseConnection = moduleId => licenseClient.TryReleaseConnections(moduleId);
+            return licenseClient;
         }
     }
 }

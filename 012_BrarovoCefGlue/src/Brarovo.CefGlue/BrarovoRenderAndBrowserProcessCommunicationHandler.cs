@@ -16,6 +16,7 @@ namespace Brarovo.CefGlue
         private const string IdParam = "Id";
         private const string JsCodeParam = "JsCode";
         private const string ResultParam = "Result";
+        private const string ErrorParam = "Error";
 
         /// <summary>
         /// Execute js-code in Browser process.
@@ -58,20 +59,18 @@ namespace Brarovo.CefGlue
 
             CefV8Value result;
             CefV8Exception exception;
-            if (!browser.GetFocusedFrame().V8Context.TryEval(jsCode, out result, out exception))
-            {
-                return false;
-            }
+            var evaluated = browser.GetFocusedFrame().V8Context.TryEval(jsCode, out result, out exception);
 
             var cefProcessMessage = CefProcessMessage.Create(JsResponce);
 
             var contextArgValue = CefDictionaryValue.Create();
             contextArgValue.SetString(IdParam, id.ToString());
-            contextArgValue.SetString(ResultParam, result.GetStringValue());
+            contextArgValue.SetString(ResultParam, evaluated ? result.GetStringValue() : null);
+            contextArgValue.SetString(ErrorParam, evaluated ? null : exception.Message);
 
             cefProcessMessage.Arguments.SetDictionary(0, contextArgValue);
             browser.SendProcessMessage(CefProcessId.Browser, cefProcessMessage);
-            return true;
+            return evaluated;
         }
 
         /// <summary>
@@ -87,6 +86,7 @@ namespace Brarovo.CefGlue
 
             var arguments = message.Arguments.GetDictionary(0);
             var result = arguments.GetValue(ResultParam).GetString();
+            var error = arguments.GetValue(ErrorParam).GetString();
             var id = Guid.Parse(arguments.GetValue(IdParam).GetString());
             lock (lockObject)
             {
@@ -96,7 +96,14 @@ namespace Brarovo.CefGlue
                     return false;
                 }
 
-                callBack.SetResult(result);
+                if (error != null)
+                {
+                    callBack.SetException(new InvalidOperationException(error));
+                }
+                else
+                {
+                    callBack.SetResult(result);
+                }
                 callBackByActions.Remove(id);
                 return true;
             }

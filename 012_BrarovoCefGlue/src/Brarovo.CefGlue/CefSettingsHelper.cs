@@ -23,11 +23,11 @@ namespace Brarovo.CefGlue
         /// <param name="isMainProcess">Is this main app or subprocess.</param>
         public static CefSettings GetDefaultSettingsAndLoadBinary(bool isMainProcess)
         {
-            var executingAssemblyPath = Path.GetDirectoryName(new Uri(Assembly.GetEntryAssembly().CodeBase).LocalPath);
+            var executingAssemblyPath = AppDomain.CurrentDomain.BaseDirectory;
             var cefFolderPath = Path.Combine(executingAssemblyPath, CefFolderName);
             var resourcesFolderPath = Path.Combine(cefFolderPath, ResourcesFolderName);
             var localesFolderPath = Path.Combine(resourcesFolderPath, LocalesFolderName);
-            var cefBinaryFolder = Path.Combine(CefFolderName, IntPtr.Size == 8 ? "x64Binary" : "x86Binary");
+            var cefBinaryFolder = Path.Combine(cefFolderPath, IntPtr.Size == 8 ? "x64Binary" : "x86Binary");
 
             CefRuntime.Load(cefBinaryFolder);
 

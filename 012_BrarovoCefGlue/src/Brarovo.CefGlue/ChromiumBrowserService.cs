@@ -54,7 +54,7 @@ namespace Brarovo.CefGlue
             try
             {
                 var settings = CefSettingsHelper.GetDefaultSettingsAndLoadBinary(true);
-                settings.BrowserSubprocessPath = Path.Combine(Environment.CurrentDirectory, BrarovoGlueSubProcessorName);
+                settings.BrowserSubprocessPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, BrarovoGlueSubProcessorName);
 
                 var emptyApp = new EmptyCefApp();
                 var mainArgs = new CefMainArgs(new string[0]);

@@ -15,8 +15,8 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
 
         internal BarcodeKeyboardDriver(bool configured, [NotNull] IEnumerable<int> cardReaderPrefix, [NotNull] IEnumerable<int> cardReaderSuffix, uint bufferingTimeout)
         {
-            cardPrefixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderPrefix).ToArray();
-            cardSuffixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderSuffix).ToArray();
+            cardPrefixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderPrefix).Reverse().ToArray();
+            cardSuffixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderSuffix).Reverse().ToArray();
             this.configured = configured;
             this.bufferingTimeout = bufferingTimeout;
         }
@@ -61,7 +61,7 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
         private readonly uint bufferingTimeout;
         private IntPtr bufferingTimer = IntPtr.Zero;
 
-        private readonly char[] newLine = Environment.NewLine.ToCharArray();
+        private readonly char[] newLine = "\r\n".ToCharArray();
 
         public override bool Enabled { get; set; }
 

@@ -41,6 +41,18 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
         private readonly _IOPOSScannerEvents_Event iEvents;
         private readonly OPOSScanner iDriver;
 
+        public BarcodeOPOSDriver(string name)
+        {
+            this.name = name;
+            driver = new OPOSScannerClass();
+            iDriver = driver;
+            iEvents = driver;
+            iEvents.DataEvent += driver_DataEvent;
+            iEvents.ErrorEvent += driver_ErrorEvent;
+            iEvents.DirectIOEvent += driver_DirectIOEvent;
+            iEvents.StatusUpdateEvent += driver_StatusUpdateEvent;
+        }
+
         #region BarcodeDriver Impl
 
         private ScanerErrorHandler scanerError;

@@ -318,7 +318,7 @@ namespace Brarovo.Licensing.Core
 			// ReSharper disable LocalizableElement
 			builder.AppendFormat("{0,-26}: {1}\r\n", Resources.LicenseTextCompany, CompanyName);
 			builder.AppendFormat("{0,-26}: {1}\r\n", Resources.LicenseTextHardwareId, HwId);
-			builder.AppendFormat("{0,-26}: {1}\r\n", Resources.LicenseOrganizationId, CrmOrganizationId);
+			builder.AppendFormat(Resources.LicenseOrganizationId + "\r\n", CrmOrganizationId);
 			if (!String.IsNullOrEmpty(Description))
 			{
 				builder.AppendFormat("{0,-26}: {1}\r\n", Resources.LicenseTextDescription, Description);

@@ -13,5 +13,9 @@ namespace Brarovo.Licensing.Core
         [EnumMember(Value = "1100")] Demo = 1100,
         [EnumMember(Value = "1101")] MaxRevenueForDemo,
         [EnumMember(Value = "1102")] CheckRevenuePeriodForDemo,
+
+        // Имена, под которыми клиент лицензирования (019) знает ExpireDate и MaxConnections.
+        ExpiredDate = ExpireDate,
+        ConnectionsNumber = MaxConnections,
     }
 }

@@ -7,6 +7,7 @@ using JetBrains.Annotations;
 using log4net;
 using Ozeki.Media;
 using Ozeki.VoIP;
+using IOzPhoneCall = Ozeki.VoIP.IPhoneCall;
 using Brarovo.Framework.Common;
 using Brarovo.Softphone.Exceptions;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Reactive.Linq;
 using JetBrains.Annotations;
 using Ozeki.VoIP;

@@ -19,23 +19,23 @@ namespace Brarovo.Licensing.Client
 
         private readonly string licenseInformationFolder;
 
-        private static readonly ICryptoTransform encryptor;
-        private static readonly ICryptoTransform decryptor;
+        private static readonly DESCryptoServiceProvider crypto;
+        private static readonly byte[] key;
+        private static readonly byte[] iv;
 
         #region Crypto.
 
         static LicenseInformationAccessor()
         {
-            var key = Encoding.ASCII.GetBytes("KEY-HERE");
-            var iv = Encoding.ASCII.GetBytes("IV--HERE");
-            var crypto = new DESCryptoServiceProvider();
-            encryptor = crypto.CreateEncryptor(key, iv);
-            decryptor = crypto.CreateDecryptor(key, iv);
+            key = Encoding.ASCII.GetBytes("KEY-HERE");
+            iv = Encoding.ASCII.GetBytes("IV--HERE");
+            crypto = new DESCryptoServiceProvider();
         }
 
         private static CryptoStream GetCryptoStream(CryptoStreamMode mode, Stream baseStream)
         {
-            var transform = mode == CryptoStreamMode.Write ? encryptor : decryptor;
+            // Новое преобразование на каждый поток: под Mono DES-преобразование не переиспользуется (CanReuseTransform == false)
+            var transform = mode == CryptoStreamMode.Write ? crypto.CreateEncryptor(key, iv) : crypto.CreateDecryptor(key, iv);
             return new CryptoStream(baseStream, transform, mode);
         }
 

@@ -1,0 +1,7 @@
+namespace Brarovo.Softphone
+{
+    /// <summary>Исходящий звонок</summary>
+    public interface IOutcomingPhoneCall : IPhoneCall
+    {
+    }
+}

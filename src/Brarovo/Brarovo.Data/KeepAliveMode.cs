@@ -1,0 +1,12 @@
+namespace Brarovo.Data
+{
+    /// <summary>
+    /// Способ поддержания регистрации SIP-линии
+    /// </summary>
+    public enum KeepAliveMode
+    {
+        NONE,
+        REGISTER,
+        OPTIONS
+    }
+}

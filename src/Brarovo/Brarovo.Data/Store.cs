@@ -1,0 +1,63 @@
+using System;
+using Brarovo.Framework.Data;
+
+namespace Brarovo.Data
+{
+    /// <summary>
+    /// Склад
+    /// </summary>
+    [DataClass("Store")]
+    public class Store : CachedEntity
+    {
+        private LocalizableValue name;
+
+        private string code;
+
+        private DepartmentEntity departmentEntity;
+
+        protected Store()
+        {
+        }
+
+        public Store(Guid id, string name, string code, DepartmentEntity departmentEntity)
+            : base(id)
+        {
+            this.name = new LocalizableValue(name);
+            this.code = code;
+            this.departmentEntity = departmentEntity;
+        }
+
+        /// <summary>Название</summary>
+        public LocalizableValue Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
+
+        /// <summary>Название на текущем языке</summary>
+        public string NameLocal
+        {
+            get { return name == null ? null : name.Local; }
+            set { name = new LocalizableValue(value); }
+        }
+
+        /// <summary>Код</summary>
+        public string Code
+        {
+            get { return code; }
+            set { code = value; }
+        }
+
+        /// <summary>Подразделение склада</summary>
+        public DepartmentEntity DepartmentEntity
+        {
+            get { return departmentEntity; }
+            set { departmentEntity = value; }
+        }
+
+        public override string ToString()
+        {
+            return NameLocal;
+        }
+    }
+}

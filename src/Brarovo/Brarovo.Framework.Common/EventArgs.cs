@@ -1,0 +1,17 @@
+using System;
+
+namespace Brarovo.Framework.Common
+{
+    /// <summary>
+    /// Аргументы события с одним значением
+    /// </summary>
+    public class EventArgs<T> : EventArgs
+    {
+        public EventArgs(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; private set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using log4net;
+
+namespace Brarovo.Framework.Common
+{
+    /// <summary>
+    /// Фабрика логгеров
+    /// </summary>
+    public interface ILoggingFactory
+    {
+        ILog GetLogger(Type type);
+    }
+}

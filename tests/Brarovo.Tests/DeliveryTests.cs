@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using Brarovo.Common.Services.DeliveryServices;
+using Brarovo.Data;
+using Brarovo.Framework.Data;
+using Brarovo.Framework.Rpc;
+using Xunit;
+
+namespace Brarovo.Tests
+{
+    /// <summary>
+    /// Доставка (002): заказы через сервисы доставки и модель заказа
+    /// </summary>
+    public class DeliveryTests
+    {
+        [Fact]
+        public void Orders_AreSavedLoadedByPhoneCancelled_AndListedForTheDayWithTheStopList()
+        {
+            ServerConnection.Connect(new BackOfficeServer.Server());
+            var services = new DeliveryServiceClientFactory();
+            var cache = EntityManager.INSTANCE;
+            var products = cache.GetAll<Product>();
+            var first = ServerCallsTests.NewOrder("8 (900) 111-22-33", products.First());
+            var second = ServerCallsTests.NewOrder("8 (900) 111-22-33", products.First(), products.Last());
+            second.Customer = first.Customer;
+            var request = new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(DateTime.Today), null, null, null);
+
+            services.DeliveryOrdersService.SaveDeliveryOrder(first).CallSync();
+            services.DeliveryOrdersService.SaveDeliveryOrder(second).CallSync();
+            var loaded = services.DeliveryOrdersService.LoadDeliveryOrdersByPhone(request, "89001112233").CallSync().DeliveryOrdersLoadingResponse.DeliveryOrders.ToList();
+            var split = services.DeliveryOrdersService.LoadSplitDeliveryOrders(loaded[1]).CallSync();
+            loaded[0].DeliveryCancelCause = cache.GetAll<DeliveryCancelCause>().First();
+            var cancelled = services.DeliveryOrdersService.CancelDeliveryOrder(loaded[0]).CallSync();
+            var day = services.DeliveryOrdersLoadingService.GetAllDeliveryOrdersBrdData(request).CallSync();
+            var history = services.CustomerOrdersHistoryService.LoadCustomerOrdersHistory(first.Customer.Id).CallSync();
+
+            Assert.Equal(new[] { "1", "2" }, loaded.Select(o => o.GetDeliveryNumberWrapper()));
+            Assert.Equal(new[] { products.First().Price, products.Last().Price }, split.Select(o => o.OrderSum).OrderByDescending(s => s));
+            Assert.All(split, o => Assert.Equal("2 (разделён по кассам)", o.GetDeliveryNumberWrapper()));
+            Assert.False(cancelled.HasConflict);
+            Assert.Equal(new[] { DeliveryStatus.CANCELLED, DeliveryStatus.NEW }, day.DeliveryOrdersLoadingResponse.DeliveryOrders.Select(o => o.DeliveryStatus));
+            Assert.NotEmpty(day.DeliveryStopListItems);
+            Assert.Equal(second.Items.Sum(i => i.Sum), history.TotalSum);
+        }
+
+        [Fact]
+        public void CookingStart_LeavesTimeToCookAndDeliver_ButNotBeforeTheOrderWasTaken()
+        {
+            var created = new DateTime(2024, 5, 1, 12, 0, 0);
+            var request = new StartTimeCalculationRequest
+            {
+                CreatedTime = created,
+                DeliveryDate = created.AddHours(2),
+                DeliveryTerminalSettings = new DeliveryTerminalSettings(25, 40)
+            };
+            var courier = StartTimeCalulationService.GetCookingStartTime(request);
+#pragma warning disable 618
+            request.IsSelfService = true;
+#pragma warning restore 618
+            var pickup = StartTimeCalulationService.GetCookingStartTime(request);
+            request.DeliveryDate = created.AddMinutes(20);
+            var rush = StartTimeCalulationService.GetCookingStartTime(request);
+
+            Assert.Equal(created.AddMinutes(120 - 25 - 40), courier);
+            Assert.Equal(created.AddMinutes(120 - 25), pickup);
+            Assert.Equal(created, rush);
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using Brarovo.Data;
+using Brarovo.Framework.Data;
+using Brarovo.Framework.Rpc;
+using Xunit;
+
+namespace Brarovo.Tests
+{
+    /// <summary>
+    /// Вызовы сервера через клиента (RemoteMethodCaller, подключённый к стенд-ину) и кэш сущностей
+    /// </summary>
+    public class ServerCallsTests
+    {
+        private readonly IDeliveryServiceClientFactory services = new DeliveryServiceClientFactory();
+
+        public ServerCallsTests()
+        {
+            ServerConnection.Connect(new BackOfficeServer.Server());
+        }
+
+        internal static DeliveryOrder NewOrder(string phone, params Product[] products)
+        {
+            var cache = EntityManager.INSTANCE;
+            var order = new DeliveryOrder(Guid.NewGuid(), new Customer(Guid.NewGuid(), "Гость", null, phone), DeliveryStatus.NEW, phone, 0m,
+                new DeliveryAddress(cache.GetAll<Street>().First(), "1", null), DateTime.Now.AddHours(1), new DeliveryProblem(false, null), null,
+                cache.GetAll<OrderType>().First(), default(DateTime), false);
+            foreach (var product in products)
+            {
+                order.Items.Add(new DeliveryOrderItem(Guid.NewGuid(), order, 1m, product.Price, product, product.Price, DeliveryOrderItemStatus.ADDED));
+            }
+            return order;
+        }
+
+        private static DeliveryOrdersBrdDataLoadingRequest Request()
+        {
+            return new DeliveryOrdersBrdDataLoadingRequest(null, null, null, null, null, null);
+        }
+
+        [Fact]
+        public void ThreeCallingForms_GetTheServersAnswers()
+        {
+            var pizza = EntityManager.INSTANCE.GetAll<Product>().First();
+            var order = NewOrder("+7 900 000-00-01", pizza, pizza);
+
+            var saved = services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
+
+            var byPhone = services.DeliveryOrdersService.LoadDeliveryOrdersByPhone(Request(), "79000000001", "state").Result;
+            var loaded = byPhone.DeliveryOrdersLoadingResponse.DeliveryOrders.Single();
+            DeliveryOrder assigned = null;
+            var done = new ManualResetEvent(false);
+            var user = EntityManager.INSTANCE.GetAll<User>().First();
+            services.DeliveryOrdersService.AssignOperator(user, order.Id, (e, state) => done.Set(), result =>
+            {
+                assigned = result;
+                done.Set();
+            });
+            Assert.True(done.WaitOne(10000));
+
+            Assert.False(saved.HasConflict);
+            Assert.Equal(order.Id, loaded.Id);
+            Assert.Equal(2 * pizza.Price, loaded.OrderSum);
+            Assert.Equal(2, loaded.Items.Count);
+            Assert.Same(loaded, loaded.Items[0].DeliveryOrder);
+            Assert.Same(DeliveryStatus.NEW, loaded.DeliveryStatus);
+            Assert.Equal(user.Id, assigned.DeliveryOperator.Id);
+        }
+
+        [Fact]
+        public void ServerError_ReachesEachCallingFormsErrorPath()
+        {
+            var unknown = Guid.NewGuid();
+
+            var sync = Assert.Throws<ServerException>(() => services.DeliveryOrdersService.LoadDeliveryOrder(Request(), unknown).CallSync());
+            var task = services.DeliveryOrdersService.LoadDeliveryOrder(Request(), unknown, "state");
+            var taskError = Assert.Throws<AggregateException>(() => task.Wait()).InnerException;
+            Exception callbackError = null;
+            var resultCalled = false;
+            var done = new ManualResetEvent(false);
+            services.DeliveryOrdersService.LoadDeliveryOrder(Request(), unknown, (e, state) =>
+            {
+                callbackError = e;
+                done.Set();
+            }, response => resultCalled = true);
+            Assert.True(done.WaitOne(10000));
+
+            Assert.Contains(unknown.ToString(), sync.Message);
+            Assert.Equal("state", task.AsyncState);
+            Assert.IsType<ServerException>(taskError);
+            Assert.IsType<ServerException>(callbackError);
+            Assert.Equal(sync.Message, callbackError.Message);
+            Assert.False(resultCalled);
+        }
+
+        [Fact]
+        public void EntityEvents_UpdateTheCacheInPlace_AndReachListenersUntilDisposed()
+        {
+            var cache = EntityManager.INSTANCE;
+            var order = NewOrder("+7 900 000-00-02", cache.GetAll<Product>().First());
+            var component = new Component();
+            var heard = new System.Collections.Generic.List<EntityEventType>();
+            component.SubscribeEntityListener<DeliveryOrder>((o, type) => heard.Add(type));
+
+            services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
+            var cached = cache.Get<DeliveryOrder>(order.Id);
+            var loaded = services.DeliveryOrdersService.LoadDeliveryOrder(Request(), order.Id).CallSync().DeliveryOrdersLoadingResponse.DeliveryOrders.Single();
+            loaded.DeliveryCancelCause = cache.GetAll<DeliveryCancelCause>().First();
+            services.DeliveryOrdersService.CancelDeliveryOrder(loaded).CallSync();
+            var stopListBefore = cache.GetAll<DeliveryStopListItem>().Count;
+            services.DeliveryStopListService.ClearAllStopLists().CallSync();
+            component.Dispose();
+            services.DeliveryOrdersService.SaveDeliveryOrder(NewOrder("+7 900 000-00-03", cache.GetAll<Product>().First())).CallSync();
+
+            Assert.Same(cached, cache.Get<DeliveryOrder>(order.Id));
+            Assert.Same(DeliveryStatus.CANCELLED, cached.DeliveryStatus);
+            Assert.Equal(new[] { EntityEventType.INSERT, EntityEventType.UPDATE }, heard.ToArray());
+            Assert.True(stopListBefore > 0);
+            Assert.Empty(cache.GetAll<DeliveryStopListItem>());
+        }
+    }
+}
