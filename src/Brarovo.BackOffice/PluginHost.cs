@@ -42,17 +42,20 @@ namespace Brarovo.BackOffice
                 .ToList();
         }
 
-        /// <summary>Каждому плагину - первый адаптер, который его поддерживает: SetAdapter, затем Activate</summary>
+        /// <summary>
+        /// Каждому плагину - первый адаптер, который его поддерживает: SetAdapter, затем Activate. Плагин без адаптера
+        /// (например, реализующий лишь интерфейс [BrarovoPluginInterface]) получает SetAdapter(null)
+        /// </summary>
         public void Bind()
         {
             foreach (var plugin in Plugins)
             {
                 var adapter = Adapters.FirstOrDefault(a => a.IsSupportedPlugin(plugin));
+                plugin.SetAdapter(adapter);
                 if (adapter == null)
                 {
                     continue;
                 }
-                plugin.SetAdapter(adapter);
                 adapter.Activate(plugin);
                 Bindings[plugin] = adapter;
             }

@@ -34,6 +34,11 @@ namespace BackOfficeServer
         public readonly Dictionary<Guid, DepartmentEntity> ProductDepartments = new Dictionary<Guid, DepartmentEntity>();
 
         /// <summary>
+        /// Документы для выгрузки в 1С
+        /// </summary>
+        internal readonly ExportStore Export = new ExportStore();
+
+        /// <summary>
         /// Сервер с данными из BackOfficeServer.data рядом с программой
         /// </summary>
         public Server()
@@ -46,6 +51,7 @@ namespace BackOfficeServer
             ServerData.Load(this, dataFile);
             Register("entities", "loadAll", args => entities.Values.ToList());
             DeliveryServices.Register(this);
+            ExportServices.Register(this);
         }
 
         public event EventHandler<EventArgs<string>> EntityEvent;

@@ -29,7 +29,10 @@ namespace BackOfficeServer
                 var f = line.Split(';').Select(s => s.Trim()).ToArray();
                 try
                 {
-                    server.Put(Create(server, f));
+                    if (!ExportServices.Read(server, f))
+                    {
+                        server.Put(Create(server, f));
+                    }
                 }
                 catch (Exception e)
                 {

@@ -36,7 +36,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
             return CreateEmpty();
         }
 
-        public static PrintTemplateHeaderSettings Create(IEnumerable<Store> stores)
+        public static PrintTemplateHeaderSettings Create(this IEnumerable<Store> stores)
         {
             var storesList = stores as IList<Store> ?? stores.ToList();
             var isSingleJurPerson = IsSingleJurPerson(storesList);

@@ -44,7 +44,7 @@ namespace Brarovo.Windows.Forms.Helper
             this.gridView.BeforeLoadLayout += this.gridView_BeforeLoadLayout;
 
             // Сохраняем изначальное состояние настройки доступности сортировки столбцов
-            this.initialSortAllowed = this.gridView.OptionsCustomization.AllowSort.Equals(DefaultBoolean.True);
+            this.initialSortAllowed = this.gridView.OptionsCustomization.AllowSort;
         }
 
         private void gridView_CustomDrawColumnHeader(object sender, ColumnHeaderCustomDrawEventArgs e)

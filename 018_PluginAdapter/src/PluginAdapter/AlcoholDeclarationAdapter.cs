@@ -1,3 +1,4 @@
+using Brarovo.BackApi.Core;
 using Brarovo.BackApi.Core.Plugin;
 using Brarovo.Data;
 using Brarovo.Framework.Plugin;

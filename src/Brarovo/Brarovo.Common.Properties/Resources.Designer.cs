@@ -32,5 +32,13 @@ namespace Brarovo.Common.Properties
         {
             get { return ResourceManager.GetString("DeliverySplitByCashRegistersNumberFormat", Culture); }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на "с {0} по {1}": период с первой по вторую дату.
+        /// </summary>
+        public static string PeriodFromTo
+        {
+            get { return ResourceManager.GetString("PeriodFromTo", Culture); }
+        }
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brarovo.Framework.Common;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -7,9 +10,18 @@ namespace Brarovo.Data
     /// Подразделение (торговое предприятие)
     /// </summary>
     [DataClass("DepartmentEntity")]
-    public class DepartmentEntity : CachedEntity
+    public class DepartmentEntity : CachedEntity, INamed
     {
+        /// <summary>Подпись "все подразделения" (когда выбраны все подразделения корпорации)</summary>
+        public static readonly string ALL_DEPARTMENT_ENTITIES = "Все подразделения";
+
         private LocalizableValue name;
+
+        private JurPerson jurPerson;
+
+        private string address;
+
+        private string accountingReasonCode;
 
         protected DepartmentEntity()
         {
@@ -33,6 +45,39 @@ namespace Brarovo.Data
         {
             get { return name == null ? null : name.Local; }
             set { name = new LocalizableValue(value); }
+        }
+
+        /// <summary>Юридическое лицо, к которому относится подразделение</summary>
+        public JurPerson JurPerson
+        {
+            get { return jurPerson; }
+            set { jurPerson = value; }
+        }
+
+        /// <summary>Адрес</summary>
+        public string Address
+        {
+            get { return address; }
+            set { address = value; }
+        }
+
+        /// <summary>КПП</summary>
+        public string AccountingReasonCode
+        {
+            get { return accountingReasonCode; }
+            set { accountingReasonCode = value; }
+        }
+
+        /// <summary>Юридическое лицо подразделения (пустое, если не задано)</summary>
+        public JurPerson GetJurPerson()
+        {
+            return jurPerson ?? new JurPerson();
+        }
+
+        /// <summary>Неудалённые склады подразделения</summary>
+        public IEnumerable<Store> GetDepartmentStoresByHierarchy()
+        {
+            return EntityManager.INSTANCE.GetAllNotDeleted<Store>().Where(store => Equals(store.GetDepartmentEntity(), this)).ToList();
         }
 
         public override string ToString()

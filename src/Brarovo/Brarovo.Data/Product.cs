@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -12,6 +14,12 @@ namespace Brarovo.Data
         private LocalizableValue name;
 
         private decimal price;
+
+        private string num;
+
+        private MeasureUnit mainUnit;
+
+        private List<Container> containers = new List<Container>();
 
         protected Product()
         {
@@ -43,6 +51,34 @@ namespace Brarovo.Data
         {
             get { return price; }
             set { price = value; }
+        }
+
+        /// <summary>Артикул</summary>
+        public string Num
+        {
+            get { return num; }
+            set { num = value; }
+        }
+
+        /// <summary>Основная единица измерения</summary>
+        public MeasureUnit MainUnit
+        {
+            get { return mainUnit; }
+            set { mainUnit = value; }
+        }
+
+        /// <summary>Фасовки продукта</summary>
+        public List<Container> Containers
+        {
+            get { return containers; }
+        }
+
+        /// <summary>
+        /// Фасовка по id; основная единица измерения (одна единица в упаковке), если такой фасовки у продукта нет
+        /// </summary>
+        public Container GetContainerById(Guid id)
+        {
+            return containers.FirstOrDefault(c => c.Id == id) ?? new Container(Guid.Empty, mainUnit == null ? null : mainUnit.NameLocal, 1m);
         }
 
         public override string ToString()

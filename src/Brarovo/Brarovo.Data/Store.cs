@@ -1,4 +1,5 @@
 using System;
+using Brarovo.Framework.Common;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -7,7 +8,7 @@ namespace Brarovo.Data
     /// Склад
     /// </summary>
     [DataClass("Store")]
-    public class Store : CachedEntity
+    public class Store : CachedEntity, INamed
     {
         private LocalizableValue name;
 
@@ -53,6 +54,24 @@ namespace Brarovo.Data
         {
             get { return departmentEntity; }
             set { departmentEntity = value; }
+        }
+
+        /// <summary>Подразделение, к которому относится склад</summary>
+        public DepartmentEntity GetDepartmentEntity()
+        {
+            return departmentEntity;
+        }
+
+        /// <summary>Торговое предприятие склада (склады не вложены в группы, это и есть его подразделение)</summary>
+        public DepartmentEntity GetDepartment()
+        {
+            return departmentEntity;
+        }
+
+        /// <summary>Юридическое лицо подразделения склада</summary>
+        public JurPerson GetJurPerson()
+        {
+            return departmentEntity.GetJurPerson();
         }
 
         public override string ToString()

@@ -11,6 +11,14 @@ namespace Brarovo.Data
     {
         private LocalizableValue name;
 
+        private string company;
+
+        private string taxpayerIdNumber;
+
+        private string address;
+
+        private Store representedStore;
+
         protected User()
         {
         }
@@ -33,6 +41,43 @@ namespace Brarovo.Data
         {
             get { return name == null ? null : name.Local; }
             set { name = new LocalizableValue(value); }
+        }
+
+        /// <summary>Организация (для контрагента - юридического лица)</summary>
+        public string Company
+        {
+            get { return company; }
+            set { company = value; }
+        }
+
+        /// <summary>ИНН</summary>
+        public string TaxpayerIdNumber
+        {
+            get { return taxpayerIdNumber; }
+            set { taxpayerIdNumber = value; }
+        }
+
+        /// <summary>Адрес</summary>
+        public string Address
+        {
+            get { return address; }
+            set { address = value; }
+        }
+
+        /// <summary>Склад, который представляет пользователь (внутренний поставщик); null - никакой</summary>
+        public Store RepresentedStore
+        {
+            get { return representedStore; }
+            set { representedStore = value; }
+        }
+
+        /// <summary>
+        /// Склад, который представляет пользователь; false, если он не представляет склад
+        /// </summary>
+        public bool TryGetRepresentedStore(out Store store)
+        {
+            store = representedStore;
+            return store != null;
         }
 
         public override string ToString()

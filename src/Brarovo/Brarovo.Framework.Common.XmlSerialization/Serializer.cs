@@ -9,6 +9,9 @@ using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Brarovo.Framework.Common;
+using Brarovo.Framework.Common.XmlSerialization.DeserializationContexts;
+using Brarovo.Framework.Common.XmlSerialization.SerializationContexts;
+using Brarovo.Framework.Data;
 
 namespace Brarovo.Framework.Common.XmlSerialization
 {
@@ -48,6 +51,30 @@ namespace Brarovo.Framework.Common.XmlSerialization
             var document = new XmlDocument();
             document.LoadXml(xml);
             return (T)new XmlObjectReader(skipUnknownFields).Read(document.DocumentElement, typeof(T));
+        }
+
+        /// <summary>
+        /// XML-текст объекта; сущности кэша пишутся так, как велит контекст (ссылкой - атрибут entity с Id)
+        /// </summary>
+        public static string GetXmlText(object value, DefaultSerializationContext context, SerializationFormatSettings settings)
+        {
+            var text = new StringWriter(CultureInfo.InvariantCulture);
+            using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = settings.Indent }))
+            {
+                new XmlObjectWriter(writer) { Context = context }.Write("root", value, typeof(object));
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// Объект из XML, записанного <see cref="GetXmlText(object, DefaultSerializationContext, SerializationFormatSettings)"/>;
+        /// сущности, записанные ссылкой, берутся из источника сущностей контекста
+        /// </summary>
+        public static T Deserialize<T>(XmlReader reader, SimpleDeserializationContext context, bool skipUnknownFields)
+        {
+            var document = new XmlDocument();
+            document.Load(reader);
+            return (T)new XmlObjectReader(skipUnknownFields) { Context = context }.Read(document.DocumentElement, typeof(T));
         }
 
         /// <summary>
@@ -133,6 +160,8 @@ namespace Brarovo.Framework.Common.XmlSerialization
                 this.writer = writer;
             }
 
+            public DefaultSerializationContext Context { get; set; }
+
             public void Write(string element, object value, Type declaredType)
             {
                 writer.WriteStartElement(element);
@@ -163,6 +192,11 @@ namespace Brarovo.Framework.Common.XmlSerialization
                 if (IsSimple(type))
                 {
                     writer.WriteString(ToText(value));
+                    return;
+                }
+                if (value is CachedEntity && Context != null && Context.EntitiesByReference)
+                {
+                    writer.WriteAttributeString("entity", ((CachedEntity)value).Id.ToString());
                     return;
                 }
                 int id;
@@ -233,6 +267,8 @@ namespace Brarovo.Framework.Common.XmlSerialization
                 this.skipUnknownFields = skipUnknownFields;
             }
 
+            public SimpleDeserializationContext Context { get; set; }
+
             public object Read(XmlElement element, Type declaredType)
             {
                 if (element.GetAttribute("null") == "1")
@@ -247,6 +283,14 @@ namespace Brarovo.Framework.Common.XmlSerialization
                 if (IsSimple(type))
                 {
                     return FromText(element.InnerText, type);
+                }
+                if (element.HasAttribute("entity"))
+                {
+                    if (Context == null)
+                    {
+                        throw new BrarovoException("An entity reference needs a deserialization context: " + type.FullName);
+                    }
+                    return Context.GetEntity(type, new Guid(element.GetAttribute("entity")));
                 }
                 var children = element.ChildNodes.OfType<XmlElement>().ToList();
                 if (type.IsArray)

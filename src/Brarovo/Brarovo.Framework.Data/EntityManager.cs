@@ -10,9 +10,17 @@ namespace Brarovo.Framework.Data
     /// Кэш сущностей сервера на клиенте. Заполняется при подключении к серверу и обновляется событиями
     /// сущностей, которые рассылает сервер; изменённая сущность обновляется на месте (тот же экземпляр).
     /// </summary>
-    public class EntityManager
+    public class EntityManager : IEntitiesProvider
     {
         public static readonly EntityManager INSTANCE = new EntityManager();
+
+        /// <summary>
+        /// Источник сущностей кэша: по нему сериализатор читает записанные ссылкой сущности
+        /// </summary>
+        public static IEntitiesProvider EntitiesProvider
+        {
+            get { return INSTANCE; }
+        }
 
         private readonly object sync = new object();
 

@@ -43,9 +43,6 @@ namespace DevExpress.XtraGrid
             Display = new GridDisplay(this) { Dock = DockStyle.Fill };
             Controls.Add(Display);
             Controls.Add(Display.GroupPanel);
-            EmbeddedNavigator = new ControlNavigator { Visible = false };
-            LookAndFeel = new UserLookAndFeel();
-            ViewRepository = new ViewRepository();
             viewCollection = new ViewRepositoryCollection(this);
             CreateMainView();
             defaultView = mainView;
@@ -58,21 +55,15 @@ namespace DevExpress.XtraGrid
         /// <summary>Таблица WinForms, в которой показывается главное представление.</summary>
         internal GridDisplay Display { get; private set; }
 
-        public ControlNavigator EmbeddedNavigator { get; private set; }
+        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator { Visible = false };
 
-        public UserLookAndFeel LookAndFeel { get; private set; }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
-        public ViewRepository ViewRepository { get; private set; }
+        public ViewRepository ViewRepository { get; } = new ViewRepository();
 
-        public ViewRepositoryCollection ViewCollection
-        {
-            get { return viewCollection; }
-        }
+        public ViewRepositoryCollection ViewCollection => viewCollection;
 
-        public BaseViewCollection Views
-        {
-            get { return new BaseViewCollection(viewCollection.Cast<BaseView>()); }
-        }
+        public BaseViewCollection Views => new BaseViewCollection(viewCollection.Cast<BaseView>());
 
         public virtual InfoCollection AvailableViews
         {
@@ -112,15 +103,11 @@ namespace DevExpress.XtraGrid
                 }
                 Display.Attach(value as GridView);
                 if (value != null) value.OnDataSourceChanged();
-                var handler = FocusedViewChanged;
-                if (handler != null) handler(this, new ViewFocusEventArgs(old, value));
+                FocusedViewChanged?.Invoke(this, new ViewFocusEventArgs(old, value));
             }
         }
 
-        internal bool IsInitializing
-        {
-            get { return initCount > 0; }
-        }
+        internal bool IsInitializing => initCount > 0;
 
         /// <summary>Создаёт главное представление по умолчанию (таблицу).</summary>
         protected virtual void CreateMainView()
@@ -164,8 +151,7 @@ namespace DevExpress.XtraGrid
 
         internal void RaiseViewRegistered(BaseView view)
         {
-            var handler = ViewRegistered;
-            if (handler != null) handler(this, new ViewOperationEventArgs(view));
+            ViewRegistered?.Invoke(this, new ViewOperationEventArgs(view));
             ViewRepository.RaiseChanged(new CollectionChangeEventArgs(CollectionChangeAction.Add, view));
         }
 
@@ -197,7 +183,7 @@ namespace DevExpress.XtraGrid
             base.OnLeave(e);
         }
 
-        /// <summary>Enter и Escape в открытом редакторе ячейки закрывают его (с записью значения или без).</summary>
+        /// <summary>Enter, Tab и Escape в открытом редакторе ячейки закрывают его (с записью значения или без).</summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             var view = mainView as ColumnView;
@@ -205,6 +191,15 @@ namespace DevExpress.XtraGrid
             {
                 if (keyData == Keys.Escape) view.HideEditor();
                 else view.CloseEditor();
+                Display.Focus();
+                return true;
+            }
+            if (view != null && view.ActiveEditor != null && (keyData == Keys.Up || keyData == Keys.Down))
+            {
+                // стрелки в редакторе ячейки: записать значение и перейти на соседнюю строку
+                view.CloseEditor();
+                var handle = view.GetVisibleRowHandle(view.GetVisibleIndex(view.FocusedRowHandle) + (keyData == Keys.Up ? -1 : 1));
+                if (view.IsValidRowHandle(handle)) view.FocusedRowHandle = handle;
                 Display.Focus();
                 return true;
             }
@@ -223,8 +218,7 @@ namespace DevExpress.XtraGrid
 
         internal void RaiseChanged(CollectionChangeEventArgs e)
         {
-            var handler = Changed;
-            if (handler != null) handler(this, e);
+            Changed?.Invoke(this, e);
         }
     }
 

@@ -98,7 +98,7 @@ namespace DevExpress.XtraGrid
             try
             {
                 var columns = view.DisplayedColumns.Select(c => Tuple.Create(c, view.IsCheckColumn(c))).ToList();
-                if (!columns.OrderBy(t => t.Item1.GetHashCode()).SequenceEqual(shown.OrderBy(t => t.Item1.GetHashCode())))
+                if (!new HashSet<Tuple<GridColumn, bool>>(columns).SetEquals(shown))
                 {
                     RowCount = 0;
                     Columns.Clear();
@@ -296,7 +296,7 @@ namespace DevExpress.XtraGrid
             style.BackColor = style.SelectionBackColor = a.BackColor;
             style.ForeColor = style.SelectionForeColor = a.ForeColor;
             if (a.Options.UseFont && a.Font != null) style.Font = a.Font;
-            var align = a.Options.UseTextOptions ? a.TextOptions.HAlignment : HorzAlignment.Default;
+            var align = a.TextOptions.HAlignment;
             if (align == HorzAlignment.Default)
             {
                 var t = Nullable.GetUnderlyingType(type) ?? type;

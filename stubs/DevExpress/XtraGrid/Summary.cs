@@ -12,18 +12,11 @@ namespace DevExpress.XtraGrid
 {
     public class GridSummaryItem : ICloneable
     {
-        public GridSummaryItem()
-        {
-            SummaryType = SummaryItemType.None;
-            FieldName = string.Empty;
-            DisplayFormat = string.Empty;
-        }
+        public string DisplayFormat { get; set; } = string.Empty;
 
-        public string DisplayFormat { get; set; }
+        public string FieldName { get; set; } = string.Empty;
 
-        public string FieldName { get; set; }
-
-        public SummaryItemType SummaryType { get; set; }
+        public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
 
         /// <summary>Столбец, по строкам которого считается итог.</summary>
         internal GridColumn Column { get; set; }
@@ -77,10 +70,7 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>Итоги, которые считаются (тип не None).</summary>
-        public int ActiveCount
-        {
-            get { return List.Cast<GridSummaryItem>().Count(i => i.SummaryType != SummaryItemType.None); }
-        }
+        public int ActiveCount => List.Cast<GridSummaryItem>().Count(i => i.SummaryType != SummaryItemType.None);
     }
 
     public class GridColumnSummaryItemCollection : GridSummaryItemCollection

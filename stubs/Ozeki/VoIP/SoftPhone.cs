@@ -1,15 +1,18 @@
 // Stand-in for the softphone of Ozeki.VoIP of the Ozeki VoIP SIP SDK: softphones, their phone lines and calls, over an
 // in-memory SIP server. A line registers its account at the server "host:port" of the account; a call to a user
 // name rings every line of the same server registered under that name whose source identifier takes the INVITE.
-// Like the SDK, everything happens on one SIP thread of its own, where every event is raised, in order: registering and
-// starting a call are queued there and answered later; answering, hanging up and rejecting change the call on that
-// thread at once, and return when its events have been raised (a handler that waits for the caller's thread deadlocks).
+// Like the SDK, everything happens on one SIP thread of its own, where every event is raised, in order: registering is
+// queued there; a call started reaches the server after a network round trip, as over a real network (so whoever
+// subscribes to its states right after starting it sees them all); answering, hanging up and rejecting change the
+// call on that thread at once, and return when its events have been raised (a handler that waits for the caller's
+// thread deadlocks).
 // A call that no line takes is rejected (404), as is one cancelled or refused before it is answered.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Ozeki.VoIP
 {
@@ -62,6 +65,7 @@ namespace Ozeki.VoIP
     static class SipNetwork
     {
         public const string LocalHost = "127.0.0.1";
+        static readonly TimeSpan RoundTrip = TimeSpan.FromMilliseconds(50);
 
         static readonly BlockingCollection<Action> requests = new BlockingCollection<Action>();
         /// <summary>Зарегистрированные линии по адресу "пользователь@сервер:порт"</summary>
@@ -82,6 +86,12 @@ namespace Ozeki.VoIP
         public static void Post(Action request)
         {
             requests.Add(request);
+        }
+
+        /// <summary>Запрос, который дойдёт до сервера через время сетевого обмена</summary>
+        public static void PostAfterRoundTrip(Action request)
+        {
+            Task.Delay(RoundTrip).ContinueWith(_ => Post(request));
         }
 
         /// <summary>Выполнить на потоке SIP и дождаться</summary>
@@ -281,7 +291,7 @@ namespace Ozeki.VoIP
 
         public void Start()
         {
-            SipNetwork.Post(() =>
+            SipNetwork.PostAfterRoundTrip(() =>
             {
                 if (dialedNumber == null || CallState != CallState.Setup) { return; }
                 if (line.RegState != RegState.RegistrationSucceeded)

@@ -8,9 +8,10 @@ namespace Brarovo.Framework.Common
 {
     /// <summary>
     /// Функции user32 для разбора клавиатурного ввода. В Windows это вызовы user32. В других системах (Mono)
-    /// таймеры потока идут через таймеры WinForms (WM_TIMER передаётся фильтрам ComponentDispatcher потока),
-    /// состояние клавиатуры хранится здесь, коды клавиш берутся по американской раскладке, а отправить сообщение
-    /// окну нельзя: PostMessage, TranslateMessage и DispatchMessage возвращают неудачу, как user32 при ошибке.
+    /// сообщения потока идут через цикл сообщений WinForms: таймеры - через таймеры WinForms, отправленное сообщение
+    /// (PostMessage, WM_CHAR из TranslateMessage) в очереди потока передаётся фильтрам ComponentDispatcher и, если они
+    /// его не обработали, в TranslateMessage; оконная процедура недоступна (DispatchMessage ничего не делает);
+    /// состояние клавиатуры хранится здесь, символы и коды клавиш - по американской раскладке.
     /// </summary>
     public static class WinApi
     {
@@ -24,12 +25,12 @@ namespace Brarovo.Framework.Common
         private const short ShiftFlag = 0x100;
 
         // Символы американской раскладки без Shift и с Shift и коды их клавиш
-        private const string UnshiftedChars = "`1234567890-=[]\\;',./ ";
+        private const string UnshiftedChars = "`1234567890-=[]\\;',./ \r";
         private const string ShiftedChars = "~!@#$%^&*()_+{}|:\"<>?";
         private static readonly byte[] CharKeys =
         {
             0xC0, 0x31, 0x32, 0x33, 0x34, 0x35, 0x36, 0x37, 0x38, 0x39, 0x30, 0xBD, 0xBB, 0xDB, 0xDD, 0xDC, 0xBA, 0xDE,
-            0xBC, 0xBE, 0xBF, 0x20
+            0xBC, 0xBE, 0xBF, 0x20, 0x0D
         };
 
         private static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
@@ -39,12 +40,58 @@ namespace Brarovo.Framework.Common
 
         public static bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
         {
-            return IsWindows && User32.PostMessage(hWnd, msg, wParam, lParam);
+            if (IsWindows)
+            {
+                return User32.PostMessage(hWnd, msg, wParam, lParam);
+            }
+
+            var queue = SynchronizationContext.Current;
+            if (queue == null)
+            {
+                return false;
+            }
+            var posted = new MSG { hwnd = hWnd, message = msg, wParam = wParam, lParam = lParam };
+            queue.Post(state =>
+            {
+                if (!ComponentDispatcher.RaiseThreadMessage(ref posted))
+                {
+                    TranslateMessage(ref posted);
+                }
+            }, null);
+            return true;
         }
 
+        /// <summary>
+        /// Для нажатия клавиши символа отправить WM_CHAR с этим символом (с учётом Shift в состоянии клавиатуры)
+        /// </summary>
         public static bool TranslateMessage(ref MSG msg)
         {
-            return IsWindows && User32.TranslateMessage(ref msg);
+            if (IsWindows)
+            {
+                return User32.TranslateMessage(ref msg);
+            }
+
+            if (msg.message != WM_KEYDOWN)
+            {
+                return false;
+            }
+            var key = msg.wParam.ToInt32();
+            var shift = (keyboardState[VK_SHIFT] & 0x80) != 0;
+            char ch;
+            if (key >= 'A' && key <= 'Z')
+            {
+                ch = shift ? (char)key : char.ToLowerInvariant((char)key);
+            }
+            else
+            {
+                var index = key > 0xFF ? -1 : Array.IndexOf(CharKeys, (byte)key);
+                if (index < 0 || (shift && index >= ShiftedChars.Length))
+                {
+                    return false;
+                }
+                ch = shift ? ShiftedChars[index] : UnshiftedChars[index];
+            }
+            return PostMessage(msg.hwnd, WM_CHAR, new IntPtr(ch), msg.lParam);
         }
 
         public static IntPtr DispatchMessage(ref MSG msg)
@@ -135,9 +182,9 @@ namespace Brarovo.Framework.Common
                 return User32.VkKeyScan(ch);
             }
 
-            if ((ch >= '0' && ch <= '9') || (ch >= 'A' && ch <= 'Z'))
+            if (ch >= 'A' && ch <= 'Z')
             {
-                return (short)(ch >= 'A' ? ShiftFlag | ch : ch);
+                return (short)(ShiftFlag | ch);
             }
             if (ch >= 'a' && ch <= 'z')
             {

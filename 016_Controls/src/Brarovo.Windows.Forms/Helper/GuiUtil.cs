@@ -22,7 +22,18 @@ namespace Brarovo.Windows.Forms.Helper
         public static Control GetFocusedControl()
         {
             var control = default(Control);
-            var handle = GetFocus();
+            IntPtr handle;
+            try
+            {
+                handle = GetFocus();
+            }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+                // Mono: user32 нет - фокус ищем по ActiveControl активного окна и вложенных в него контейнеров
+                for (var container = (ContainerControl)Form.ActiveForm; container != null && container.ActiveControl != null; container = control as ContainerControl)
+                    control = container.ActiveControl;
+                return control;
+            }
             if (handle != IntPtr.Zero)
             {
                 control = Control.FromHandle(handle);

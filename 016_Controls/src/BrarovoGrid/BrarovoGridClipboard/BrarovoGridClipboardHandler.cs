@@ -38,15 +38,15 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
                 new DefaultSerializationContext(true),
                 SerializationFormatSettings.Default);
             var gridXmlBoard = new BrarovoGridXMLClipBoard(xmlString);
-            Clipboard.SetDataObject(gridXmlBoard);
+            Clipboard.SetDataObject(new DataObject(typeof(BrarovoGridXMLClipBoard).FullName, gridXmlBoard.XmlString));
         }
 
         public BrarovoClipboardData LoadFromClipboard()
         {
             var ido = Clipboard.GetDataObject();
-            if (ido.GetDataPresent(typeof (BrarovoGridXMLClipBoard)))
+            if (ido.GetDataPresent(typeof(BrarovoGridXMLClipBoard).FullName))
             {
-                var gridXmlBoard = (BrarovoGridXMLClipBoard)ido.GetData(typeof(BrarovoGridXMLClipBoard));
+                var gridXmlBoard = new BrarovoGridXMLClipBoard((string)ido.GetData(typeof(BrarovoGridXMLClipBoard).FullName));
                 return
                     Serializer.Deserialize<BrarovoClipboardData>(
                         new XmlTextReader(new StringReader(gridXmlBoard.XmlString)) { DtdProcessing = DtdProcessing.Prohibit },

@@ -24,33 +24,27 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn()
         {
-            Name = string.Empty;
-            DisplayFormat = new FormatInfo();
-            OptionsColumn = new OptionsColumn();
-            OptionsFilter = new OptionsColumnFilter();
             Summary = new GridColumnSummaryItemCollection(this);
-            SummaryItem = new GridColumnSummaryItem();
             Summary.Add(SummaryItem);
-            MinWidth = 20;
         }
 
         public ColumnView View { get; internal set; }
 
-        public string Name { get; set; }
+        public string Name { get; set; } = string.Empty;
 
         public object Tag { get; set; }
 
         public string ToolTip { get; set; }
 
-        public FormatInfo DisplayFormat { get; private set; }
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
 
-        public OptionsColumn OptionsColumn { get; private set; }
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 
-        public OptionsColumnFilter OptionsFilter { get; private set; }
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 
         public GridColumnSummaryItemCollection Summary { get; private set; }
 
-        public GridColumnSummaryItem SummaryItem { get; private set; }
+        public GridColumnSummaryItem SummaryItem { get; } = new GridColumnSummaryItem();
 
         public ColumnSortMode SortMode { get; set; }
 
@@ -58,7 +52,7 @@ namespace DevExpress.XtraGrid.Columns
 
         public RepositoryItem ColumnEdit { get; set; }
 
-        public int MinWidth { get; set; }
+        public int MinWidth { get; set; } = 20;
 
         public int MaxWidth { get; set; }
 
@@ -81,15 +75,9 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         /// <summary>Номер столбца в коллекции представления.</summary>
-        public int AbsoluteIndex
-        {
-            get { return View == null ? -1 : View.Columns.IndexOf(this); }
-        }
+        public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
 
-        public int ColumnHandle
-        {
-            get { return AbsoluteIndex; }
-        }
+        public int ColumnHandle => AbsoluteIndex;
 
         public bool Visible
         {
@@ -113,9 +101,11 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
+        /// <summary>Место среди видимых, заданное до того, как столбец попал в представление.</summary>
         internal int PendingVisibleIndex
         {
             get { return pendingVisibleIndex; }
+            set { pendingVisibleIndex = value; }
         }
 
         public ColumnSortOrder SortOrder
@@ -153,10 +143,7 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         /// <summary>Столбец можно менять на месте.</summary>
-        internal bool CanEdit
-        {
-            get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly && OptionsColumn.AllowFocus; }
-        }
+        internal bool CanEdit => OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly && OptionsColumn.AllowFocus;
 
         private void Changed()
         {
@@ -171,42 +158,23 @@ namespace DevExpress.XtraGrid.Columns
 
     public class OptionsColumn
     {
-        public OptionsColumn()
-        {
-            AllowEdit = true;
-            AllowFocus = true;
-            AllowGroup = DefaultBoolean.Default;
-            AllowIncrementalSearch = true;
-            AllowMerge = DefaultBoolean.Default;
-            AllowMove = true;
-            AllowSort = DefaultBoolean.Default;
-            ShowInCustomizationForm = true;
-        }
-
-        public bool AllowEdit { get; set; }
-        public bool AllowFocus { get; set; }
-        public DefaultBoolean AllowGroup { get; set; }
-        public bool AllowIncrementalSearch { get; set; }
-        public DefaultBoolean AllowMerge { get; set; }
-        public bool AllowMove { get; set; }
-        public DefaultBoolean AllowSort { get; set; }
+        public bool AllowEdit { get; set; } = true;
+        public bool AllowFocus { get; set; } = true;
+        public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
+        public bool AllowIncrementalSearch { get; set; } = true;
+        public DefaultBoolean AllowMerge { get; set; } = DefaultBoolean.Default;
+        public bool AllowMove { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
         public bool FixedWidth { get; set; }
         public bool ReadOnly { get; set; }
-        public bool ShowInCustomizationForm { get; set; }
+        public bool ShowInCustomizationForm { get; set; } = true;
     }
 
     public class OptionsColumnFilter
     {
-        public OptionsColumnFilter()
-        {
-            AllowAutoFilter = true;
-            AllowFilter = true;
-            ImmediateUpdateAutoFilter = true;
-        }
-
-        public bool AllowAutoFilter { get; set; }
-        public bool AllowFilter { get; set; }
-        public bool ImmediateUpdateAutoFilter { get; set; }
+        public bool AllowAutoFilter { get; set; } = true;
+        public bool AllowFilter { get; set; } = true;
+        public bool ImmediateUpdateAutoFilter { get; set; } = true;
     }
 
     /// <summary>Столбцы представления.</summary>
@@ -298,7 +266,7 @@ namespace DevExpress.XtraGrid.Columns
 
         protected override void OnClear()
         {
-            foreach (GridColumn column in List.Cast<GridColumn>().ToList())
+            foreach (GridColumn column in InnerList.Cast<GridColumn>().ToList())
             {
                 if (view != null) view.OnColumnRemoved(column);
                 column.View = null;
@@ -312,7 +280,7 @@ namespace DevExpress.XtraGrid.Columns
 
         public new IEnumerator<GridColumn> GetEnumerator()
         {
-            return List.Cast<GridColumn>().GetEnumerator();
+            return InnerList.Cast<GridColumn>().GetEnumerator();
         }
     }
 

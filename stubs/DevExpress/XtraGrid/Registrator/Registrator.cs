@@ -10,10 +10,7 @@ namespace DevExpress.XtraGrid.Registrator
     /// <summary>Создаёт представление своего вида для грида.</summary>
     public class BaseInfoRegistrator
     {
-        public virtual string ViewName
-        {
-            get { return "BaseView"; }
-        }
+        public virtual string ViewName => "BaseView";
 
         public virtual BaseView CreateView(GridControl grid)
         {
@@ -23,10 +20,7 @@ namespace DevExpress.XtraGrid.Registrator
 
     public class GridInfoRegistrator : BaseInfoRegistrator
     {
-        public override string ViewName
-        {
-            get { return "GridView"; }
-        }
+        public override string ViewName => "GridView";
 
         public override BaseView CreateView(GridControl grid)
         {
@@ -36,10 +30,7 @@ namespace DevExpress.XtraGrid.Registrator
 
     internal class BandedGridInfoRegistrator : GridInfoRegistrator
     {
-        public override string ViewName
-        {
-            get { return "BandedGridView"; }
-        }
+        public override string ViewName => "BandedGridView";
 
         public override BaseView CreateView(GridControl grid)
         {

@@ -77,7 +77,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
 
         /// <inheritdoc cref="OlapReport.CreatePrintTemplateFactory" />
         [NotNull]
-        protected override OP6MultiReportFactory CreatePrintTemplateFactory([NotNull] Data.Report source)
+        protected override OP6MultiReportFactory CreatePrintTemplateFactory([NotNull] Brarovo.Data.Report source)
         {
             var template = new SortedDictionary<OP6TemplateProperties, IEnumerable<OP6TemplateItem>>();
             var data = GetConceptionData(source);
@@ -89,7 +89,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
 
         /// <inheritdoc cref="OlapReport.CreatePrintTemplateFactory" />
         [NotNull]
-        protected virtual Dictionary<OP6TemplateProperties, List<OP6TemplateItem>> GetConceptionData([NotNull] Data.Report source)
+        protected virtual Dictionary<OP6TemplateProperties, List<OP6TemplateItem>> GetConceptionData([NotNull] Brarovo.Data.Report source)
         {
             var conceptionItems = source.Data.Select(p => new
                                                           {
@@ -117,7 +117,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
         /// <summary>
         /// Получение платежных типов, для которых нет данных по аналитике (перемещения по ним не производились)
         /// </summary>
-        protected IEnumerable<ConfigurablePaymentType> GetRemainingPaymentTypes(Data.Report source)
+        protected IEnumerable<ConfigurablePaymentType> GetRemainingPaymentTypes(Brarovo.Data.Report source)
         {
             return ConfigurablePaymentTypes.Except(source.Data.Select(p => GetConfigurablePaymentType(p[NonCashPaymentTypeId].ToString())));
         }

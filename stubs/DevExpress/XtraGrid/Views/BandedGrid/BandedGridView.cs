@@ -16,12 +16,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 {
     public class BandedGridView : GridView
     {
-        public BandedGridView()
-        {
-            Bands = new GridBandCollection();
-        }
-
-        public GridBandCollection Bands { get; private set; }
+        public GridBandCollection Bands { get; } = new GridBandCollection();
 
         protected override GridColumnCollection CreateColumnCollection()
         {
@@ -84,18 +79,11 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     {
         private bool visible = true;
 
-        public GridBand()
-        {
-            Caption = string.Empty;
-            Children = new GridBandCollection();
-            Columns = new GridBandColumnCollection();
-        }
+        public string Caption { get; set; } = string.Empty;
 
-        public string Caption { get; set; }
+        public GridBandCollection Children { get; } = new GridBandCollection();
 
-        public GridBandCollection Children { get; private set; }
-
-        public GridBandColumnCollection Columns { get; private set; }
+        public GridBandColumnCollection Columns { get; } = new GridBandColumnCollection();
 
         public bool Visible
         {
@@ -115,10 +103,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             get { return (BandedGridColumn)InnerList[index]; }
         }
 
-        public int VisibleColumnCount
-        {
-            get { return this.Count(c => c.Visible); }
-        }
+        public int VisibleColumnCount => this.Count(c => c.Visible);
 
         internal void AddColumn(BandedGridColumn column)
         {
@@ -154,14 +139,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo
     {
         public GridBand Band { get; internal set; }
 
-        public bool InBandPanel
-        {
-            get { return false; }
-        }
+        public bool InBandPanel => false;
 
-        public new BandedGridHitTest HitTest
-        {
-            get { return (BandedGridHitTest)Enum.Parse(typeof(BandedGridHitTest), base.HitTest.ToString()); }
-        }
+        public new BandedGridHitTest HitTest => (BandedGridHitTest)Enum.Parse(typeof(BandedGridHitTest), base.HitTest.ToString());
     }
 }

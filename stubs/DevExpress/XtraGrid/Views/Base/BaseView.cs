@@ -25,36 +25,22 @@ namespace DevExpress.XtraGrid.Views.Base
         private int lockCount;
         private bool dataDirty;
 
-        protected BaseView()
-        {
-            Name = string.Empty;
-        }
-
         public event LayoutAllowEventHandler BeforeLoadLayout;
         public event EventHandler DoubleClick;
         public event KeyEventHandler KeyDown;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
 
-        public string Name { get; set; }
+        public string Name { get; set; } = string.Empty;
 
         public GridControl GridControl { get; set; }
 
-        public virtual BaseEdit ActiveEditor
-        {
-            get { return null; }
-        }
+        public virtual BaseEdit ActiveEditor => null;
 
-        public virtual int RowCount
-        {
-            get { return 0; }
-        }
+        public virtual int RowCount => 0;
 
         /// <summary>Идёт обновление: строки пересчитываются по его окончании.</summary>
-        internal bool IsLocked
-        {
-            get { return lockCount > 0 || (GridControl != null && GridControl.IsInitializing); }
-        }
+        internal bool IsLocked => lockCount > 0 || (GridControl != null && GridControl.IsInitializing);
 
         public void BeginInit() { Lock(); }
         public void EndInit() { Unlock(); }
@@ -146,8 +132,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var root = document.DocumentElement;
             if (root == null || root.Name != "Layout") return;
             var e = new LayoutAllowEventArgs(root.GetAttribute("Version"));
-            var handler = BeforeLoadLayout;
-            if (handler != null) handler(this, e);
+            BeforeLoadLayout?.Invoke(this, e);
             if (!e.Allow) return;
             BeginUpdate();
             try
@@ -170,26 +155,22 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void RaiseDoubleClick(EventArgs e)
         {
-            var handler = DoubleClick;
-            if (handler != null) handler(this, e);
+            DoubleClick?.Invoke(this, e);
         }
 
         internal void RaiseKeyDown(KeyEventArgs e)
         {
-            var handler = KeyDown;
-            if (handler != null) handler(this, e);
+            KeyDown?.Invoke(this, e);
         }
 
         internal void RaiseMouseDown(MouseEventArgs e)
         {
-            var handler = MouseDown;
-            if (handler != null) handler(this, e);
+            MouseDown?.Invoke(this, e);
         }
 
         internal void RaiseMouseUp(MouseEventArgs e)
         {
-            var handler = MouseUp;
-            if (handler != null) handler(this, e);
+            MouseUp?.Invoke(this, e);
         }
     }
 
@@ -219,9 +200,6 @@ namespace DevExpress.XtraGrid.Views.Base
             columns = CreateColumnCollection();
             SortInfo = new GridColumnSortInfoCollection(this);
             ActiveFilter = new ViewFilter(this);
-            OptionsBehavior = new ColumnViewOptionsBehavior();
-            OptionsFilter = new ColumnViewOptionsFilter();
-            OptionsLayout = new OptionsLayoutGrid();
         }
 
         public event CellValueChangedEventHandler CellValueChanged;
@@ -235,66 +213,36 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler ShownEditor;
         public event EventHandler StartSorting;
 
-        public GridColumnCollection Columns
-        {
-            get { return columns; }
-        }
+        public GridColumnCollection Columns => columns;
 
         public GridColumnSortInfoCollection SortInfo { get; private set; }
 
         public ViewFilter ActiveFilter { get; private set; }
 
-        public ColumnViewOptionsBehavior OptionsBehavior { get; private set; }
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
 
-        public ColumnViewOptionsFilter OptionsFilter { get; private set; }
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
 
-        public OptionsLayoutGrid OptionsLayout { get; private set; }
+        public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
 
-        public DataController DataController
-        {
-            get { return dataController; }
-        }
+        public DataController DataController => dataController;
 
-        public object DataSource
-        {
-            get { return GridControl != null ? GridControl.DataSource : null; }
-        }
+        public object DataSource => GridControl != null ? GridControl.DataSource : null;
 
-        public GridColumnReadOnlyCollection VisibleColumns
-        {
-            get { return new GridColumnReadOnlyCollection(visibleColumns); }
-        }
+        public GridColumnReadOnlyCollection VisibleColumns => new GridColumnReadOnlyCollection(visibleColumns);
 
-        public GridColumnReadOnlyCollection GroupedColumns
-        {
-            get { return new GridColumnReadOnlyCollection(GroupColumns); }
-        }
+        public GridColumnReadOnlyCollection GroupedColumns => new GridColumnReadOnlyCollection(GroupColumns);
 
-        public override BaseEdit ActiveEditor
-        {
-            get { return activeEditor; }
-        }
+        public override BaseEdit ActiveEditor => activeEditor;
 
         /// <summary>Видимые строки: строки групп и строки данных раскрытых групп.</summary>
-        public override int RowCount
-        {
-            get { return visibleRows.Count; }
-        }
+        public override int RowCount => visibleRows.Count;
 
-        internal IList<GridColumn> VisibleColumnList
-        {
-            get { return visibleColumns; }
-        }
+        internal IList<GridColumn> VisibleColumnList => visibleColumns;
 
-        internal List<GridColumn> GroupColumns
-        {
-            get { return Enumerable.Range(0, SortInfo.GroupCount).Select(i => SortInfo[i].Column).ToList(); }
-        }
+        internal List<GridColumn> GroupColumns => Enumerable.Range(0, SortInfo.GroupCount).Select(i => SortInfo[i].Column).ToList();
 
-        internal int DataRowCount
-        {
-            get { return dataRows.Count; }
-        }
+        internal int DataRowCount => dataRows.Count;
 
         protected virtual GridColumnCollection CreateColumnCollection()
         {
@@ -327,6 +275,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void OnColumnRemoved(GridColumn column)
         {
+            column.PendingVisibleIndex = visibleColumns.IndexOf(column);
             visibleColumns.Remove(column);
             SortInfo.Remove(column);
             if (focusedColumn == column) focusedColumn = null;
@@ -370,7 +319,7 @@ namespace DevExpress.XtraGrid.Views.Base
             selection.Clear();
             if (IsDataRow(focusedRowHandle)) selection.Add(focusedRowHandle);
             OnLayoutChanged();
-            RaiseFocusedRowChanged(prev, focusedRowHandle);
+            if (prev != focusedRowHandle || IsValidRowHandle(focusedRowHandle)) RaiseFocusedRowChanged(prev, focusedRowHandle);
         }
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
@@ -386,17 +335,22 @@ namespace DevExpress.XtraGrid.Views.Base
             OnDataLayoutChanged();
         }
 
-        /// <summary>Пересчитывает строки (сортировка, группы), держит фокус на прежнем номере строки.</summary>
+        /// <summary>Пересчитывает строки (сортировка, группы); фокус остаётся на той же строке источника, если она есть, иначе на прежнем номере.</summary>
         internal override void RebuildRows()
         {
             CloseEditor();
             var prev = focusedRowHandle;
+            var focusedIndex = GetDataSourceRowIndex(prev);
+            var focusedRow = GetRow(prev);
+            var selectedIndices = selection.Select(GetDataSourceRowIndex).ToList();
             RebuildRowsCore();
             var handle = prev;
+            if (focusedRow != null && focusedIndex < list.Count && ReferenceEquals(list[focusedIndex], focusedRow)) handle = GetRowHandle(focusedIndex);
             if (!IsValidRowHandle(handle))
                 handle = RowCount > 0 ? (prev >= 0 && dataRows.Count > 0 ? Math.Min(prev, dataRows.Count - 1) : GetVisibleRowHandle(0)) : GridControl.InvalidRowHandle;
             focusedRowHandle = handle;
-            selection.RemoveAll(h => !IsDataRow(h));
+            selection.Clear();
+            selection.AddRange(selectedIndices.Select(GetRowHandle).Where(IsDataRow));
             OnLayoutChanged();
             if (handle != prev) RaiseFocusedRowChanged(prev, handle);
         }
@@ -454,7 +408,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             groups.Clear();
             dataRowGroup.Clear();
-            dataRowGroup.AddRange(Enumerable.Repeat<GroupNode>(null, dataRows.Count));
+            for (var i = 0; i < dataRows.Count; i++) dataRowGroup.Add(null);
             var groupColumns = GroupColumns;
             if (groupColumns.Count > 0) BuildGroupLevel(null, groupColumns, 0, 0, dataRows.Count - 1, string.Empty);
         }
@@ -590,8 +544,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (column.UnboundType != UnboundColumnType.Bound)
             {
                 var e = new CustomColumnDataEventArgs(column, listIndex, row, null, true);
-                var handler = CustomUnboundColumnData;
-                if (handler != null) handler(this, e);
+                CustomUnboundColumnData?.Invoke(this, e);
                 return e.Value;
             }
             object owner;
@@ -647,8 +600,7 @@ namespace DevExpress.XtraGrid.Views.Base
             value = ConvertValue(value, GetColumnType(column));
             if (column.UnboundType != UnboundColumnType.Bound)
             {
-                var handler = CustomUnboundColumnData;
-                if (handler != null) handler(this, new CustomColumnDataEventArgs(column, listIndex, row, value, false));
+                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, listIndex, row, value, false));
             }
             else
             {
@@ -657,13 +609,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (property == null || property.IsReadOnly) return;
                 property.SetValue(owner, value);
             }
-            var changed = CellValueChanged;
-            if (changed != null) changed(this, new CellValueChangedEventArgs(rowHandle, column, value));
-            if (Enumerable.Range(0, SortInfo.Count).Any(i => SortInfo[i].Column == column))
-            {
-                RebuildRows();
-                SetFocusedRow(GetRowHandle(listIndex), false);
-            }
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            if (Enumerable.Range(0, SortInfo.Count).Any(i => SortInfo[i].Column == column)) RebuildRows();
             else OnLayoutChanged();
         }
 
@@ -814,10 +761,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        internal List<int> Selection
-        {
-            get { return selection; }
-        }
+        internal List<int> Selection => selection;
 
         /// <summary>Фокус на строку <paramref name="rowHandle"/>; из кода — она же становится выделенной.</summary>
         internal void SetFocusedRow(int rowHandle, bool byUser)
@@ -848,8 +792,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void RaiseFocusedRowChanged(int prev, int handle)
         {
-            var handler = FocusedRowChanged;
-            if (handler != null) handler(this, new FocusedRowChangedEventArgs(prev, handle));
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, handle));
         }
 
         #endregion
@@ -867,8 +810,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal bool RaiseShowingEditor()
         {
             var e = new CancelEventArgs();
-            var handler = ShowingEditor;
-            if (handler != null) handler(this, e);
+            ShowingEditor?.Invoke(this, e);
             return !e.Cancel;
         }
 
@@ -883,8 +825,7 @@ namespace DevExpress.XtraGrid.Views.Base
             editorRowHandle = focusedRowHandle;
             editorColumn = focusedColumn;
             PlaceEditor(editor);
-            var shown = ShownEditor;
-            if (shown != null) shown(this, EventArgs.Empty);
+            ShownEditor?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Кладёт редактор поверх ячейки.</summary>
@@ -899,9 +840,10 @@ namespace DevExpress.XtraGrid.Views.Base
             var editor = activeEditor;
             activeEditor = null;
             if (editor.Parent != null) editor.Parent.Controls.Remove(editor);
-            editor.Dispose();
-            var hidden = HiddenEditor;
-            if (hidden != null) hidden(this, EventArgs.Empty);
+            // редактор мог закрыться изнутри своего же события: освобождается после него
+            if (GridControl != null && GridControl.IsHandleCreated) GridControl.BeginInvoke(new Action(editor.Dispose));
+            else editor.Dispose();
+            HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Записывает значение редактора в ячейку и закрывает его.</summary>
@@ -921,26 +863,22 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void RaiseStartSorting()
         {
-            var handler = StartSorting;
-            if (handler != null) handler(this, EventArgs.Empty);
+            StartSorting?.Invoke(this, EventArgs.Empty);
         }
 
         internal void RaiseEndSorting()
         {
-            var handler = EndSorting;
-            if (handler != null) handler(this, EventArgs.Empty);
+            EndSorting?.Invoke(this, EventArgs.Empty);
         }
 
         internal void RaiseEndGrouping()
         {
-            var handler = EndGrouping;
-            if (handler != null) handler(this, EventArgs.Empty);
+            EndGrouping?.Invoke(this, EventArgs.Empty);
         }
 
         internal void RaiseColumnFilterChanged()
         {
-            var handler = ColumnFilterChanged;
-            if (handler != null) handler(this, EventArgs.Empty);
+            ColumnFilterChanged?.Invoke(this, EventArgs.Empty);
         }
 
         #endregion
@@ -1046,11 +984,6 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>Строка группы: уровень, столбец и значение группы, её строки данных (номера First..Last).</summary>
     internal sealed class GroupNode
     {
-        public GroupNode()
-        {
-            Children = new List<GroupNode>();
-        }
-
         public GroupRowInfo Info;
         public int Level;
         public GridColumn Column;
@@ -1059,7 +992,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int Last;
         public GroupNode Parent;
         public string Key;
-        public List<GroupNode> Children { get; private set; }
+        public List<GroupNode> Children { get; } = new List<GroupNode>();
     }
 
     /// <summary>Фильтр представления (условий код не задаёт; очистка сообщает об изменении).</summary>
@@ -1076,60 +1009,35 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void Clear()
         {
-            var handler = Changed;
-            if (handler != null) handler(this, EventArgs.Empty);
+            Changed?.Invoke(this, EventArgs.Empty);
             view.RaiseColumnFilterChanged();
         }
     }
 
     public class ColumnViewOptionsBehavior
     {
-        public ColumnViewOptionsBehavior()
-        {
-            AutoPopulateColumns = true;
-            Editable = true;
-        }
-
-        public bool AutoPopulateColumns { get; set; }
-        public bool Editable { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public bool Editable { get; set; } = true;
         public EditorShowMode EditorShowMode { get; set; }
         public bool ReadOnly { get; set; }
     }
 
     public class ColumnViewOptionsFilter
     {
-        public ColumnViewOptionsFilter()
-        {
-            AllowColumnMRUFilterList = true;
-            AllowFilterEditor = true;
-            AllowMRUFilterList = true;
-        }
-
-        public bool AllowColumnMRUFilterList { get; set; }
-        public bool AllowFilterEditor { get; set; }
-        public bool AllowMRUFilterList { get; set; }
+        public bool AllowColumnMRUFilterList { get; set; } = true;
+        public bool AllowFilterEditor { get; set; } = true;
+        public bool AllowMRUFilterList { get; set; } = true;
     }
 
     public class OptionsColumnLayout
     {
-        public OptionsColumnLayout()
-        {
-            AddNewColumns = true;
-            RemoveOldColumns = true;
-        }
-
-        public bool AddNewColumns { get; set; }
-        public bool RemoveOldColumns { get; set; }
+        public bool AddNewColumns { get; set; } = true;
+        public bool RemoveOldColumns { get; set; } = true;
     }
 
     public class OptionsLayoutGrid
     {
-        public OptionsLayoutGrid()
-        {
-            Columns = new OptionsColumnLayout();
-        }
-
-        public OptionsColumnLayout Columns { get; private set; }
+        public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
     }
 
     public enum ScrollVisibility

@@ -31,14 +31,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             Appearance = new GridViewAppearances();
             GroupSummary = new GridGroupSummaryItemCollection(this);
-            OptionsCustomization = new GridOptionsCustomization();
-            OptionsDetail = new GridOptionsDetail();
-            OptionsHint = new GridOptionsHint();
-            OptionsMenu = new GridOptionsMenu();
-            OptionsNavigation = new GridOptionsNavigation();
-            OptionsPrint = new GridOptionsPrint();
-            OptionsSelection = new GridOptionsSelection();
-            OptionsView = new GridOptionsView();
         }
 
         public event ColumnEventHandler ColumnWidthChanged;
@@ -51,14 +43,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridViewAppearances Appearance { get; private set; }
         public GridGroupSummaryItemCollection GroupSummary { get; private set; }
-        public GridOptionsCustomization OptionsCustomization { get; private set; }
-        public GridOptionsDetail OptionsDetail { get; private set; }
-        public GridOptionsHint OptionsHint { get; private set; }
-        public GridOptionsMenu OptionsMenu { get; private set; }
-        public GridOptionsNavigation OptionsNavigation { get; private set; }
-        public GridOptionsPrint OptionsPrint { get; private set; }
-        public GridOptionsSelection OptionsSelection { get; private set; }
-        public GridOptionsView OptionsView { get; private set; }
+        public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+        public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+        public GridOptionsHint OptionsHint { get; } = new GridOptionsHint();
+        public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+        public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
+        public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
+        public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
+        public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public ScrollVisibility HorzScrollVisibility { get; set; }
         public ScrollVisibility VertScrollVisibility { get; set; }
@@ -70,10 +62,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>Таблица, в которой представление показано (если оно главное в гриде).</summary>
-        internal GridDisplay Display
-        {
-            get { return GridControl != null && ReferenceEquals(GridControl.MainView, this) ? GridControl.Display : null; }
-        }
+        internal GridDisplay Display => GridControl != null && ReferenceEquals(GridControl.MainView, this) ? GridControl.Display : null;
 
         /// <summary>Первая видимая строка (номер среди видимых).</summary>
         public int TopRowIndex
@@ -323,8 +312,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (focused && column == FocusedColumn && OptionsSelection.EnableAppearanceFocusedCell) Merge(a, Appearance.FocusedCell);
             }
             var e = new RowCellStyleEventArgs(rowHandle, column, a);
-            var handler = RowCellStyle;
-            if (handler != null) handler(this, e);
+            RowCellStyle?.Invoke(this, e);
             return a;
         }
 
@@ -342,46 +330,35 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        internal bool HasCustomDrawCell
-        {
-            get { return CustomDrawCell != null; }
-        }
+        internal bool HasCustomDrawCell => CustomDrawCell != null;
 
-        internal bool HasCustomDrawColumnHeader
-        {
-            get { return CustomDrawColumnHeader != null; }
-        }
+        internal bool HasCustomDrawColumnHeader => CustomDrawColumnHeader != null;
 
         internal void RaiseCustomDrawCell(RowCellCustomDrawEventArgs e)
         {
-            var handler = CustomDrawCell;
-            if (handler != null) handler(this, e);
+            CustomDrawCell?.Invoke(this, e);
         }
 
         internal void RaiseCustomDrawColumnHeader(ColumnHeaderCustomDrawEventArgs e)
         {
-            var handler = CustomDrawColumnHeader;
-            if (handler != null) handler(this, e);
+            CustomDrawColumnHeader?.Invoke(this, e);
         }
 
         internal void RaiseCustomDrawEmptyForeground(CustomDrawEventArgs e)
         {
-            var handler = CustomDrawEmptyForeground;
-            if (handler != null) handler(this, e);
+            CustomDrawEmptyForeground?.Invoke(this, e);
         }
 
         internal void RaiseColumnWidthChanged(GridColumn column)
         {
-            var handler = ColumnWidthChanged;
-            if (handler != null) handler(this, new ColumnEventArgs(column));
+            ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(column));
         }
 
         /// <summary>DragObjectOver о перетаскиваемом столбце; false — место запрещено.</summary>
         internal bool RaiseDragObjectOver(GridColumn column, int index)
         {
             var e = new DragObjectOverEventArgs(column, new Dragging.PositionInfo(index));
-            var handler = DragObjectOver;
-            if (handler != null) handler(this, e);
+            DragObjectOver?.Invoke(this, e);
             return e.DropInfo.Valid;
         }
 
@@ -390,8 +367,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             var menu = new GridViewMenu(this);
             var e = new GridMenuEventArgs(GridMenuType.Row, menu, hit);
-            var handler = ShowGridMenu;
-            if (handler != null) handler(this, e);
+            ShowGridMenu?.Invoke(this, e);
             if (e.Menu != null && e.Menu.Items.Count > 0) e.Menu.ShowPopup(control, point);
         }
 
@@ -439,146 +415,79 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridViewAppearances
     {
-        public GridViewAppearances()
-        {
-            Empty = new AppearanceObject();
-            FocusedCell = new AppearanceObject();
-            FocusedRow = new AppearanceObject();
-            HideSelectionRow = new AppearanceObject();
-            HorzLine = new AppearanceObject();
-            OddRow = new AppearanceObject();
-            Row = new AppearanceObject();
-            SelectedRow = new AppearanceObject();
-        }
-
-        public AppearanceObject Empty { get; private set; }
-        public AppearanceObject FocusedCell { get; private set; }
-        public AppearanceObject FocusedRow { get; private set; }
-        public AppearanceObject HideSelectionRow { get; private set; }
-        public AppearanceObject HorzLine { get; private set; }
-        public AppearanceObject OddRow { get; private set; }
-        public AppearanceObject Row { get; private set; }
-        public AppearanceObject SelectedRow { get; private set; }
+        public AppearanceObject Empty { get; } = new AppearanceObject();
+        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
+        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
+        public AppearanceObject HorzLine { get; } = new AppearanceObject();
+        public AppearanceObject OddRow { get; } = new AppearanceObject();
+        public AppearanceObject Row { get; } = new AppearanceObject();
+        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
     }
 
     public class GridOptionsCustomization
     {
-        public GridOptionsCustomization()
-        {
-            AllowColumnMoving = true;
-            AllowFilter = true;
-            AllowGroup = true;
-            AllowSort = true;
-        }
-
-        public bool AllowColumnMoving { get; set; }
-        public bool AllowFilter { get; set; }
-        public bool AllowGroup { get; set; }
-        public bool AllowSort { get; set; }
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
     }
 
     public class GridOptionsDetail
     {
-        public GridOptionsDetail()
-        {
-            AllowZoomDetail = true;
-            EnableMasterViewMode = true;
-            ShowDetailTabs = true;
-        }
-
-        public bool AllowZoomDetail { get; set; }
-        public bool EnableMasterViewMode { get; set; }
-        public bool ShowDetailTabs { get; set; }
+        public bool AllowZoomDetail { get; set; } = true;
+        public bool EnableMasterViewMode { get; set; } = true;
+        public bool ShowDetailTabs { get; set; } = true;
     }
 
     public class GridOptionsHint
     {
-        public GridOptionsHint()
-        {
-            ShowCellHints = true;
-            ShowColumnHeaderHints = true;
-        }
-
-        public bool ShowCellHints { get; set; }
-        public bool ShowColumnHeaderHints { get; set; }
+        public bool ShowCellHints { get; set; } = true;
+        public bool ShowColumnHeaderHints { get; set; } = true;
     }
 
     public class GridOptionsMenu
     {
-        public GridOptionsMenu()
-        {
-            EnableColumnMenu = true;
-            EnableFooterMenu = true;
-            EnableGroupPanelMenu = true;
-        }
-
-        public bool EnableColumnMenu { get; set; }
-        public bool EnableFooterMenu { get; set; }
-        public bool EnableGroupPanelMenu { get; set; }
+        public bool EnableColumnMenu { get; set; } = true;
+        public bool EnableFooterMenu { get; set; } = true;
+        public bool EnableGroupPanelMenu { get; set; } = true;
     }
 
     public class GridOptionsNavigation
     {
-        public GridOptionsNavigation()
-        {
-            AutoMoveRowFocus = true;
-        }
-
         public bool AutoFocusNewRow { get; set; }
-        public bool AutoMoveRowFocus { get; set; }
+        public bool AutoMoveRowFocus { get; set; } = true;
         public bool EnterMoveNextColumn { get; set; }
     }
 
     public class GridOptionsPrint
     {
-        public GridOptionsPrint()
-        {
-            PrintFooter = true;
-            PrintHorzLines = true;
-            PrintVertLines = true;
-        }
-
         public bool ExpandAllGroups { get; set; }
-        public bool PrintFooter { get; set; }
-        public bool PrintHorzLines { get; set; }
-        public bool PrintVertLines { get; set; }
+        public bool PrintFooter { get; set; } = true;
+        public bool PrintHorzLines { get; set; } = true;
+        public bool PrintVertLines { get; set; } = true;
     }
 
     public class GridOptionsSelection
     {
-        public GridOptionsSelection()
-        {
-            EnableAppearanceFocusedCell = true;
-            UseIndicatorForSelection = true;
-        }
-
-        public bool EnableAppearanceFocusedCell { get; set; }
+        public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool MultiSelect { get; set; }
-        public bool UseIndicatorForSelection { get; set; }
+        public bool UseIndicatorForSelection { get; set; } = true;
     }
 
     public class GridOptionsView
     {
-        public GridOptionsView()
-        {
-            ColumnAutoWidth = true;
-            ShowColumnHeaders = true;
-            ShowDetailButtons = true;
-            ShowGroupPanel = true;
-            ShowIndicator = true;
-        }
-
-        public bool ColumnAutoWidth { get; set; }
+        public bool ColumnAutoWidth { get; set; } = true;
         public bool EnableAppearanceOddRow { get; set; }
         public GroupDrawMode GroupDrawMode { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
-        public bool ShowColumnHeaders { get; set; }
-        public bool ShowDetailButtons { get; set; }
+        public bool ShowColumnHeaders { get; set; } = true;
+        public bool ShowDetailButtons { get; set; } = true;
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool ShowGroupedColumns { get; set; }
-        public bool ShowGroupPanel { get; set; }
-        public bool ShowIndicator { get; set; }
+        public bool ShowGroupPanel { get; set; } = true;
+        public bool ShowIndicator { get; set; } = true;
     }
 
     public enum DrawFocusRectStyle

@@ -52,9 +52,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         }
 
         /// <summary>Отступ уровня группы.</summary>
-        public int LevelIndent
-        {
-            get { return 16; }
-        }
+        public int LevelIndent => 16;
     }
 }

@@ -81,10 +81,7 @@ namespace DevExpress.XtraGrid.Views.Printing
         {
         }
 
-        public GridView View
-        {
-            get { return Args.View as GridView; }
-        }
+        public GridView View => Args.View as GridView;
 
         protected List<PrintColumnInfo> Columns { get { return columns; } }
         protected BrickCache Bricks { get { return bricks; } }

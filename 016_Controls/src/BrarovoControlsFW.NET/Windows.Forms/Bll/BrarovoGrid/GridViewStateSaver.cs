@@ -132,7 +132,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid {
                 } else RestorePositionByDataSource(view, state);
             }
             view.LeftCoord = state.HScrollPosition;
-            if (state.SelectedColumnIndex >= 0 && state.SelectedColumnIndex < view.Columns.Count) {
+            if (state.SelectedColumnIndex >= 0 && state.SelectedColumnIndex < view.VisibleColumns.Count) {
                 view.FocusedColumn = view.VisibleColumns[state.SelectedColumnIndex];
             }
         }

@@ -1,0 +1,54 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using Brarovo.Framework.Common;
+using Brarovo.Input.Processors;
+using log4net;
+using log4net.Core;
+using log4net.Repository.Hierarchy;
+
+namespace Brarovo.Front
+{
+    /// <summary>
+    /// Запуск фронта: журнал, устройства ввода из Loader с настройками из App.config и окно с тем, что они сообщают
+    /// </summary>
+    public static class Program
+    {
+        private static readonly ILog Log = LogFactory.Instance.GetLogger(typeof(Program));
+
+        [STAThread]
+        public static void Main()
+        {
+            var baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.SetCurrentDirectory(baseDir);
+            LogFactory.Instance.ConfigureFromConfig(Path.Combine(baseDir, "log4net.config"), Path.Combine(baseDir, "Logs"));
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            var form = new MainForm();
+            Application.ThreadException += (sender, e) => Log.Error("Unhandled exception", e.Exception);
+            var appender = new WindowLogAppender(form) { Threshold = Level.Warn };
+            appender.ActivateOptions();
+            ((Hierarchy)LogManager.GetRepository()).Root.AddAppender(appender);
+
+            var input = new InputProcessorHost(new AppSettingsCardReaderConfig(ConfigurationManager.AppSettings), form);
+            input.Start(Loader.GetFrontProcessors());
+
+            // Другие службы фронта (софтфон, браузер, фабрика служб доставки) запускаются здесь,
+            // каждая со своей вкладкой окна: form.AddTab(...)
+            var phone = SoftphonePanel.Start(ConfigurationManager.AppSettings, form);
+
+            try
+            {
+                Application.Run(form);
+            }
+            finally
+            {
+                input.Stop();
+                phone.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Brarovo.Framework.Data;
+
+namespace Brarovo.Data
+{
+    /// <summary>
+    /// Расходная накладная
+    /// </summary>
+    [DataClass("OutgoingInvoice")]
+    public class OutgoingInvoice : AbstractOutgoingDocument
+    {
+        protected OutgoingInvoice()
+        {
+        }
+
+        public OutgoingInvoice(Guid id, string documentNumber, DateTime dateIncoming, string comment, Store defaultStore, Account accountTo)
+            : base(id, documentNumber, dateIncoming, comment, defaultStore, accountTo)
+        {
+        }
+
+        public override DocumentType DocumentType
+        {
+            get { return DocumentType.OUTGOING_INVOICE; }
+        }
+    }
+}

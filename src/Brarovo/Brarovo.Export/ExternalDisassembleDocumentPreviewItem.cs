@@ -1,0 +1,9 @@
+namespace Brarovo.Export
+{
+    /// <summary>
+    /// Строка для просмотра и выгрузки: акт разбора
+    /// </summary>
+    public class ExternalDisassembleDocumentPreviewItem : ExternalStoreDocumentPreviewItem
+    {
+    }
+}
