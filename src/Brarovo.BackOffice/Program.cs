@@ -8,6 +8,7 @@ using Brarovo.BackApi.Core.Departments;
 using Brarovo.BackApi.Core.Plugin;
 using Brarovo.Framework.Rpc;
 using Brarovo.Licensing.Client;
+using Brarovo.Windows.Forms.Helper;
 using LicenseServer;
 using log4net;
 using log4net.Config;
@@ -31,6 +32,8 @@ namespace Brarovo.BackOffice
             BackgroundTaskExtension.StartBackgroundTaskFunc = BackgroundTaskContext.Start;
             MultiDepartmentsProvider.Instance = new SettingsDepartmentsProvider(ConfigurationManager.AppSettings);
             SetLicenseService(Path.Combine(baseDir, "License"));
+            // Раскладки гридов и других контролов - у каждого пользователя свои, в папке данных запуска
+            LayoutSaveHelperBuilder.Factory = new RMSLayoutSaveHelperFactory(Path.Combine(baseDir, "Layouts", Environment.UserName));
             ServerConnection.Connect(new BackOfficeServer.Server());
 
             Application.EnableVisualStyles();
@@ -39,7 +42,10 @@ namespace Brarovo.BackOffice
             host.Bind();
             Log.InfoFormat("Плагинов: {0}, адаптеров: {1}, связано: {2}", host.Plugins.Count, host.Adapters.Count, host.Bindings.Count);
             // Собственные вкладки продукта, которых нет ни в одной группе плагинов
-            var ownGroups = new MenuGroup[0];
+            var ownGroups = new[]
+            {
+                new MenuGroup("Дисконтные карты", new BaseMenuItem[] { new BackApi.Core.MenuItem(new UI.DiscountCards.DiscountCardListTab("Дисконтные карты")) }, "DiscountCards"),
+            };
             // У единственного локального пользователя все права
             var navigation = host.BuildNavigation(ownGroups, permission => true);
             try

@@ -11,7 +11,8 @@ namespace Brarovo.Front
 {
     /// <summary>
     /// Устройства ввода фронта: включает нужные при этих настройках обработчики (CheckIsActive → Configurate →
-    /// Attach → Claim), передаёт им сообщения потока окна, как цикл сообщений WPF через ComponentDispatcher,
+    /// Attach → Claim), передаёт им сообщения потока окна, как цикл сообщений WPF через ComponentDispatcher
+    /// (только в Windows: в Mono ComponentDispatcher WPF не реализован, и клавиатурные считыватели ввода не получают),
     /// и показывает в окне всё, о чём они сообщают. Stop - Release и Detach.
     /// </summary>
     public sealed class InputProcessorHost : IMessageFilter
@@ -30,7 +31,10 @@ namespace Brarovo.Front
 
         public void Start(IEnumerable<Processor> processors)
         {
-            Application.AddMessageFilter(this);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Application.AddMessageFilter(this);
+            }
             foreach (var processor in processors)
             {
                 var name = processor.GetType().Name;

@@ -17,11 +17,11 @@ namespace Brarovo.Front
         {
             Text = "Brarovo Front";
             Size = new Size(1000, 600);
-            events.Columns.Add("Время", 80);
-            events.Columns.Add("Устройство", 200);
-            events.Columns.Add("Событие", 150);
-            events.Columns.Add("Данные", 250);
-            events.Columns.Add("Подробности", 300);
+            events.Columns.Add("Время", 70);
+            events.Columns.Add("Устройство", 180);
+            events.Columns.Add("Событие", 140);
+            events.Columns.Add("Данные", 300);
+            events.Columns.Add("Подробности", 290);
             Controls.Add(tabs);
             AddTab("Карты и штрих-коды", events);
         }

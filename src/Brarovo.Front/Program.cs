@@ -2,7 +2,11 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Windows.Forms;
+using System.Linq;
+using Brarovo.CefGlue;
+using Brarovo.Data;
 using Brarovo.Framework.Common;
+using Brarovo.Framework.Rpc;
 using Brarovo.Input.Processors;
 using log4net;
 using log4net.Core;
@@ -39,6 +43,9 @@ namespace Brarovo.Front
             // Другие службы фронта (софтфон, браузер, фабрика служб доставки) запускаются здесь,
             // каждая со своей вкладкой окна: form.AddTab(...)
             var phone = SoftphonePanel.Start(ConfigurationManager.AppSettings, form);
+            BrowserPanel.Start(ConfigurationManager.AppSettings, form);
+            ServerConnection.Connect(new BackOfficeServer.Server());
+            ReportDeliveries(new DeliveryServiceClientFactory(), form);
 
             try
             {
@@ -48,7 +55,25 @@ namespace Brarovo.Front
             {
                 input.Stop();
                 phone.Dispose();
+                ChromiumBrowserService.Instance.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Заказы доставки на сегодня и стоп-лист - из служб доставки
+        /// </summary>
+        private static void ReportDeliveries(IDeliveryServiceClientFactory services, MainForm form)
+        {
+            services.DeliveryOrdersLoadingService.GetAllDeliveryOrdersBrdData(
+                new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(DateTime.Today), null, null, null),
+                (e, state) => form.Report("Delivery", "ошибка сервера", null, e.Message), day =>
+                {
+                    form.Report("Delivery", "заказы на сегодня", day.DeliveryOrdersLoadingResponse.DeliveryOrders.Count().ToString(), null);
+                    foreach (var item in day.DeliveryStopListItems)
+                    {
+                        form.Report("Delivery", "стоп-лист", item.Product.NameLocal, item.Balance + " (" + item.Terminal.NameLocal + ")");
+                    }
+                });
         }
     }
 }

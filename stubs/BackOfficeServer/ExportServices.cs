@@ -63,7 +63,7 @@ namespace BackOfficeServer
                     var document = store.Documents.First(d => d.Id == new Guid(f[2]));
                     document.Items.Add(new StoredItem
                     {
-                        Product = server.Get<Product>(new Guid(f[3]), "Product"), Amount = Number(f[4]), Sum = Number(f[5]), NdsPercent = Number(f[6])
+                        Id = new Guid(f[1]), Product = server.Get<Product>(new Guid(f[3]), "Product"), Amount = Number(f[4]), Sum = Number(f[5]), NdsPercent = Number(f[6])
                     });
                     return true;
                 case "CashFlow":
@@ -244,7 +244,7 @@ namespace BackOfficeServer
         /// <summary>
         /// Строка списка документов: приход - на склад документа, расход - со склада, перемещение - с одного на другой
         /// </summary>
-        private static AbstractDocumentListRecord ToRecord(StoredDocument d)
+        internal static AbstractDocumentListRecord ToRecord(StoredDocument d)
         {
             var incoming = d.Type == DocumentType.INCOMING_INVOICE || d.Type == DocumentType.INCOMING_SERVICE;
             var outgoing = d.Type == DocumentType.OUTGOING_INVOICE || d.Type == DocumentType.SALES_DOCUMENT || d.Type == DocumentType.OUTGOING_SERVICE;
@@ -308,6 +308,7 @@ namespace BackOfficeServer
     /// <summary>Строка документа склада (сумма с НДС)</summary>
     internal sealed class StoredItem
     {
+        public Guid Id;
         public Product Product;
         public decimal Amount;
         public decimal Sum;

@@ -39,6 +39,11 @@ namespace BackOfficeServer
         internal readonly ExportStore Export = new ExportStore();
 
         /// <summary>
+        /// Сведения для печатных форм
+        /// </summary>
+        internal readonly PrintFormsStore PrintForms = new PrintFormsStore();
+
+        /// <summary>
         /// Сервер с данными из BackOfficeServer.data рядом с программой
         /// </summary>
         public Server()
@@ -52,6 +57,10 @@ namespace BackOfficeServer
             Register("entities", "loadAll", args => entities.Values.ToList());
             DeliveryServices.Register(this);
             ExportServices.Register(this);
+            DiscountCardServices.Register(this);
+            DiscountServices.Register(this);
+            DocumentServices.Register(this);
+            PrintTemplateServices.Register(this, dataFile);
         }
 
         public event EventHandler<EventArgs<string>> EntityEvent;

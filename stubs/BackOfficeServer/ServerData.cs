@@ -29,7 +29,8 @@ namespace BackOfficeServer
                 var f = line.Split(';').Select(s => s.Trim()).ToArray();
                 try
                 {
-                    if (!ExportServices.Read(server, f))
+                    if (!ExportServices.Read(server, f) && !DiscountCardServices.Read(server, f) && !DiscountServices.Read(server, f) && !DocumentServices.Read(server, f)
+                        && !PrintTemplateServices.Read(server, f))
                     {
                         server.Put(Create(server, f));
                     }

@@ -1,7 +1,9 @@
-// Stands in for OposScanner_1_8_Lib, the COM interop of the OPOS Scanner control (CCO) 1.8. Open looks the device up
-// where OPOS registers it: an unknown name gives OPOS_E_NOEXIST; a registered one needs its COM service object, which
-// can't be created here (OPOS_E_NOSERVICE). While closed, claim, release and close give OPOS_E_CLOSED and the device
-// can't be enabled, so no data event is ever raised.
+// Stands in for OposScanner_1_8_Lib, the COM interop of the OPOS Scanner control (CCO) 1.8. Every device name opens
+// a stand-in scanner of that name. Opened, claimed and enabled, its window takes scanned codes
+// (StandInDeviceWindow.cs): each is put in ScanData and reported by DataEvent while data events are enabled and not
+// frozen; after each event data events are disabled until DataEventEnabled is set again, and with AutoDisable the
+// device is disabled too. Methods return OPOS result codes: 0 on success, OPOS_E_CLOSED (101) before Open,
+// OPOS_E_NOTCLAIMED (103) to release an unclaimed device, OPOS_E_ILLEGAL (106) to open an open one.
 using Microsoft.PointOfService;
 
 namespace OposScanner_1_8_Lib
@@ -52,9 +54,17 @@ namespace OposScanner_1_8_Lib
 
     public class OPOSScannerClass : OPOSScanner
     {
+        private const int OPOS_SUCCESS = 0;
         private const int OPOS_E_CLOSED = 101;
-        private const int OPOS_E_NOSERVICE = 104;
-        private const int OPOS_E_NOEXIST = 109;
+        private const int OPOS_E_NOTCLAIMED = 103;
+        private const int OPOS_E_ILLEGAL = 106;
+
+        private StandInDeviceWindow window;
+        private bool claimed;
+        private bool enabled;
+        private bool freezeEvents;
+        private bool dataEventEnabled;
+        private string scanData = string.Empty;
 
         public event _IOPOSScannerEvents_DataEventEventHandler DataEvent;
 
@@ -64,42 +74,122 @@ namespace OposScanner_1_8_Lib
 
         public event _IOPOSScannerEvents_StatusUpdateEventEventHandler StatusUpdateEvent;
 
-        /// <summary>Устройство включается только открытое и захваченное; здесь ни одно не открывается</summary>
+        /// <summary>Включить можно только захваченное устройство</summary>
         public bool DeviceEnabled
         {
-            get { return false; }
-            set { }
+            get { return enabled; }
+            set
+            {
+                enabled = value && claimed;
+                if (enabled)
+                {
+                    window.Show();
+                    window.Pump();
+                }
+                else if (window != null)
+                {
+                    window.Hide();
+                }
+            }
         }
 
-        public bool FreezeEvents { get; set; }
+        public bool FreezeEvents
+        {
+            get { return freezeEvents; }
+            set
+            {
+                freezeEvents = value;
+                Pump();
+            }
+        }
 
-        public bool DataEventEnabled { get; set; }
+        public bool DataEventEnabled
+        {
+            get { return dataEventEnabled; }
+            set
+            {
+                dataEventEnabled = value;
+                Pump();
+            }
+        }
 
         public bool AutoDisable { get; set; }
 
         public string ScanData
         {
-            get { return string.Empty; }
+            get { return scanData; }
         }
 
         public int Open(string DeviceName)
         {
-            return System.Array.IndexOf(OposRegistry.GetServiceObjects("Scanner"), DeviceName) < 0 ? OPOS_E_NOEXIST : OPOS_E_NOSERVICE;
+            if (window != null)
+            {
+                return OPOS_E_ILLEGAL;
+            }
+            window = new StandInDeviceWindow(DeviceName, "Штрих-код", "Сканировать",
+                () => enabled && dataEventEnabled && !freezeEvents, Scan);
+            return OPOS_SUCCESS;
         }
 
         public int ClaimDevice(int Timeout)
         {
-            return OPOS_E_CLOSED;
+            if (window == null)
+            {
+                return OPOS_E_CLOSED;
+            }
+            claimed = true;
+            return OPOS_SUCCESS;
         }
 
         public int ReleaseDevice()
         {
-            return OPOS_E_CLOSED;
+            if (window == null)
+            {
+                return OPOS_E_CLOSED;
+            }
+            if (!claimed)
+            {
+                return OPOS_E_NOTCLAIMED;
+            }
+            DeviceEnabled = false;
+            claimed = false;
+            return OPOS_SUCCESS;
         }
 
         public int Close()
         {
-            return OPOS_E_CLOSED;
+            if (window == null)
+            {
+                return OPOS_E_CLOSED;
+            }
+            DeviceEnabled = false;
+            claimed = false;
+            window.Dispose();
+            window = null;
+            return OPOS_SUCCESS;
+        }
+
+        private void Pump()
+        {
+            if (window != null)
+            {
+                window.Pump();
+            }
+        }
+
+        private void Scan(string code)
+        {
+            scanData = code;
+            dataEventEnabled = false;
+            if (AutoDisable)
+            {
+                DeviceEnabled = false;
+            }
+            var handler = DataEvent;
+            if (handler != null)
+            {
+                handler(0);
+            }
         }
     }
 }

@@ -1,23 +1,29 @@
-// Stands in for Microsoft.PointOfService.PosCommon, Msr, PosControlException and ErrorCode (POS for .NET): the members
-// of a magnetic stripe reader that the product calls. A device object comes only from PosExplorer.CreateInstance.
+// Stands in for Microsoft.PointOfService.PosCommon, Msr, DeviceErrorEventArgs, DeviceErrorEventHandler and ErrorCode
+// (POS for .NET): the members of a magnetic stripe reader that the product calls. A reader comes from
+// PosExplorer.CreateInstance (StandInMsr.cs).
 using System;
 
 namespace Microsoft.PointOfService
 {
     public enum ErrorCode
     {
-        NoService = 104
+        /// <summary>Ошибка устройства; подробности - в ErrorCodeExtended</summary>
+        Extended = 114
     }
 
-    public class PosControlException : Exception
+    public delegate void DeviceErrorEventHandler(object sender, DeviceErrorEventArgs e);
+
+    public class DeviceErrorEventArgs : EventArgs
     {
-        public PosControlException(string message, ErrorCode errorCode)
-            : base(message)
+        public DeviceErrorEventArgs(ErrorCode errorCode, int errorCodeExtended)
         {
             ErrorCode = errorCode;
+            ErrorCodeExtended = errorCodeExtended;
         }
 
         public ErrorCode ErrorCode { get; private set; }
+
+        public int ErrorCodeExtended { get; private set; }
     }
 
     public abstract class PosCommon
@@ -35,8 +41,13 @@ namespace Microsoft.PointOfService
 
     public abstract class Msr : PosCommon
     {
+        /// <summary>Карта прочитана: дорожки - в Track1Data..Track3Data</summary>
         public abstract event DataEventHandler DataEvent;
 
+        /// <summary>Карту прочитать не удалось</summary>
+        public abstract event DeviceErrorEventHandler ErrorEvent;
+
+        /// <summary>Сообщать о вводе; после каждого события сбрасывается</summary>
         public abstract bool DataEventEnabled { get; set; }
 
         public abstract bool DecodeData { get; set; }

@@ -1,10 +1,5 @@
-// Stands in for Microsoft.PointOfService.PosExplorer, DeviceInfo, DeviceCollection and DeviceType (POS for .NET).
-// Devices of a type are the OPOS service objects registered for it, as POS for .NET lists legacy OPOS devices; such a
-// service object is a COM control, and there is no COM here to create it.
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
-
+// Stands in for Microsoft.PointOfService.PosExplorer, DeviceInfo and DeviceType (POS for .NET). Every device name
+// asked for is a stand-in device of that type (a magnetic stripe reader is the only type the product asks for).
 namespace Microsoft.PointOfService
 {
     public static class DeviceType
@@ -25,26 +20,16 @@ namespace Microsoft.PointOfService
         public string ServiceObjectName { get; private set; }
     }
 
-    public class DeviceCollection : ReadOnlyCollection<DeviceInfo>
-    {
-        internal DeviceCollection(IList<DeviceInfo> devices)
-            : base(devices)
-        {
-        }
-    }
-
     public class PosExplorer
     {
-        public DeviceCollection GetDevices(string type)
+        public DeviceInfo GetDevice(string type, string name)
         {
-            return new DeviceCollection(OposRegistry.GetServiceObjects(type).Select(name => new DeviceInfo(type, name)).ToList());
+            return new DeviceInfo(type, name);
         }
 
         public PosCommon CreateInstance(DeviceInfo device)
         {
-            throw new PosControlException(
-                string.Format("Service object {0} is an OPOS COM control, which cannot be created here", device.ServiceObjectName),
-                ErrorCode.NoService);
+            return new StandInMsr(device.ServiceObjectName);
         }
     }
 }

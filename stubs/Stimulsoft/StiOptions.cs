@@ -57,6 +57,14 @@ namespace Stimulsoft.Report
                 /// <summary>В дизайнере (sender) нажали «Сохранить».</summary>
                 public static event StiSavingObjectEventHandler SavingReportInDesigner;
 
+                /// <summary>Построенный отчёт (sender) сейчас будет показан в окне просмотра.</summary>
+                public static event System.EventHandler ShowingReport;
+
+                internal static void InvokeShowingReport(StiReport report)
+                {
+                    ShowingReport?.Invoke(report, System.EventArgs.Empty);
+                }
+
                 internal static void InvokeClosingDesigner(object sender, CancelEventArgs e)
                 {
                     ClosingDesigner?.Invoke(sender, e);

@@ -119,6 +119,7 @@ namespace Stimulsoft.Report
                 Render(false);
             }
 
+            StiOptions.Engine.GlobalEvents.InvokeShowingReport(this);
             var form = new StiPreviewForm(this);
             if (dialogWindow)
             {
@@ -131,6 +132,17 @@ namespace Stimulsoft.Report
             {
                 form.Show();
             }
+        }
+
+        /// <summary>Записывает построенные страницы в текстовый файл (страницы разделены переводом страницы).</summary>
+        public void SaveRenderedPages(string fileName)
+        {
+            if (RenderedPages == null)
+            {
+                Render(false);
+            }
+
+            System.IO.File.WriteAllText(fileName, string.Join(Environment.NewLine + "\f", RenderedPages) + Environment.NewLine, System.Text.Encoding.UTF8);
         }
     }
 

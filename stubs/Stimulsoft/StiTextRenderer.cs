@@ -1,6 +1,7 @@
 // Stand-in for the rendering engine of Stimulsoft Reports.Net (not served): lays the data registered in a report
 // out as plain text pages, described by the report's dictionary (captions = aliases): an object as "caption: value"
-// lines with its child objects indented below, a list as a table with one row per item. The built pages of the
+// lines with its child objects indented below, a list as a table with one row per item (a child object of the rows by
+// its Name column). The built pages of the
 // sub-reports follow the report's own pages.
 using System;
 using System.Collections;
@@ -16,6 +17,7 @@ namespace Stimulsoft.Report
     {
         private const int MaxLevel = 7;
         private const int MaxCellWidth = 24;
+        private const string NameColumn = "Name";
 
         public static List<string> Render(StiReport report)
         {
@@ -86,11 +88,14 @@ namespace Stimulsoft.Report
         private static void WriteTable(List<string> lines, StiBusinessObject businessObject, List<object> items, string pad)
         {
             var columns = businessObject.Columns.Items.ToList();
-            var rows = new List<string[]> { columns.Select(column => column.Caption).ToArray() };
+            // Вложенный объект строки (продукт, склад) выводится в таблице своим названием - колонкой Name, если она у него есть
+            var named = businessObject.BusinessObjects.Items.Where(child => child.Columns.Items.Any(column => column.Name == NameColumn)).ToList();
+            var rows = new List<string[]> { named.Select(child => child.Caption).Concat(columns.Select(column => column.Caption)).ToArray() };
             rows.AddRange(items.Where(item => item != null)
-                .Select(item => columns.Select(column => Format(StiBusinessObject.ValueOf(item, column.NameInSource))).ToArray()));
+                .Select(item => named.Select(child => Format(NameOf(StiBusinessObject.ValueOf(item, child.Name))))
+                    .Concat(columns.Select(column => Format(StiBusinessObject.ValueOf(item, column.NameInSource)))).ToArray()));
 
-            var widths = columns.Select((column, i) => Math.Min(MaxCellWidth, rows.Max(row => row[i].Length))).ToArray();
+            var widths = rows[0].Select((caption, i) => Math.Min(MaxCellWidth, rows.Max(row => row[i].Length))).ToArray();
             foreach (var row in rows)
             {
                 lines.Add(pad + string.Join(" | ", row.Select((cell, i) => Fit(cell, widths[i]))).TrimEnd());
@@ -99,6 +104,11 @@ namespace Stimulsoft.Report
                     lines.Add(pad + string.Join("-+-", widths.Select(width => new string('-', width))));
                 }
             }
+        }
+
+        private static object NameOf(object value)
+        {
+            return value == null ? null : StiBusinessObject.ValueOf(value, NameColumn);
         }
 
         private static string Fit(string text, int width)

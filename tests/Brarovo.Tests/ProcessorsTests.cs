@@ -1,142 +1,241 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
 using System.Windows.Forms;
-using System.Windows.Interop;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front;
 using Brarovo.Input.Processors;
+using Brarovo.Input.Processors.Parsec;
 using Xunit;
 
 namespace Brarovo.Tests
 {
     /// <summary>
-    /// Обработчики устройств ввода (часть 007), которым сообщения потока приходят через ComponentDispatcher
+    /// Input processors (part 007): their parsing of what a device sends, the stand-in POS devices fed through their
+    /// windows, and the front that starts the processors from Loader. Serial data is handed to a processor's own
+    /// DataReceived handler (Mono raises none) from a port that reads given bytes.
     /// </summary>
     public class ProcessorsTests
     {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
         private static ICardReaderConfig Config(params string[] settings)
         {
             var values = new NameValueCollection();
             foreach (var setting in settings)
             {
-                var parts = setting.Split('=');
-                values[parts[0]] = parts[1];
+                var split = setting.IndexOf('=');
+                values[setting.Substring(0, split)] = setting.Substring(split + 1);
             }
             return new AppSettingsCardReaderConfig(values);
         }
 
-        private static void Send(int message, int wParam)
+        private static List<MagnetTrackData> Reads(Processor processor)
         {
-            var msg = new MSG { message = message, wParam = new IntPtr(wParam) };
-            ComponentDispatcher.RaiseThreadMessage(ref msg);
-        }
-
-        // Нажатия клавиш, как их передаёт клавиатурный считыватель: Shift, клавиша, символ, отпускание клавиши, затем Shift
-        private static void TypeKeys(string text)
-        {
-            foreach (var c in text)
-            {
-                var scan = c == '\r' ? 13 : WinApi.VkKeyScan(c);
-                var shift = (scan & 0x100) != 0;
-                if (shift)
-                {
-                    Send(WinApi.WM_KEYDOWN, WinApi.VK_SHIFT);
-                }
-                Send(WinApi.WM_KEYDOWN, scan & 0xFF);
-                Send(WinApi.WM_CHAR, c);
-                Send(WinApi.WM_KEYUP, scan & 0xFF);
-                if (shift)
-                {
-                    Send(WinApi.WM_KEYUP, WinApi.VK_SHIFT);
-                }
-            }
-        }
-
-        private static void TypeChars(string text)
-        {
-            foreach (var c in text)
-            {
-                Send(WinApi.WM_CHAR, c);
-            }
-        }
-
-        private static Processor Start(Processor processor, ICardReaderConfig config, List<MagnetTrackData> read, List<object> failed)
-        {
+            var read = new List<MagnetTrackData>();
             processor.CardRollSucceeded += (sender, e) => read.Add(e.Value);
-            processor.CardRollFailed += (sender, e) => failed.Add(e.Value);
+            return read;
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, Private).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Hand the bytes of text to the DataReceived handler of a serial device, as the port would on data received
+        /// </summary>
+        private static void Receive(object device, string portField, string handler, string text)
+        {
+            device.GetType().GetField(portField, Private).SetValue(device, SerialLine.Open(text));
+            var received = (SerialDataReceivedEventArgs)Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), Private, null,
+                new object[] { SerialData.Chars }, null);
+            device.GetType().GetMethod(handler, Private).Invoke(device, new object[] { null, received });
+        }
+
+        /// <summary>An open serial port whose line holds the given bytes (Mono's port reads through ISerialStream)</summary>
+        private sealed class SerialLine : RealProxy
+        {
+            private readonly byte[] data;
+            private int position;
+
+            private SerialLine(byte[] data)
+                : base(typeof(SerialPort).Assembly.GetType("System.IO.Ports.ISerialStream"))
+            {
+                this.data = data;
+            }
+
+            public static SerialPort Open(string text)
+            {
+                var port = new SerialPort();
+                typeof(SerialPort).GetField("stream", Private).SetValue(port, new SerialLine(Encoding.ASCII.GetBytes(text)).GetTransparentProxy());
+                typeof(SerialPort).GetField("is_open", Private).SetValue(port, true);
+                return port;
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                object result = null;
+                if (call.MethodName == "get_BytesToRead")
+                {
+                    result = data.Length - position;
+                }
+                else if (call.MethodName == "Read")
+                {
+                    var count = Math.Min((int)call.Args[2], data.Length - position);
+                    Array.Copy(data, position, (byte[])call.Args[0], (int)call.Args[1], count);
+                    position += count;
+                    result = count;
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void ComCardReaderFindsTrackByPatternOrPrefixAndSuffixAndConvertsHexToDecimal()
+        {
+            Func<string, string[], string> read = (line, settings) =>
+            {
+                var processor = new ComCardProcessor();
+                var reads = Reads(processor);
+                processor.Configurate(Config(new[] { "ComBraratroCardPort=COM9" }.Concat(settings).ToArray()));
+                Receive(Field(processor, "driver"), "port", "port_DataReceived", line);
+                return reads.Select(track => track.Track2).SingleOrDefault();
+            };
+
+            Assert.Equal("1234567", read("C:1234567;\r", new[] { "ComCardReaderTrackPattern=C:(?<track>\\d+);" }));
+            Assert.Equal("4142", read("<AB>", new[] { "ComCardReaderTrackPattern=<(?<trackBin>..)>" }));
+            // Prefix and suffix with wildcards; hex to decimal as one number (1) or byte by byte (2); trailing slash
+            Assert.Equal("662316/", read("[7]0A1B2C#\r", new[] { "ComCardReaderPrefix=[?]", "ComCardReaderSuffix=#",
+                "ComCardReaderHex=true", "ComCardReaderHexToDec=1", "ComCardReaderAddTrailingSlash=true" }));
+            Assert.Equal("010027044", read("0A1B2C\n", new[] { "ComCardReaderHex=true", "ComCardReaderHexToDec=2" }));
+            Assert.Null(read("X0A1B2C#\r", new[] { "ComCardReaderPrefix=[?]", "ComCardReaderSuffix=#", "ComCardReaderHex=true" }));
+            Assert.Null(read("123", new string[0]));
+
+            // A prefix can't end with '*'
+            Assert.Throws<BrarovoException>(() => new ComCardProcessor().Configurate(Config("ComBraratroCardPort=COM9", "ComCardReaderPrefix=A*")));
+        }
+
+        [Fact]
+        public void ProximusAndKodosReadersTakeCardFromTheirFrames()
+        {
+            var proximus = new ProximusRDProcessor();
+            var proximusReads = Reads(proximus);
+            proximus.Configurate(Config("ProximusPortName=COM5", "ProximusDataLength=6"));
+            Receive(proximus, "serialPort", "SerialPortDataReceived", "\r\n#F0100123456#\r\n");
+            var card = Assert.Single(proximusReads);
+            Assert.Equal("123456", card.Track2);
+            Assert.Equal("123456", card.Raw);
+
+            var kodos = new KodosRDProcessor();
+            var kodosReads = Reads(kodos);
+            kodos.Configurate(Config("KodosPortName=COM6", "KodosPrefix=R?:", "KodosSuffix=;"));
+            Receive(kodos, "serialPort", "SerialPortDataReceived", "W1:004512;\r\n");
+            Receive(kodos, "serialPort", "SerialPortDataReceived", "R1:004512;\r\n");
+            card = Assert.Single(kodosReads);
+            Assert.Equal("004512", card.Track2);
+            Assert.Equal("R1:004512;", card.Raw);
+        }
+
+        [Fact]
+        public void ParsecReaderNeedsItsLibraryAndReportsCardNumberAsTrack2()
+        {
+            var processor = new ParsecProcessor();
+            Assert.False(processor.CheckIsActive(Config("ParsecReaderEnabled=true")));
+
+            var reads = Reads(processor);
+            // prx08.dll is a 32-bit Windows library: the reader is made and subscribed, then opening it fails
+            Assert.Throws<DllNotFoundException>(() => processor.Attach());
+            typeof(ParsecUtil).GetMethod("FireCardDetected", Private).Invoke(Field(processor, "parsecUtil"), new object[] { "3735928559" });
+            var card = Assert.Single(reads);
+            Assert.Equal("3735928559", card.Track2);
+            Assert.Null(card.Track1);
+        }
+
+        [Fact]
+        public void KeyboardBarcodeScannerComparesMultiKeyCardPrefixInTypedOrder()
+        {
+            var processor = new BarcodeProcessor();
+            processor.Configurate(Config("UseKeyboardBarcodeScaner=true", "Configured=true", "CardReaderPrefix=49,50,51", "CardReaderSuffix=191,16"));
+            var driver = ((System.Collections.IList)Field(processor, "drivers"))[0];
+            Assert.Equal(new short[] { 49, 50, 51 }, (short[])Field(driver, "cardPrefixKeys"));
+            Assert.Equal(new short[] { 0x100 | 191 }, (short[])Field(driver, "cardSuffixKeys"));
+        }
+
+        private static Form StandInWindow(string device)
+        {
+            return Application.OpenForms.Cast<Form>().SingleOrDefault(form => form.Text == device + " (stand-in)");
+        }
+
+        private static void Feed(string device, string input)
+        {
+            var window = StandInWindow(device);
+            window.Controls.OfType<TextBox>().Single().Text = input;
+            ((Button)window.AcceptButton).PerformClick();
+        }
+
+        [Fact]
+        public void OposScannerReportsEachCodeScannedOnItsDevice()
+        {
+            var processor = new BarcodeProcessor();
+            var reads = Reads(processor);
+            var config = Config("OPOSBarcodeScanerName=Scanner 1");
             Assert.True(processor.CheckIsActive(config));
             processor.Configurate(config);
             processor.Attach();
             processor.Claim();
-            return processor;
-        }
-
-        [Fact]
-        public void KeyboardCardReaderReadsTrackAndReportsTimedOutSwipe()
-        {
-            var read = new List<MagnetTrackData>();
-            var failed = new List<object>();
-            // Префикс ';' - нажатие клавиши 186; суффикс '?' - отпускание '/' (191) и Shift (16)
-            var config = Config("IsUnicode=false", "CardReaderPrefix=186", "CardReaderSuffix=191,16", "Timeout=100");
-            var processor = Start(new KeysProcessor(), config, read, failed);
             try
             {
-                TypeKeys(";1234567890=4912?\r");
-                Assert.Equal("1234567890=4912", Assert.Single(read).Track2);
-
-                TypeKeys(";12");
-                var wait = Stopwatch.StartNew();
-                while (failed.Count == 0 && wait.ElapsedMilliseconds < 3000)
-                {
-                    Application.DoEvents();
-                }
-                Assert.Equal("Таймаут считывания карты", Assert.Single(failed));
-                Assert.Single(read);
+                Feed("Scanner 1", "4600000000007");
+                Feed("Scanner 1", "0123456789012");
+                Assert.Equal(new[] { "4600000000007", "0123456789012" }, reads.Select(code => code.Track2));
+                Assert.Equal("<barcode class=\"Brarovo.Input.Processors.BarcodeDrivers.BarcodeOPOSDriver\"/>", reads[0].Track1);
+                Assert.Equal("<OPOSDriver name=\"Scanner 1\"/>", reads[0].Track3);
             }
             finally
             {
                 processor.Release();
                 processor.Detach();
             }
+            Assert.Null(StandInWindow("Scanner 1"));
         }
 
         [Fact]
-        public void KeyboardBarcodeScannerReadsCodeEndedByEnter()
+        public void FrontStartsLoaderProcessorsAndShowsCardsSwipedOnStripeReader()
         {
-            var read = new List<MagnetTrackData>();
-            var processor = Start(new BarcodeProcessor(), Config("UseKeyboardBarcodeScaner=true", "Timeout=1000"), read, new List<object>());
-            try
+            var settings = new NameValueCollection { { "IsPOSCardReader", "true" }, { "ServiceObjectName", "Msr 1" } };
+            using (var window = new MainForm())
             {
-                TypeChars("4600000000007\r");
-                var barcode = Assert.Single(read);
-                Assert.Equal("4600000000007", barcode.Track2);
-                Assert.Equal("<KeyboardDriver/>", barcode.Track3);
-            }
-            finally
-            {
-                processor.Detach();
-            }
-        }
+                var host = new InputProcessorHost(new AppSettingsCardReaderConfig(settings), window);
+                host.Start(Loader.GetFrontProcessors());
+                try
+                {
+                    var rows = window.Events.Items.Cast<ListViewItem>();
+                    Func<string, string> state = name => rows.Last(row => row.SubItems[1].Text == name).SubItems[2].Text;
+                    Assert.Equal("включён", state("POSProcessor"));
+                    Assert.Equal("не используется", state("KeysProcessor"));
+                    Assert.Equal("не используется", state("ZReaderProcessor"));
 
-        [Fact]
-        public void KeyboardBarcodeScannerSkipsCardTrackWithMultiKeyPrefix()
-        {
-            var read = new List<MagnetTrackData>();
-            // Дорожка карты начинается клавишами '1', '2' и кончается '9'
-            var config = Config("UseKeyboardBarcodeScaner=true", "Configured=true", "CardReaderPrefix=49,50", "CardReaderSuffix=57", "Timeout=1000");
-            var processor = Start(new BarcodeProcessor(), config, read, new List<object>());
-            try
-            {
-                TypeChars("1234569\r");
-                TypeChars("7654321\r");
-                Assert.Equal("7654321", Assert.Single(read).Track2);
-            }
-            finally
-            {
-                processor.Detach();
+                    Feed("Msr 1", "%B4000001234567899^CARDHOLDER/TEST^2512101?;4000001234567899=2512101?");
+                    Feed("Msr 1", "4000001234567899=2512101");
+                    Feed("Msr 1", "%B4000001234567899^CARDHOLDER/TEST^2512101?;4000001234567899=2512101");
+                    Feed("Msr 1", ";6006491234=4912?;0123?");
+                    var cards = rows.Where(row => row.SubItems[2].Text == "считано").Select(row => row.SubItems[3].Text + " | " + row.SubItems[4].Text);
+                    Assert.Equal(new[] { "4000001234567899=2512101 | B4000001234567899^CARDHOLDER/TEST^2512101", "6006491234=4912 | 0123" }, cards);
+                }
+                finally
+                {
+                    host.Stop();
+                }
+                Assert.Null(StandInWindow("Msr 1"));
             }
         }
     }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Container;
-using DiscountManagmentEngine;
+using static Brarovo.Plugin.DiscountSystem.DiscountManagmentEngine;
 using Brarovo.Framework.Common;
 
 namespace Brarovo.Plugin.DiscountSystem

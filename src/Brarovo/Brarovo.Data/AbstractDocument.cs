@@ -53,6 +53,9 @@ namespace Brarovo.Data
             get { return comment; }
         }
 
+        /// <summary>Концепция документа</summary>
+        public Conception Conception { get; set; }
+
         /// <summary>Тип документа</summary>
         public abstract DocumentType DocumentType { get; }
 

@@ -39,5 +39,8 @@ namespace Brarovo.Data
 
         /// <summary>Подразделения документа через запятую</summary>
         public string DepartmentsString { get; set; }
+
+        /// <summary>Приходная накладная, к которой относится документ (для возвратной накладной), как её показывают в списке</summary>
+        public string IncomingInvoiceCaptionString { get; set; }
     }
 }

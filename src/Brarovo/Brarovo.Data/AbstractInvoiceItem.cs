@@ -68,5 +68,26 @@ namespace Brarovo.Data
         {
             get { return Amount != 0 ? SumWithoutDiscount / Amount : price.GetValueOrDefault(); }
         }
+
+        /// <summary>Ставка НДС, %</summary>
+        public decimal? NdsPercent { get; set; }
+
+        /// <summary>Скидка на строку</summary>
+        public decimal? DiscountSum
+        {
+            get { return discountSum; }
+        }
+
+        /// <summary>Сумма строки без НДС (НДС входит в сумму)</summary>
+        public decimal? SumWithoutNds
+        {
+            get { return sum - Math.Round(sum.GetValueOrDefault() * NdsPercent.GetValueOrDefault() / (100 + NdsPercent.GetValueOrDefault()), 2); }
+        }
+
+        /// <summary>Фасовка строки (основная единица измерения, если фасовка не задана)</summary>
+        public override Container Container
+        {
+            get { return Product == null ? null : Product.GetContainerById(containerId.GetValueOrDefault()); }
+        }
     }
 }

@@ -31,5 +31,11 @@ namespace Brarovo.Data
         {
             get { return accountTo; }
         }
+
+        /// <summary>Контрагент документа (покупатель, а для возврата - поставщик)</summary>
+        public User Supplier { get; set; }
+
+        /// <summary>Счёт выручки</summary>
+        public Account RevenueAccount { get; set; }
     }
 }

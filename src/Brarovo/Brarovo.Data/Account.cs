@@ -36,6 +36,12 @@ namespace Brarovo.Data
             get { return code; }
         }
 
+        /// <summary>Тип счёта</summary>
+        public AccountType Type { get; set; }
+
+        /// <summary>Описание</summary>
+        public string Description { get; set; }
+
         public override string ToString()
         {
             return NameLocal;

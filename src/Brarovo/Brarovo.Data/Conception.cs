@@ -35,6 +35,9 @@ namespace Brarovo.Data
             set { name = new LocalizableValue(value); }
         }
 
+        /// <summary>Код</summary>
+        public string Code { get; set; }
+
         public override string ToString()
         {
             return NameLocal;

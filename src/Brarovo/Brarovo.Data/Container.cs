@@ -41,5 +41,23 @@ namespace Brarovo.Data
         {
             get { return count; }
         }
+
+        /// <summary>Обратный пересчёт: количество считается по весу фасовки</summary>
+        public bool BackwardRecalculation { get; set; }
+
+        /// <summary>Вес тары</summary>
+        public decimal ContainerWeight { get; set; }
+
+        /// <summary>Вес фасовки с тарой</summary>
+        public decimal FullContainerWeight { get; set; }
+
+        /// <summary>Максимальный вес фасовки</summary>
+        public decimal MaxContainerWeight { get; set; }
+
+        /// <summary>Минимальный вес фасовки</summary>
+        public decimal MinContainerWeight { get; set; }
+
+        /// <summary>Использовать на кассе</summary>
+        public bool UseInFront { get; set; }
     }
 }

@@ -27,6 +27,12 @@ namespace Brarovo.Data
             get { return name == null ? null : name.Local; }
         }
 
+        /// <summary>Описание</summary>
+        public string Description { get; set; }
+
+        /// <summary>Вышестоящий элемент структуры (для юридического лица - корпорация; null - корень)</summary>
+        public CorporatedEntity Parent { get; set; }
+
         public override string ToString()
         {
             return NameLocal;

@@ -15,6 +15,8 @@ namespace Brarovo.Data
 
         private string mainOrFirstPhone;
 
+        private string cardNumber;
+
         protected Customer()
         {
         }
@@ -46,6 +48,13 @@ namespace Brarovo.Data
         {
             get { return mainOrFirstPhone; }
             set { mainOrFirstPhone = value; }
+        }
+
+        /// <summary>Номер дисконтной карты гостя (пусто - нет)</summary>
+        public string CardNumber
+        {
+            get { return cardNumber; }
+            set { cardNumber = value; }
         }
     }
 }

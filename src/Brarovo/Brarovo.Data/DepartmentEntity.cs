@@ -23,6 +23,8 @@ namespace Brarovo.Data
 
         private string accountingReasonCode;
 
+        private CorporatedEntity parent;
+
         protected DepartmentEntity()
         {
         }
@@ -68,6 +70,13 @@ namespace Brarovo.Data
             set { accountingReasonCode = value; }
         }
 
+        /// <summary>Элемент структуры корпорации, в который входит подразделение (null - корень)</summary>
+        public CorporatedEntity Parent
+        {
+            get { return parent; }
+            set { parent = value; }
+        }
+
         /// <summary>Юридическое лицо подразделения (пустое, если не задано)</summary>
         public JurPerson GetJurPerson()
         {
@@ -79,6 +88,12 @@ namespace Brarovo.Data
         {
             return EntityManager.INSTANCE.GetAllNotDeleted<Store>().Where(store => Equals(store.GetDepartmentEntity(), this)).ToList();
         }
+
+        /// <summary>Описание</summary>
+        public string Description { get; set; }
+
+        /// <summary>Регистрационный номер</summary>
+        public string RegistrationNumber { get; set; }
 
         public override string ToString()
         {

@@ -20,6 +20,8 @@ namespace Brarovo.Data
 
         private readonly RemoteMethodCaller getDocumentsTransactionsCaller;
 
+        private readonly RemoteMethodCaller getDocumentsCaller;
+
         internal DocumentService()
         {
             getIncomingDocumentsRecordsByIdsCaller = new RemoteMethodCaller("documents", "getIncomingDocumentsRecordsByIds");
@@ -34,6 +36,9 @@ namespace Brarovo.Data
             getDocumentsItemsCostsCaller.AddArg("documentIds", typeof(List<Guid>));
             getDocumentsTransactionsCaller = new RemoteMethodCaller("documents", "getDocumentsTransactions");
             getDocumentsTransactionsCaller.AddArg("documentIds", typeof(List<Guid>));
+            getDocumentsCaller = new RemoteMethodCaller("documents", "getDocuments");
+            getDocumentsCaller.AddArg("documentType", typeof(DocumentType));
+            getDocumentsCaller.AddArg("documentIds", typeof(List<Guid>));
         }
 
         /// <summary>
@@ -74,6 +79,14 @@ namespace Brarovo.Data
         public IServiceMethodCall<Dictionary<Guid, List<StoreTransactionInfo>>> GetDocumentsTransactions(List<Guid> documentIds)
         {
             return getDocumentsTransactionsCaller.CreateCall<Dictionary<Guid, List<StoreTransactionInfo>>>(documentIds);
+        }
+
+        /// <summary>
+        /// Документы типа documentType с данными id (нет документа - нет его в списке)
+        /// </summary>
+        public IServiceMethodCall<List<AbstractDocument>> GetDocuments(DocumentType documentType, List<Guid> documentIds)
+        {
+            return getDocumentsCaller.CreateCall<List<AbstractDocument>>(documentType, documentIds);
         }
     }
 }

@@ -29,5 +29,38 @@ namespace Brarovo.Data
         {
             get { return inn; }
         }
+
+        /// <summary>КПП</summary>
+        public string AccountingReasonCode { get; set; }
+
+        /// <summary>ОКПО</summary>
+        public string BusinessClassificationCode { get; set; }
+
+        /// <summary>ОКВЭД</summary>
+        public string EconomicActivityClassificationCode { get; set; }
+
+        /// <summary>Адрес</summary>
+        public string Address { get; set; }
+
+        /// <summary>Расчётный счёт</summary>
+        public string SettlementAccount { get; set; }
+
+        /// <summary>БИК</summary>
+        public string Bik { get; set; }
+
+        /// <summary>Банк</summary>
+        public string Bank { get; set; }
+
+        /// <summary>Корреспондентский счёт</summary>
+        public string CorrespondentAccount { get; set; }
+
+        /// <summary>IBAN</summary>
+        public string Iban { get; set; }
+
+        /// <summary>SWIFT/BIC</summary>
+        public string SwiftBic { get; set; }
+
+        /// <summary>Регистрационный номер</summary>
+        public string RegistrationNumber { get; set; }
     }
 }

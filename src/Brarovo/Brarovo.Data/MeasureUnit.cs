@@ -11,6 +11,8 @@ namespace Brarovo.Data
     {
         private LocalizableValue name;
 
+        private LocalizableValue fullName;
+
         protected MeasureUnit()
         {
         }
@@ -26,6 +28,25 @@ namespace Brarovo.Data
         {
             get { return name == null ? null : name.Local; }
         }
+
+        /// <summary>Код по ОКЕИ</summary>
+        public string Code { get; set; }
+
+        /// <summary>Полное название (без него - название)</summary>
+        public LocalizableValue FullName
+        {
+            get { return fullName ?? name; }
+            set { fullName = value; }
+        }
+
+        /// <summary>Основная единица измерения</summary>
+        public bool MainUnit { get; set; }
+
+        /// <summary>Системная единица измерения (не редактируется)</summary>
+        public bool System { get; set; }
+
+        /// <summary>Системное имя</summary>
+        public string SystemName { get; set; }
 
         public override string ToString()
         {

@@ -22,5 +22,8 @@ namespace Brarovo.Data
         {
             get { return DocumentType.OUTGOING_INVOICE; }
         }
+
+        /// <summary>Счёт расчётов с контрагентом, на который относится выручка</summary>
+        public Account RevenueDebitAccount { get; set; }
     }
 }

@@ -11,6 +11,10 @@ namespace Brarovo.Data
     {
         private LocalizableValue name;
 
+        private bool writeoff;
+
+        private bool manual;
+
         public RemovalType()
         {
         }
@@ -33,6 +37,20 @@ namespace Brarovo.Data
         {
             get { return name == null ? null : name.Local; }
             set { name = new LocalizableValue(value); }
+        }
+
+        /// <summary>Удаление со списанием продуктов</summary>
+        public bool Writeoff
+        {
+            get { return writeoff; }
+            set { writeoff = value; }
+        }
+
+        /// <summary>Тип только для ручного удаления блюд</summary>
+        public bool Manual
+        {
+            get { return manual; }
+            set { manual = value; }
         }
 
         public override string ToString()

@@ -74,6 +74,12 @@ namespace Brarovo.Data
             return departmentEntity.GetJurPerson();
         }
 
+        /// <summary>Описание</summary>
+        public string Description { get; set; }
+
+        /// <summary>Поставщик, который представляет склад (внутренний поставщик)</summary>
+        public User RepresentativeSupplier { get; set; }
+
         public override string ToString()
         {
             return NameLocal;

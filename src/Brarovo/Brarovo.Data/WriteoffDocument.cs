@@ -64,5 +64,8 @@ namespace Brarovo.Data
         {
             get { return accountTo; }
         }
+
+        /// <summary>Склад, на который передаётся списанное (null - списание со склада)</summary>
+        public Store DocStoreTo { get; set; }
     }
 }

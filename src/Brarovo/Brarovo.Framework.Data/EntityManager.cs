@@ -12,7 +12,7 @@ namespace Brarovo.Framework.Data
     /// </summary>
     public class EntityManager : IEntitiesProvider
     {
-        public static readonly EntityManager INSTANCE = new EntityManager();
+        public static readonly EntityManager INSTANCE = new RMSEntityManager();
 
         /// <summary>
         /// Источник сущностей кэша: по нему сериализатор читает записанные ссылкой сущности
@@ -59,6 +59,14 @@ namespace Brarovo.Framework.Data
             {
                 return entities.Values.Where(e => !e.Deleted).OfType<T>().ToList().AsReadOnly();
             }
+        }
+
+        /// <summary>
+        /// Единственная сущность типа T (настройки сервера) или null, если сервер её не прислал
+        /// </summary>
+        public T GetSingleton<T>()
+        {
+            return GetAll<T>().FirstOrDefault();
         }
 
         public IEnumerable<T> GetAllNotDeleted<T>(Func<T, bool> predicate)

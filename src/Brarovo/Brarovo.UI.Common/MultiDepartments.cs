@@ -15,6 +15,12 @@ namespace Brarovo.UI.Common
         {
         }
 
+        /// <summary>Неудалённые подразделения сети</summary>
+        public IEnumerable<DepartmentEntity> ChainDepartments
+        {
+            get { return EntityManager.INSTANCE.GetAllNotDeleted<DepartmentEntity>(); }
+        }
+
         /// <summary>Неудалённые торговые предприятия</summary>
         public IEnumerable<DepartmentEntity> NotDeletedDepartments
         {

@@ -55,7 +55,7 @@ namespace Brarovo.UI.PrintTemplates
             get { return header; }
         }
 
-        /// <summary>Реквизиты формы: подпись и значение</summary>
+        /// <summary>Реквизиты формы: подпись и значение (пустое значение выводится прочерком)</summary>
         public IList<KeyValuePair<string, string>> Fields
         {
             get { return fields; }
@@ -157,7 +157,7 @@ namespace Brarovo.UI.PrintTemplates
             text.AppendLine(title.ToUpper(CultureInfo.GetCultureInfo("ru-RU")));
             foreach (var field in fields)
             {
-                text.AppendLine(field.Key + ": " + field.Value);
+                text.AppendLine(field.Key + ": " + (string.IsNullOrEmpty(field.Value) ? "—" : field.Value));
             }
             if (columns.Count > 0)
             {

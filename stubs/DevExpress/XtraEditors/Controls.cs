@@ -100,8 +100,17 @@ namespace DevExpress.XtraEditors.Controls
             get { return (EditorButton)List[index]; }
         }
 
+        /// <summary>Настройки, которым принадлежат кнопки.</summary>
+        internal DevExpress.XtraEditors.Repository.RepositoryItem Owner { get; set; }
+
+        /// <summary>В коллекции только кнопки по умолчанию, созданные вместе с настройками.</summary>
+        internal bool HasDefaultButtons { get; set; }
+
+        /// <summary>Добавляет кнопки; кнопки из кода дизайнера (при инициализации) заменяют кнопки по умолчанию.</summary>
         public void AddRange(EditorButton[] buttons)
         {
+            if (HasDefaultButtons && Owner != null && Owner.Initializing) Clear();
+            HasDefaultButtons = false;
             foreach (var button in buttons) AddItem(button);
         }
 
@@ -259,6 +268,11 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(ICollection items)
         {
             foreach (var item in items) AddItem(item);
+        }
+
+        public bool Contains(object item)
+        {
+            return List.Contains(item);
         }
 
         internal int IndexOf(object item)

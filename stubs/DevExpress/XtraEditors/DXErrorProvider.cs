@@ -101,6 +101,13 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             SetError(control, errorText, ErrorType.Default);
         }
 
+        /// <summary>Текст ошибки элемента (пусто — ошибки нет).</summary>
+        public string GetError(Control control)
+        {
+            ErrorInfo info;
+            return errors.TryGetValue(control, out info) ? info.ErrorText : string.Empty;
+        }
+
         public void SetErrorType(Control control, ErrorType errorType)
         {
             ErrorInfo info;

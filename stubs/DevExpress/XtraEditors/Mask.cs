@@ -5,7 +5,8 @@ namespace DevExpress.XtraEditors.Mask
     {
         None,
         Numeric,
-        DateTime
+        DateTime,
+        RegEx
     }
 
     public class MaskProperties

@@ -264,7 +264,7 @@ namespace DevExpress.XtraTreeList
             {
                 grid.Columns.Add(new DataGridViewTextBoxColumn
                 {
-                    HeaderText = column.FieldName,
+                    HeaderText = string.IsNullOrEmpty(column.Caption) ? column.FieldName : column.Caption,
                     Name = column.Name,
                     SortMode = DataGridViewColumnSortMode.NotSortable
                 });
@@ -455,6 +455,7 @@ namespace DevExpress.XtraTreeList.Columns
             OptionsColumn = new TreeListOptionsColumn();
         }
 
+        public string Caption { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public string FieldName { get; set; }
         public FormatInfo Format { get; private set; }

@@ -27,7 +27,7 @@ namespace Brarovo.UI.PrintTemplates.Core
                 var infos = package.Models;
                 if (infos.Any(x => x.Type == type))
                 {
-                    commands.Add(new TemplateCommandBase(new TemplatePresenterData(package, Director.Creator, provider)));
+                    commands.Add(new TemplateCommandBase(new TemplatePresenterData(package, Director.Creator, _ => provider)));
                 }
             }
             return commands;

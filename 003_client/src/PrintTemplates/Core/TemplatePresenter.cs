@@ -92,14 +92,14 @@ namespace Brarovo.UI.PrintTemplates.Core
                 {
                     if (providers.Sum(provider => provider.ServerRecordsCount) > 0)
                     {
-                        dialog.Invoke(new GuiUtil.Runnable(() => dialog.WaitText = Resources.PrintExecuteGetFromServer));
+                        dialog.Invoke(new GuiUtil.Runnable(() => dialog.WaitText = string.Format(Resources.PrintExecuteGetFromServer, 0)));
                         providers.ForEach(provider => provider.FillData());
                     }
                 }
 
                 if (presenterData.Sum(datum => datum.Provider.ModelCount) > DocumentCountMinVisible)
                 {
-                    dialog.Invoke(new GuiUtil.Runnable(() => dialog.WaitText = Resources.PrintExecuteFillData));
+                    dialog.Invoke(new GuiUtil.Runnable(() => dialog.WaitText = string.Format(Resources.PrintExecuteFillData, 0)));
                 }
 
                 var reports = new List<StiReport>();
@@ -128,7 +128,7 @@ namespace Brarovo.UI.PrintTemplates.Core
                         cancellationPending = bw.CancellationPending;
                         return;
                     }
-                    var message = $"{Resources.PrintExecuteRender}: {i + 1}/{reports.Count}";
+                    var message = string.Format(Resources.PrintExecuteRender, (i + 1) * 100 / reports.Count);
                     dialog.Invoke(new GuiUtil.Runnable(() => dialog.WaitText = message));
                     var subReport = reports[i];
 

@@ -16,7 +16,6 @@ using Brarovo.Windows.Forms;
 using Brarovo.Windows.Forms.Controls.BrarovoGrid;
 using Brarovo.UI.Common.Controls;
 using Brarovo.Windows.Forms.Helper;
-using BraratroCard;
 using Brarovo.Plugin.DiscountSystem.BraratroCardSettings;
 using JetBrains.Annotations;
 

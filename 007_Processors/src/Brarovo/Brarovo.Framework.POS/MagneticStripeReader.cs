@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using Brarovo.Framework.Common;
 using log4net;
@@ -10,7 +9,8 @@ namespace Brarovo.Framework.POS
 {
     /// <summary>
     /// Внешний считыватель магнитных карт (MSR) POS for .NET: после Activate каждая проведённая карта
-    /// приходит событием CardSlided со списком дорожек 1-3.
+    /// приходит событием CardSlided со списком дорожек 1-3; карта, которую считыватель не прочитал, - пустым
+    /// списком (ошибка считывателя пишется в журнал).
     /// </summary>
     public static class MagneticStripeReader
     {
@@ -29,7 +29,7 @@ namespace Brarovo.Framework.POS
             Deactivate();
 
             var explorer = new PosExplorer();
-            var device = explorer.GetDevices(DeviceType.Msr).FirstOrDefault(d => d.ServiceObjectName == serviceObjectName);
+            var device = explorer.GetDevice(DeviceType.Msr, serviceObjectName);
             if (device == null)
             {
                 throw new BrarovoException(string.Format("Считыватель магнитных карт \"{0}\" не найден", serviceObjectName));
@@ -39,6 +39,7 @@ namespace Brarovo.Framework.POS
             msr.Open();
             msr.Claim(1000);
             msr.DataEvent += MsrDataEvent;
+            msr.ErrorEvent += MsrErrorEvent;
             msr.DeviceEnabled = true;
             msr.DecodeData = true;
             msr.DataEventEnabled = true;
@@ -56,6 +57,7 @@ namespace Brarovo.Framework.POS
             }
 
             msr.DataEvent -= MsrDataEvent;
+            msr.ErrorEvent -= MsrErrorEvent;
             msr.DataEventEnabled = false;
             msr.DeviceEnabled = false;
             msr.Release();
@@ -69,6 +71,20 @@ namespace Brarovo.Framework.POS
             // Следующая карта
             msr.DataEventEnabled = true;
 
+            OnCardSlided(tracks);
+        }
+
+        private static void MsrErrorEvent(object sender, DeviceErrorEventArgs e)
+        {
+            Log.WarnFormat("Карта не прочитана: ошибка {0} {1}", e.ErrorCode, e.ErrorCodeExtended);
+            // Следующая карта
+            msr.DataEventEnabled = true;
+
+            OnCardSlided(new List<string>());
+        }
+
+        private static void OnCardSlided(List<string> tracks)
+        {
             var handler = CardSlided;
             if (handler != null)
             {

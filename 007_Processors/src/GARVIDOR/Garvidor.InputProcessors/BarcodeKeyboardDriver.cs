@@ -61,7 +61,7 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
         private readonly uint bufferingTimeout;
         private IntPtr bufferingTimer = IntPtr.Zero;
 
-        private readonly char[] newLine = "\r\n".ToCharArray();
+        private readonly char[] newLine = Environment.NewLine.ToCharArray();
 
         public override bool Enabled { get; set; }
 

@@ -180,7 +180,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
             discountType.NameLocal = name;
             discountType.ShortName = new LocalizableValue(shortName);
             
-            var acHelper = new AsyncCallHelper<DiscountCardType>(MainFormInstance.MainForm);
+            var acHelper = new AsyncCallHelper<DiscountServiceResult>(MainFormInstance.MainForm);
             var result = ServiceClientFactory.DiscountService.UpdateDiscountType(new ByValue<DiscountType>(discountType));
             acHelper.Call(result);
         }
@@ -300,7 +300,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
             System.Collections.IList result = null;
             switch (referenceType)
             {
-                case DiscountReferenceType.Role:
+                case DiscountReferenceType.Roles:
                     IList<Role> roles = EntityManager.INSTANCE.GetAll<Role>();
                     result = new List<object>();
                     foreach (Role role in roles)

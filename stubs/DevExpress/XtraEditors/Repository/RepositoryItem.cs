@@ -41,12 +41,17 @@ namespace DevExpress.XtraEditors.Repository
             set { readOnly = value; RaisePropertiesChanged(); }
         }
 
+        /// <summary>Идёт инициализация (между BeginInit и EndInit): настройки задаёт код дизайнера.</summary>
+        internal bool Initializing { get; private set; }
+
         public void BeginInit()
         {
+            Initializing = true;
         }
 
         public void EndInit()
         {
+            Initializing = false;
             RaisePropertiesChanged();
         }
 
@@ -206,7 +211,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public RepositoryItemButtonEdit()
         {
-            Buttons = new EditorButtonCollection();
+            Buttons = new EditorButtonCollection { Owner = this };
             Buttons.Changed += (s, e) => RaisePropertiesChanged();
         }
 
@@ -248,6 +253,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemPopupBase()
         {
             Buttons.AddRange(new[] { new EditorButton(ButtonPredefines.Combo) });
+            Buttons.HasDefaultButtons = true;
         }
 
         public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
@@ -509,6 +515,13 @@ namespace DevExpress.XtraEditors.Repository
         internal override BaseEdit CreateEditor()
         {
             return CreateEditor<CheckEdit>(this);
+        }
+
+        /// <summary>Флажок печатается текстом DisplayValueChecked/DisplayValueUnchecked, если он задан.</summary>
+        public override IVisualBrick GetBrick(PrintCellHelperInfo info)
+        {
+            var text = info.EditValue is bool ? ((bool)info.EditValue ? DisplayValueChecked : DisplayValueUnchecked) : null;
+            return text != null ? new TextBrick { Text = text, TextValue = info.EditValue } : base.GetBrick(info);
         }
 
         internal override string GetDisplayText(object value)

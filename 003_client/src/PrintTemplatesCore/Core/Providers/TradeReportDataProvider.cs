@@ -49,8 +49,8 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers
                                                              IncomeNum = item.IncomingDocumentNumber,
                                                              Type = ConverterToEntity.ToModelDocumentType(item.DocumentType)
                                                          },
-                                          HasProceeds = (Equals(item.DocumentType, Data.DocumentType.SALES_DOCUMENT) ||
-                                                         Equals(item.DocumentType, Data.DocumentType.OUTGOING_INVOICE)),                                         
+                                          HasProceeds = (Equals(item.DocumentType, Brarovo.Data.DocumentType.SALES_DOCUMENT) ||
+                                                         Equals(item.DocumentType, Brarovo.Data.DocumentType.OUTGOING_INVOICE)),                                         
                                           RevenueAccount = ConverterToEntity.ToModelAccount(item.RevenueAccount),
                                           ExpenseAccount = ConverterToEntity.ToModelAccount(item.ExpenseAccount),
                                           TransactionType = ConverterToEntity.ToModelTransactionType(item.TransactionType),

@@ -47,6 +47,7 @@ namespace Brarovo.UI.PrintTemplates.Core
                 var modelInfos = models.Select(x => new BaseModelInfo(x.Type, x.Version)).ToList();
                 var data = report.SavePackedReportToString();
                 var package = new TemplatePackage(packageName, DefaultVersion, modelInfos, data);
+                package.Guid = Repository.LoadAll().Where(x => !x.Deleted && x.Name == packageName).Select(x => x.Guid).FirstOrDefault();
 
                 if (Repository.Save(package))
                 {

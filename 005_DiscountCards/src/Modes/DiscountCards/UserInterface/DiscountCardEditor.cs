@@ -2,8 +2,10 @@
 
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using JetBrains.Annotations;
 using Brarovo.Common.DiscountCards;
+using Brarovo.Common.Extensions;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Data;

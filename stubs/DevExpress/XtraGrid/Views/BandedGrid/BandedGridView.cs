@@ -94,6 +94,10 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 
     public class GridBandCollection : CollectionBase
     {
+        public void AddRange(GridBand[] bands)
+        {
+            foreach (var band in bands) InnerList.Add(band);
+        }
     }
 
     public class GridBandColumnCollection : CollectionBase, IEnumerable<BandedGridColumn>

@@ -12,6 +12,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Data;
+using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -194,6 +195,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private BaseEdit activeEditor;
         private int editorRowHandle;
         private GridColumn editorColumn;
+        private CriteriaOperator activeFilterCriteria;
 
         protected ColumnView()
         {
@@ -218,6 +220,19 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumnSortInfoCollection SortInfo { get; private set; }
 
         public ViewFilter ActiveFilter { get; private set; }
+
+        /// <summary>Фильтр строк данных (null — все строки); смена — ActiveFilter.Changed, ColumnFilterChanged и перестройка строк.</summary>
+        public CriteriaOperator ActiveFilterCriteria
+        {
+            get { return activeFilterCriteria; }
+            set
+            {
+                activeFilterCriteria = value;
+                ActiveFilter.RaiseChanged();
+                RaiseColumnFilterChanged();
+                OnDataLayoutChanged();
+            }
+        }
 
         public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
 
@@ -360,6 +375,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list == null) list = ResolveList(DataSource);
             var count = list != null ? list.Count : 0;
             var order = Enumerable.Range(0, count);
+            var criteria = activeFilterCriteria;
+            if (criteria != null) order = order.Where(i => criteria.Fit(field => GetFilterValue(i, field))).ToList();
             var sorts = Enumerable.Range(0, SortInfo.Count).Where(i => SortInfo[i].SortOrder != ColumnSortOrder.None || i < SortInfo.GroupCount).Select(i => SortInfo[i]).ToList();
             if (sorts.Count > 0)
             {
@@ -382,6 +399,16 @@ namespace DevExpress.XtraGrid.Views.Base
             dataController.Columns = new PropertyDescriptorCollection(columns.Select(c => (PropertyDescriptor)new ColumnValueDescriptor(this, c)).ToArray());
             dataController.GroupInfo.Clear();
             dataController.GroupInfo.AddRange(groups.Select(g => g.Info));
+        }
+
+        /// <summary>Значение поля для фильтра: текст столбца с этим полем или значение свойства строки.</summary>
+        private object GetFilterValue(int listIndex, string fieldName)
+        {
+            var column = columns.ColumnByFieldName(fieldName);
+            if (column != null) return FormatValue(column, GetListValue(listIndex, column));
+            object owner;
+            var property = FindProperty(list[listIndex], fieldName, out owner);
+            return property != null ? property.GetValue(owner) : null;
         }
 
         private object GetSortValue(int listIndex, GridColumn column)
@@ -1007,10 +1034,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event EventHandler Changed;
 
+        /// <summary>Снимает фильтр строк.</summary>
         public void Clear()
         {
+            view.ActiveFilterCriteria = null;
+        }
+
+        internal void RaiseChanged()
+        {
             Changed?.Invoke(this, EventArgs.Empty);
-            view.RaiseColumnFilterChanged();
         }
     }
 
@@ -1063,9 +1095,9 @@ namespace DevExpress.XtraGrid.Views.Base
             Value = value;
         }
 
-        internal int RowHandle { get; private set; }
-        internal GridColumn Column { get; private set; }
-        internal object Value { get; private set; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);

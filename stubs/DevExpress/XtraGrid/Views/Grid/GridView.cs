@@ -125,6 +125,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             return new GridViewPrintInfo(args);
         }
 
+        /// <summary>Выгружает представление в текстовый файл — печатью через его PrintInfo.</summary>
+        public void ExportToText(string filePath)
+        {
+            PrintToFile(filePath);
+        }
+
         /// <summary>Печатает представление простым текстом в файл <paramref name="path"/>.</summary>
         internal void PrintToFile(string path)
         {

@@ -33,8 +33,8 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers {
         /// <param name="costs">Себестоимости продукта</param>
         protected override void OnGetDataFromServer(List<AbstractDocument> serverRecords, Dictionary<Guid, decimal> costs) {
             foreach (AbstractDocument xn in serverRecords) {
-                if (xn is Data.InternalTransfer) {
-                    var serverModel = xn as Data.InternalTransfer;
+                if (xn is Brarovo.Data.InternalTransfer) {
+                    var serverModel = xn as Brarovo.Data.InternalTransfer;
 
                     var properties = new InternalTransferProperties {
                         Number = serverModel.DocumentNumber,

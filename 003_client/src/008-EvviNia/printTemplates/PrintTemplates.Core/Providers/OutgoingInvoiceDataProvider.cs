@@ -34,7 +34,7 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers {
         /// <param name="costs">Себестоимости продукта(не используется в данном методе)</param>
         protected override void OnGetDataFromServer(List<AbstractDocument> serverRecords, Dictionary<Guid, decimal> costs) {
             foreach (AbstractDocument xn in serverRecords) {
-                var serverModel = xn as Data.OutgoingInvoice;
+                var serverModel = xn as Brarovo.Data.OutgoingInvoice;
 
                 if (serverModel != null) {
                     var properties = new OutgoingInvoiceProperties {

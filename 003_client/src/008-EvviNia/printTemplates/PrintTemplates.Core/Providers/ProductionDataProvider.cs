@@ -33,7 +33,7 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers {
         /// <param name="costs">Себестоимости продукта</param>
         protected override void OnGetDataFromServer(List<AbstractDocument> serverRecords, Dictionary<Guid, decimal> costs) {
             foreach (AbstractDocument xn in serverRecords) {
-                var serverModel = xn as Data.ProductionDocument;
+                var serverModel = xn as Brarovo.Data.ProductionDocument;
 
                 if (serverModel != null) {
                     var properties = new ProductionProperties {
@@ -68,8 +68,8 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers {
                 readyModel.Properties.Date = properties.Date;
                 readyModel.Properties.Conception = properties.Conception.ToModelConception();
                 readyModel.Properties.Comment = properties.Comment;
-                readyModel.Properties.StoreFrom = properties.StoreTo.ToModelStore();
-                readyModel.Properties.StoreTo = properties.StoreFrom.ToModelStore();
+                readyModel.Properties.StoreFrom = properties.StoreFrom.ToModelStore();
+                readyModel.Properties.StoreTo = properties.StoreTo.ToModelStore();
 
                 foreach (IncomingDocumentRecord x in records) {
                     var item = new ModelProductionItem();

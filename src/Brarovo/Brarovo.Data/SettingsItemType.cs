@@ -1,0 +1,12 @@
+namespace Brarovo.Data
+{
+    /// <summary>
+    /// Тип значения настройки сервера
+    /// </summary>
+    public enum SettingsItemType
+    {
+        Integer,
+        String,
+        Password
+    }
+}

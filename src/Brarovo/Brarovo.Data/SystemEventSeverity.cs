@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using System.Runtime.Serialization;
+using Brarovo.Framework.Data;
+
+namespace Brarovo.Data
+{
+    /// <summary>
+    /// Важность системного события. Значения - статические экземпляры; при чтении с сервера подставляется тот же
+    /// экземпляр, поэтому важности сравниваются через ==.
+    /// </summary>
+    [DataClass("SystemEventSeverity")]
+    public sealed class SystemEventSeverity : IObjectReference
+    {
+        public static readonly SystemEventSeverity INFO = new SystemEventSeverity("INFO", "Информация");
+
+        public static readonly SystemEventSeverity WARNING = new SystemEventSeverity("WARNING", "Предупреждение");
+
+        public static readonly SystemEventSeverity ERROR = new SystemEventSeverity("ERROR", "Ошибка");
+
+        public static readonly SystemEventSeverity[] VALUES = { INFO, WARNING, ERROR };
+
+        private readonly string name;
+
+        [NonSerialized]
+        private readonly string localName;
+
+        private SystemEventSeverity(string name, string localName)
+        {
+            this.name = name;
+            this.localName = localName;
+        }
+
+        public string Name
+        {
+            get { return name; }
+        }
+
+        /// <summary>Название на языке пользователя</summary>
+        public string GetLocalName()
+        {
+            return localName;
+        }
+
+        public object GetRealObject(StreamingContext context)
+        {
+            return VALUES.First(v => v.name == name);
+        }
+
+        public override string ToString()
+        {
+            return localName;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brarovo.UI.Common
+{
+    /// <summary>
+    /// Запись, которая может быть помечена удалённой
+    /// </summary>
+    public interface IDeletable
+    {
+        bool Deleted { get; }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.ComponentModel;
+using Brarovo.UI.PrintTemplates.Models.Entity;
+
+namespace Brarovo.UI.PrintTemplates.Models.Documents.InternalTransfer
+{
+    /// <summary>
+    /// Шапка документа «Внутреннее перемещение» для печати
+    /// </summary>
+    [Description("Документ")]
+    public class ModelInternalTransferProperties
+    {
+        [Description("Номер")]
+        public string Number { get; set; }
+
+        [Description("Дата")]
+        public DateTime Date { get; set; }
+
+        [Description("Концепция")]
+        public ModelConception Conception { get; set; }
+
+        [Description("Комментарий")]
+        public string Comment { get; set; }
+
+        [Description("Склад-отправитель")]
+        public ModelStore StoreFrom { get; set; }
+
+        [Description("Склад-получатель")]
+        public ModelStore StoreTo { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.ComponentModel;
+using Brarovo.UI.PrintTemplates.Models.Entity;
+
+namespace Brarovo.UI.PrintTemplates.Models.Documents.SalesInvoice
+{
+    /// <summary>
+    /// Шапка документа «Акт реализации» для печати
+    /// </summary>
+    [Description("Документ")]
+    public class ModelSalesInvoiceProperties
+    {
+        [Description("Номер")]
+        public string Number { get; set; }
+
+        [Description("Дата")]
+        public DateTime Date { get; set; }
+
+        [Description("Концепция")]
+        public ModelConception Conception { get; set; }
+
+        [Description("Комментарий")]
+        public string Comment { get; set; }
+
+        [Description("Склад")]
+        public ModelStore DefaultStore { get; set; }
+
+        [Description("Счёт выручки")]
+        public ModelAccount AccountRevenue { get; set; }
+
+        [Description("Счёт расхода")]
+        public ModelAccount AccountTo { get; set; }
+    }
+}
