@@ -1,13 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Brarovo.BackApi.Core;
 using Brarovo.BackApi.Core.BackgroundTask.Extensions;
 using Brarovo.BackApi.Core.Departments;
 using Brarovo.BackApi.Core.Plugin;
+using Brarovo.Framework.Common;
 using Brarovo.Framework.Rpc;
 using Brarovo.Licensing.Client;
+using Brarovo.UI.PrintTemplates.Core;
+using Brarovo.UI.PrintTemplates.Core.Forms;
+using Brarovo.UI.PrintTemplates.Core.Repository;
 using Brarovo.Windows.Forms.Helper;
 using LicenseServer;
 using log4net;
@@ -45,16 +51,44 @@ namespace Brarovo.BackOffice
             var ownGroups = new[]
             {
                 new MenuGroup("Дисконтные карты", new BaseMenuItem[] { new BackApi.Core.MenuItem(new UI.DiscountCards.DiscountCardListTab("Дисконтные карты")) }, "DiscountCards"),
+                new MenuGroup("Шаблоны печати", PrintTemplateItems(), "PrintTemplates"),
             };
             // У единственного локального пользователя все права
             var navigation = host.BuildNavigation(ownGroups, permission => true);
             try
             {
-                Application.Run(new MainForm(navigation));
+                var form = new MainForm(navigation);
+                MainFormInstance.MainForm = form;
+                Application.Run(form);
             }
             finally
             {
                 host.Deactivate();
+            }
+        }
+
+        /// <summary>
+        /// Шаблоны печати: новый шаблон (диалог создания, затем дизайнер) и по пункту на каждый сохранённый шаблон (открывает его в дизайнере)
+        /// </summary>
+        private static BaseMenuItem[] PrintTemplateItems()
+        {
+            var items = new List<BaseMenuItem> { new BackApi.Core.MenuItem("Новый шаблон печати", new LinkClickDelegate(CreatePrintTemplate)) };
+            foreach (var package in new RepositoryServer(null).LoadAll().Where(package => !package.Deleted))
+            {
+                items.Add(new BackApi.Core.MenuItem(package.Name, new LinkClickDelegate(() => new ChildWindowsTemplateManager().ShowDesigner(package)), package.Guid.ToString()));
+            }
+            return items.ToArray();
+        }
+
+        private static void CreatePrintTemplate()
+        {
+            var owner = Form.ActiveForm;
+            using (var dialog = new FormCreateTemplate(new TemplateDirector(owner)))
+            {
+                if (dialog.ShowDialog(owner) == DialogResult.OK)
+                {
+                    new ChildWindowsTemplateManager().ShowDesigner(dialog.Package);
+                }
             }
         }
 

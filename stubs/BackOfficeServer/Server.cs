@@ -44,6 +44,11 @@ namespace BackOfficeServer
         internal readonly PrintFormsStore PrintForms = new PrintFormsStore();
 
         /// <summary>
+        /// Сведения для экранов администрирования
+        /// </summary>
+        internal readonly AdministrationStore Administration = new AdministrationStore();
+
+        /// <summary>
         /// Сервер с данными из BackOfficeServer.data рядом с программой
         /// </summary>
         public Server()
@@ -60,6 +65,7 @@ namespace BackOfficeServer
             DiscountCardServices.Register(this);
             DiscountServices.Register(this);
             DocumentServices.Register(this);
+            AdministrationServices.Register(this);
             PrintTemplateServices.Register(this, dataFile);
         }
 

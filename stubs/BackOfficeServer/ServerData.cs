@@ -30,7 +30,8 @@ namespace BackOfficeServer
                 try
                 {
                     if (!ExportServices.Read(server, f) && !DiscountCardServices.Read(server, f) && !DiscountServices.Read(server, f) && !DocumentServices.Read(server, f)
-                        && !PrintTemplateServices.Read(server, f))
+                        && !PrintTemplateServices.Read(server, f)
+                        && !AdministrationServices.Read(server, f))
                     {
                         server.Put(Create(server, f));
                     }

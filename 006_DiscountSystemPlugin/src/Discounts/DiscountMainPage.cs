@@ -60,7 +60,7 @@ namespace Brarovo.Plugin.DiscountSystem
 				}
 			}
 
-			if (isNewDiscountType)
+			if (isNewDiscountType && listBoxTypes.SelectedItem == null)
 			{
 				foreach (NamedValue value in listBoxTypes.Items)
 				{
@@ -169,10 +169,11 @@ namespace Brarovo.Plugin.DiscountSystem
 		{
 			DiscountTypeFactory factory = ((DiscountTypeFactory)((NamedValue)listBoxTypes.SelectedItem).Value);
 
-			if (isNewDiscountType)
+			if (isNewDiscountType && (discountTypeWrp.DiscountType == null || discountTypeWrp.DiscountType.GetType() != factory.CreateDiscountType().GetType()))
 			{
 				var discountType = factory.CreateDiscountType();
 				discountType.Name = factory.FriendlyName;
+				discountType.Activated = true;
 				discountTypeWrp.DiscountType = discountType;
 			}
 

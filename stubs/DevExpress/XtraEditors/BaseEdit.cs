@@ -223,8 +223,8 @@ namespace DevExpress.XtraEditors
             textBox.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? BorderStyle.None : BorderStyle.FixedSingle;
             var buttons = p as RepositoryItemButtonEdit;
             var style = buttons == null ? TextEditStyles.Standard : buttons.TextEditStyle;
-            textBox.ReadOnly = p.ReadOnly || style == TextEditStyles.DisableTextEditor;
-            textBox.Visible = style != TextEditStyles.HideTextEditor;
+            // HideTextEditor и DisableTextEditor: текст значения виден, но не правится (щелчок открывает список)
+            textBox.ReadOnly = p.ReadOnly || style != TextEditStyles.Standard;
             UpdateDisplay();
         }
 
@@ -331,7 +331,6 @@ namespace DevExpress.XtraEditors
                 x += button.Width;
             }
             buttonsPanel.Width = x;
-            if (!TextBox.Visible) buttonsPanel.Dock = DockStyle.Fill;
         }
 
         protected override void OnResize(EventArgs e)

@@ -138,7 +138,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
                                                          Resources.DeleteDiscountCancelMessage
                                                  };
 
-            var result = ServiceClientFactory.DiscountService.RemoveDiscountType(discountType.Id);
+            var result = ServiceClientFactory.DiscountService.RemoveDiscountType(nativeDiscountType.Id);
             var retVal = !acHelper.Call(result) || acHelper.Value;
             if (nativeDiscountType.DiscountPeriod !=null)
                 if (!DeleteDiscountPeriod(nativeDiscountType.DiscountPeriod, out errorMsg))
@@ -163,7 +163,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
                                                      CancelMessage = Resources.RestoreDiscountCancelMessage
                                                  };
 
-            var result = ServiceClientFactory.DiscountService.RestoreDiscountType(discountType.Id);
+            var result = ServiceClientFactory.DiscountService.RestoreDiscountType(nativeDiscountType.Id);
             return !acHelper.Call(result) || acHelper.Value;
         }
 

@@ -106,7 +106,7 @@ namespace Brarovo.UI
             {
                 costCorrectionSettingsControl.CorrectionType = CostCorrectionType.Disabled;
             }
-            else if( costCorrectionSettings.CostCorrectionCron == String.Empty )
+            else if( String.IsNullOrEmpty( costCorrectionSettings.CostCorrectionCron ) )
             {
                 costCorrectionSettingsControl.CorrectionType = CostCorrectionType.None;
             }

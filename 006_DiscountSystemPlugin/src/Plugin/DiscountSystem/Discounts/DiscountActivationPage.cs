@@ -38,7 +38,7 @@ namespace Brarovo.Plugin.DiscountSystem
             {
                 if (discountTypeWrp.CanBeActivated)
                 {
-                    checkActivate.Checked = true;
+                    checkActivate.Checked = discountTypeWrp.DiscountType.Activated;
                     this.checkActivate.Enabled = true;
                     this.memoReasons.Visible = false;
                     this.labelReasons.Visible = false;

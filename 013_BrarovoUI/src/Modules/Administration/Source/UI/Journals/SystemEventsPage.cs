@@ -384,7 +384,7 @@ namespace Brarovo.UI
 		    this.SeverityComboBox.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(((DevExpress.XtraEditors.Controls.ButtonPredefines)(resources.GetObject("SeverityComboBox.Properties.Buttons"))))});
 		    this.SeverityComboBox.Properties.LargeImages = this.imageListSeverity;
-		    this.SeverityComboBox.Properties.SmallImages = "imageListSeverity [System.Windows.Forms.ImageList] Images.Count: 3, ImageSize: {Width=16, Height=16}";
+		    this.SeverityComboBox.Properties.SmallImages = this.imageListSeverity;
 		    this.SeverityComboBox.Closed += new DevExpress.XtraEditors.Controls.ClosedEventHandler(this.SeverityComboBox_Closed);
 		    // 
 		    // buttonLoadData
