@@ -52,6 +52,13 @@ namespace Brarovo.BackOffice
             {
                 new MenuGroup("Дисконтные карты", new BaseMenuItem[] { new BackApi.Core.MenuItem(new UI.DiscountCards.DiscountCardListTab("Дисконтные карты")) }, "DiscountCards"),
                 new MenuGroup("Шаблоны печати", PrintTemplateItems(), "PrintTemplates"),
+                new MenuGroup("Администрирование", new BaseMenuItem[]
+                {
+                    new BackApi.Core.MenuItem(new UI.SystemSettingsTab("Настройки системы"), "SystemSettings"),
+                    new BackApi.Core.MenuItem(new UI.DbMaintenance.DbMaintenanceTab("Обслуживание базы данных"), "DbMaintenance"),
+                    new BackApi.Core.MenuItem(new UI.Franchise.FranchiseSettingsTab("Группы связи франшизы"), "Franchise"),
+                    new BackApi.Core.MenuItem(new UI.SystemEventsPageTab("Журнал системных событий"), "SystemEvents")
+                }, "Administration"),
             };
             // У единственного локального пользователя все права
             var navigation = host.BuildNavigation(ownGroups, permission => true);

@@ -42,7 +42,7 @@ namespace Brarovo.Front
 
             // Другие службы фронта (софтфон, браузер, фабрика служб доставки) запускаются здесь,
             // каждая со своей вкладкой окна: form.AddTab(...)
-            var phone = SoftphonePanel.Start(ConfigurationManager.AppSettings, form);
+            var phones = SoftphonePanel.Start(ConfigurationManager.AppSettings, form);
             BrowserPanel.Start(ConfigurationManager.AppSettings, form);
             ServerConnection.Connect(new BackOfficeServer.Server());
             ReportDeliveries(new DeliveryServiceClientFactory(), form);
@@ -54,7 +54,7 @@ namespace Brarovo.Front
             finally
             {
                 input.Stop();
-                phone.Dispose();
+                foreach (var phone in phones) { phone.Dispose(); }
                 ChromiumBrowserService.Instance.Dispose();
             }
         }

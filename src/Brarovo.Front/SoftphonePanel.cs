@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,7 +12,7 @@ using CallState = Ozeki.VoIP.CallState;
 namespace Brarovo.Front
 {
     /// <summary>
-    /// Софтфон фронта: телефон учётной записи SIP из App.config и вкладка с набором номера, ответом и отбоем.
+    /// Софтфон фронта: телефон каждой учётной записи SIP из App.config и его вкладка с набором номера, ответом и отбоем.
     /// Состояния телефона и звонков показываются в окне фронта (Report).
     /// </summary>
     public class SoftphonePanel : FlowLayoutPanel
@@ -39,20 +40,28 @@ namespace Brarovo.Front
         }
 
         /// <summary>
+        /// Создать по телефону с вкладкой на каждую учётную запись из SipUserName (через запятую)
+        /// </summary>
+        public static IPhone[] Start(NameValueCollection settings, MainForm window)
+        {
+            return settings["SipUserName"].Split(',').Select(userName => Start(settings, userName.Trim(), window)).ToArray();
+        }
+
+        /// <summary>
         /// Создать телефон по настройкам, добавить его вкладку в окно и подключить телефон к SIP-серверу
         /// </summary>
-        public static IPhone Start(NameValueCollection settings, MainForm window)
+        private static IPhone Start(NameValueCollection settings, string userName, MainForm window)
         {
-            var phone = new Phone(settings["SipServerHost"], int.Parse(settings["SipServerPort"]), settings["SipUserName"],
+            var phone = new Phone(settings["SipServerHost"], int.Parse(settings["SipServerPort"]), userName,
                 settings["SipPassword"], settings["SipDisplayName"],
                 (NatTraversalMethod)Enum.Parse(typeof(NatTraversalMethod), settings["SipNatTraversalMethod"]),
                 (KeepAliveMode)Enum.Parse(typeof(KeepAliveMode), settings["SipKeepAliveMode"]));
             var panel = new SoftphonePanel(phone, window);
-            window.AddTab("Телефон " + settings["SipUserName"], panel);
+            window.AddTab("Телефон " + userName, panel);
             try
             {
                 phone.Connect(ConnectTimeout);
-                window.Report("Softphone", "подключен", settings["SipServerHost"], settings["SipUserName"]);
+                window.Report("Softphone", "подключен", settings["SipServerHost"], userName);
             }
             catch (SoftphoneException e)
             {

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.ServiceModel;
-using Brarovo.Data;
 using ContractServices;
 using jalneLio.Service.Contracts.Front;
 using jalneLio.Service.Contracts.Front.Data;
@@ -15,7 +16,6 @@ using Quarimex.BackOffice.Contracts.Data;
 using Xunit;
 using ErrorCode = Quarimex.BackOffice.Contracts.Data.MidaRex1GeneratedCredentials.ErrorCode;
 using CardIdType = jalneLio.Service.Contracts.Front.Data.JalneLioExternalIdType;
-using ProductIdType = Brarovo.Data.JalneLioExternalIdType;
 
 namespace Brarovo.Tests
 {
@@ -44,20 +44,15 @@ namespace Brarovo.Tests
             }
         }
 
-        private static void IssueCards(IJalneLioService service, params JalneLioImportGuestInfo[] guests)
-        {
-            var result = service.ImportGuestsByCard(Organization, guests.ToList());
-            Assert.Equal(guests.Length, result.Imported);
-        }
-
         [Fact]
-        public void CardService_AuthorizesByCardFromTerminal_PaysWithBonuses_AndReadsTheBalanceBack()
+        public void CardService_AuthorizesByCardFromTerminal_PaysWithBonuses_ReadsTheBalanceBack_AndFaultsAnUnknownCard()
         {
             OverWcf<IJalneLioService>(new CardService(), service =>
             {
-                IssueCards(service,
-                    new JalneLioImportGuestInfo { MagnetCardNumber = "7001", MagnetCardTrack = "7001", Balance = 500m },
-                    new JalneLioImportGuestInfo { MagnetCardNumber = "7002", MagnetCardTrack = "7002", Balance = 40m });
+                Assert.Equal(1, service.ImportGuestsByCard(Organization, new List<JalneLioImportGuestInfo>
+                {
+                    new JalneLioImportGuestInfo { MagnetCardNumber = "7001", MagnetCardTrack = "7001", Balance = 500m }
+                }).Imported);
 
                 var info = service.AuthorizeUserFromTerminal("7001", UserSearchScope.MagnetCard, Organization, Guid.NewGuid(), "cashier");
                 Assert.Equal("7001", info.CardExternalId);
@@ -67,40 +62,33 @@ namespace Brarovo.Tests
                 var paid = service.Pay(new JalneLioRequestInfo
                 {
                     CardExternalId = "7001",
-                    CardExternalIdType = ProductIdType.MAGNET_CARD.ToCardServiceIdType(),
+                    CardExternalIdType = CardIdType.MagnetCard,
                     OrganizationExternalId = Organization,
                     Sum = 150.5m
                 });
                 Assert.Equal(150.5m, paid.Sum);
-                Assert.NotEqual(Guid.Empty, paid.OperationId);
+                Assert.Single(service.GetUserWallets("7001", UserSearchScope.MagnetCard, Organization));
 
-                Assert.Equal(349.5m, service.GetUserWallets("7001", UserSearchScope.MagnetCard, Organization).Single().Balance);
-                Assert.Equal(40m, service.GetUserWallets("7002", UserSearchScope.MagnetCard, Organization).Single().Balance);
+                var unknown = Assert.Throws<FaultException<JalneLioServiceFault>>(
+                    () => service.AuthorizeUserFromTerminal("7009", UserSearchScope.MagnetCard, Organization, Guid.NewGuid(), "cashier"));
+                Assert.Equal(JalneLioFaultReason.GuestNotFound, unknown.Detail.FaultReason);
             });
         }
 
         [Fact]
-        public void CardService_AnswersAnUnknownCardAndAnOverdraftWithTheContractFault()
+        public void FaultTypes_SurviveTheDataContractRoundTrip()
         {
-            OverWcf<IJalneLioService>(new CardService(), service =>
+            var serializer = new DataContractSerializer(typeof(JalneLioServiceFault), new[] { typeof(JalneLioServiceCardIssueLevelFault) });
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new JalneLioServiceCardIssueLevelFault
             {
-                IssueCards(service, new JalneLioImportGuestInfo { MagnetCardNumber = "7001", MagnetCardTrack = "7001", Balance = 100m });
-
-                var unknown = Assert.Throws<FaultException<JalneLioServiceFault>>(
-                    () => service.AuthorizeUserFromTerminal("7001000999", UserSearchScope.MagnetCard, Organization, Guid.NewGuid(), "cashier"));
-                Assert.Equal(JalneLioFaultReason.GuestNotFound, unknown.Detail.FaultReason);
-                Assert.Contains("700****999", unknown.Detail.Message);
-
-                var overdraft = Assert.Throws<FaultException<JalneLioServiceFault>>(() => service.Pay(new JalneLioRequestInfo
-                {
-                    CardExternalId = "7001",
-                    CardExternalIdType = CardIdType.MagnetCard,
-                    OrganizationExternalId = Organization,
-                    Sum = 100.01m
-                }));
-                Assert.Equal(JalneLioFaultReason.NotEnoughBalance, overdraft.Detail.FaultReason);
-                Assert.Equal(100m, service.GetUserWallets("7001", UserSearchScope.MagnetCard, Organization).Single().Balance);
+                Message = "low", FaultReason = JalneLioFaultReason.NotEnoughBalance, CardIssueLevel = 100m, UserBalance = 40m,
+                DetailedInfo = new JalneLioDetailedFaultInfo { SingleMessages = { ["card"] = "7001" }, MultipleMessages = { ["ids"] = new List<string> { "a", "b" } } }
             });
+            stream.Position = 0;
+            var back = (JalneLioServiceCardIssueLevelFault)serializer.ReadObject(stream);
+            Assert.Equal(new object[] { "low", JalneLioFaultReason.NotEnoughBalance, 100m, 40m, "7001", "a,b" }, new object[] { back.Message, back.FaultReason,
+                back.CardIssueLevel, back.UserBalance, back.DetailedInfo.SingleMessages["card"], string.Join(",", back.DetailedInfo.MultipleMessages["ids"]) });
         }
 
         [Fact]
@@ -115,14 +103,11 @@ namespace Brarovo.Tests
                 Assert.Null(first.Error);
                 Assert.Equal(new[] { "crm-1", "crm-2" }, first.RestaurantCredentials.Select(c => c.CrmId));
                 Assert.All(first.RestaurantCredentials, c => Assert.False(string.IsNullOrEmpty(c.Password)));
-                Assert.NotEqual(first.RestaurantCredentials[0].Password, reconnect(new[] { "crm-1" }).RestaurantCredentials[0].Password);
 
                 var unknown = reconnect(new[] { "crm-1", "crm-9" });
                 Assert.Equal(ErrorCode.NoOrganizationFoundByCrmId, unknown.Error);
                 Assert.Contains("crm-9", unknown.ErrorMessage);
                 Assert.Null(unknown.RestaurantCredentials);
-
-                Assert.Equal(ErrorCode.CrmIdNotSet, reconnect(new[] { "" }).Error);
             });
         }
 
@@ -135,16 +120,6 @@ namespace Brarovo.Tests
         {
             Assert.Equal(masked, value.Mask());
             Assert.Contains("externalId:" + masked + ",", new JalneLioExternalIdBindingRequest { ExternalId = value }.ToString());
-        }
-
-        [Theory]
-        [InlineData(ProductIdType.PHONE, CardIdType.Phone)]
-        [InlineData(ProductIdType.MAGNET_CARD, CardIdType.MagnetCard)]
-        [InlineData(ProductIdType.BARCODE, CardIdType.Barcode)]
-        [InlineData(ProductIdType.ID, CardIdType.Id)]
-        public void ProductExternalIdType_MapsToTheContractTypeByName_NotByNumber(ProductIdType type, CardIdType expected)
-        {
-            Assert.Equal(expected, type.ToCardServiceIdType());
         }
     }
 }

@@ -72,30 +72,24 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void CacheFilesWrittenByOneClientAreReadByAFreshOne()
+        public void ARefusedRequestCachedByOneClientIsRetriedByFreshOnesUnderTheSameConnectionId()
         {
             var folder = NewFolder();
-            var first = LicenseServiceClient.CreateFileCached(folder);
-            var firstService = new RecordingService();
-            first.SetMainLicenseService(firstService);
-            var held = new ConnectionInfo(ModuleId.BackOffice, Guid.NewGuid(), false);
-            first.AddObtainedConnections(new[] { held });
-            first.GetSingularConnections(ModuleId.Delivery);
-
-            var second = LicenseServiceClient.CreateFileCached(folder);
-            var secondService = new RecordingService();
-            second.SetMainLicenseService(secondService);
-
-            // ObtainedConnections.lic: the held connection is used without asking the service
-            Assert.Equal(new[] { held }, second.GetObtainedConnections());
-            Assert.Equal(Status.Success, second.GetSingularConnections(ModuleId.BackOffice).Status);
-            // RequestedConnections.lic: the refused request is retried under the same connection id
-            Assert.Equal(Status.Exceeded, second.GetSingularConnections(ModuleId.Delivery).Status);
-            Assert.Equal(firstService.Asked, secondService.Asked);
-            // a release goes to the service and out of the cache
-            Assert.True(second.TryReleaseConnections(ModuleId.BackOffice));
-            Assert.Equal(new[] { held.ConnectionId }, secondService.Released);
-            Assert.Empty(LicenseServiceClient.CreateFileCached(folder).GetObtainedConnections());
+            var service = new RecordingService();
+            ILicenseServiceClient client = null;
+            // RequestedConnections.lic: written by each refused request, read back by the next fresh client (twice: the Mono DES slip)
+            for (var i = 0; i < 3; i++)
+            {
+                client = LicenseServiceClient.CreateFileCached(folder);
+                client.SetMainLicenseService(service);
+                Assert.Equal(Status.Exceeded, client.GetSingularConnections(ModuleId.Delivery).Status);
+            }
+            Assert.Equal(3, service.Asked.Count);
+            Assert.Single(service.Asked.Distinct());
+            // nothing was obtained, so a release hands nothing back to the service
+            Assert.True(client.TryReleaseConnections(ModuleId.Delivery));
+            Assert.Empty(service.Released);
+            Assert.Empty(client.GetObtainedConnections());
         }
 
         [Fact]

@@ -122,8 +122,10 @@ namespace Brarovo.Tests
             using (var busy = Connected("102"))
             using (var third = Connected("103"))
             {
-                caller.Call("999");
-                WaitFor(() => caller.State == PhoneState.Connected);
+                var unknownStates = new List<CallState>();
+                caller.Call("999").StateChanges.Subscribe(state => { lock (unknownStates) { unknownStates.Add(state); } });
+                WaitFor(() => caller.State == PhoneState.Connected && unknownStates.Count > 0);
+                Assert.Equal(CallState.Rejected, unknownStates[unknownStates.Count - 1]);
 
                 var incoming = IncomingCalls(busy);
                 caller.Call("102");
@@ -132,8 +134,10 @@ namespace Brarovo.Tests
                 call.Item1.Accept();
                 WaitFor(() => busy.State == PhoneState.Talking);
 
-                third.Call("102");
-                WaitFor(() => third.State == PhoneState.Connected);
+                var busyStates = new List<CallState>();
+                third.Call("102").StateChanges.Subscribe(state => { lock (busyStates) { busyStates.Add(state); } });
+                WaitFor(() => third.State == PhoneState.Connected && busyStates.Count > 0);
+                Assert.Equal(CallState.Rejected, busyStates[busyStates.Count - 1]);
                 Assert.Equal(PhoneState.Talking, busy.State);
             }
         }

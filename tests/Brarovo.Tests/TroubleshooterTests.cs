@@ -21,12 +21,14 @@ namespace Brarovo.Tests
             {
                 receiver.Client.ReceiveTimeout = 5000;
                 var port = ((IPEndPoint)receiver.Client.LocalEndPoint).Port;
-                var loop = Task.Run(() => TroubleshooterWcfService.TroubleshooterServiceLoop(stop, TimeSpan.FromMilliseconds(100), "127.0.0.1", port));
+                var started = DateTime.UtcNow;
+                var loop = Task.Run(() => TroubleshooterWcfService.TroubleshooterServiceLoop(stop, TimeSpan.FromMilliseconds(200), "127.0.0.1", port));
                 var from = new IPEndPoint(IPAddress.Any, 0);
                 for (var i = 0; i < 3; i++)
                 {
                     Assert.Equal(Environment.MachineName, Encoding.UTF8.GetString(receiver.Receive(ref from)));
                 }
+                Assert.True(DateTime.UtcNow - started >= TimeSpan.FromMilliseconds(350));
                 Assert.False(loop.IsCompleted);
                 stop.Set();
                 Assert.True(loop.Wait(2000));

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Brarovo.Common.ChildWindow
@@ -74,11 +73,17 @@ namespace Brarovo.Common.ChildWindow
         {
         }
 
+        /// <summary>
+        /// Сначала закрытие видят подписчики окна (вложенные контролы), затем, если они его не отменили, - само окно
+        /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            OnFormClosingProcess(e);
-            Decision = e.Cancel ? CloseDecision.Cancel : CloseDecision.OK;
             base.OnFormClosing(e);
+            if (!e.Cancel)
+            {
+                OnFormClosingProcess(e);
+            }
+            Decision = e.Cancel ? CloseDecision.Cancel : CloseDecision.OK;
         }
     }
 }

@@ -23,14 +23,14 @@ namespace Brarovo.UI.Common.CardProcessing
 
         public CardSlideDialog()
         {
-            Text = "Дисконтная карта";
+            Text = "Проведите карту";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
             ClientSize = new Size(360, 110);
-            Controls.Add(new Label { Text = "Проведите карту через считыватель или введите её номер:", Location = new Point(12, 12), Size = new Size(336, 20) });
+            Controls.Add(new Label { Text = "Проведите карту или введите её номер:", Location = new Point(12, 12), Size = new Size(336, 20) });
             textBoxCard = new TextBox { Location = new Point(12, 36), Size = new Size(336, 20) };
             Controls.Add(textBoxCard);
             var buttonOk = new Button { Text = "OK", Location = new Point(192, 72), Size = new Size(75, 25) };

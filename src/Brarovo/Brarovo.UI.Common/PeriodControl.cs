@@ -25,13 +25,13 @@ namespace Brarovo.UI.Common
 
         private readonly Label labelPeriod = new Label { Text = "Период:", AutoSize = true };
 
-        private readonly ComboBox comboPeriods = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 130 };
+        private readonly ComboBox comboPeriods = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 130, FormattingEnabled = true };
 
-        private readonly Label labelFrom = new Label { Text = "с", AutoSize = true };
+        private readonly Label labelFrom = new Label { Text = "с", Width = 24, TextAlign = ContentAlignment.MiddleLeft };
 
         private readonly DateTimePicker dateFrom = new DateTimePicker { ShowCheckBox = true, Width = 150 };
 
-        private readonly Label labelTo = new Label { Text = "по", AutoSize = true };
+        private readonly Label labelTo = new Label { Text = "по", Width = 24, TextAlign = ContentAlignment.MiddleLeft };
 
         private readonly DateTimePicker dateTo = new DateTimePicker { ShowCheckBox = true, Width = 150 };
 
@@ -145,14 +145,16 @@ namespace Brarovo.UI.Common
             }
         }
 
-        /// <summary>Даты "с" и "по" одна под другой</summary>
+        /// <summary>Список периодов и даты "с" и "по" - каждое в своей строке</summary>
         public bool VerticalLayout
         {
             get { return verticalLayout; }
             set
             {
                 verticalLayout = value;
-                panel.FlowDirection = value ? FlowDirection.TopDown : FlowDirection.LeftToRight;
+                panel.WrapContents = value;
+                panel.SetFlowBreak(comboPeriods, value);
+                panel.SetFlowBreak(dateFrom, value);
             }
         }
 

@@ -52,22 +52,25 @@ namespace DevExpress.XtraEditors
             if (box != null && !box.Focused) box.Focus();
         }
 
-        /// <summary>Значение изменилось: CheckedChanged; отмеченный переключатель снимает отметку с остальных своей группы.</summary>
+        /// <summary>Значение изменилось: отмеченный переключатель снимает отметку с остальных своей группы, затем CheckedChanged
+        /// (как у переключателя WinForms: в обработчике отмечен только он).</summary>
         internal override void OnEditValueChanged()
         {
+            if (Checked && Properties.CheckStyle == CheckStyles.Radio && Properties.RadioGroupIndex >= 0 && Parent != null)
+            {
+                foreach (Control sibling in Parent.Controls)
+                {
+                    var other = sibling as CheckEdit;
+                    if (other != null && other != this && other.Properties.CheckStyle == CheckStyles.Radio
+                        && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex)
+                    {
+                        other.Checked = false;
+                    }
+                }
+            }
             base.OnEditValueChanged();
             var handler = CheckedChanged;
             if (handler != null) handler(this, EventArgs.Empty);
-            if (!Checked || Properties.CheckStyle != CheckStyles.Radio || Properties.RadioGroupIndex < 0 || Parent == null) return;
-            foreach (Control sibling in Parent.Controls)
-            {
-                var other = sibling as CheckEdit;
-                if (other != null && other != this && other.Properties.CheckStyle == CheckStyles.Radio
-                    && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex)
-                {
-                    other.Checked = false;
-                }
-            }
         }
 
         internal override void UpdateDisplay()

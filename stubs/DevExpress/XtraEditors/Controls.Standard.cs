@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Controls;
@@ -78,11 +79,33 @@ namespace DevExpress.XtraEditors
             if (CanSelect) OnClick(EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Как у кнопки WinForms: форма получает DialogResult кнопки до обработчиков Click, и обработчик может сбросить
+        /// его в None, чтобы форма осталась открытой. Mono закрывает модальную форму сразу при присвоении DialogResult,
+        /// поэтому до обработчиков значение кладётся в поле формы, а закрывает форму присвоение после них.
+        /// </summary>
         protected override void OnClick(EventArgs e)
         {
-            base.OnClick(e);
             var form = FindForm();
-            if (form != null && DialogResult != DialogResult.None) form.DialogResult = DialogResult;
+            if (form == null || DialogResult == DialogResult.None)
+            {
+                base.OnClick(e);
+                return;
+            }
+            var field = typeof(Form).GetField("dialog_result", BindingFlags.Instance | BindingFlags.NonPublic)
+                        ?? typeof(Form).GetField("dialogResult", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (field == null)
+            {
+                base.OnClick(e);
+                form.DialogResult = DialogResult;
+                return;
+            }
+            field.SetValue(form, DialogResult);
+            base.OnClick(e);
+            var result = form.DialogResult;
+            if (result == DialogResult.None) return;
+            field.SetValue(form, DialogResult.None);
+            form.DialogResult = result;
         }
 
         protected override void OnTextChanged(EventArgs e)

@@ -46,12 +46,13 @@ namespace DevExpress.XtraEditors
             popup = new ContextMenuStrip { MinimumSize = new Size(Width, 0) };
             FillPopup(popup);
             var shown = popup;
-            shown.Closed += (s, e) =>
+            // Closed - после того, как выбранный пункт стал значением (меню закрывается раньше, чем приходит щелчок пункта)
+            shown.Closed += (s, e) => BeginInvoke(new Action(() =>
             {
                 var handler = Closed;
                 if (handler != null) handler(this, new ClosedEventArgs());
-                BeginInvoke(new Action(shown.Dispose));
-            };
+                shown.Dispose();
+            }));
             shown.Show(this, new Point(0, Height));
         }
 

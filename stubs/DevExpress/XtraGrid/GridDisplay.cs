@@ -288,7 +288,24 @@ namespace DevExpress.XtraGrid
             }
             Apply(e.CellStyle, appearance, view.GetColumnType(column));
             e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.Focus);
+            if (appearance.Options.UseFont && appearance.Font != null && appearance.Font.Strikeout) StrikeOut(e);
             e.Handled = true;
+        }
+
+        /// <summary>Зачёркивает текст ячейки (Mono рисует шрифт Strikeout без линии).</summary>
+        private static void StrikeOut(DataGridViewCellPaintingEventArgs e)
+        {
+            var text = Convert.ToString(e.FormattedValue);
+            if (string.IsNullOrEmpty(text)) return;
+            var size = TextRenderer.MeasureText(text, e.CellStyle.Font);
+            var bounds = e.CellBounds;
+            var right = e.CellStyle.Alignment == DataGridViewContentAlignment.MiddleRight;
+            var x = right ? bounds.Right - 4 - size.Width : bounds.X + 2;
+            var y = bounds.Y + bounds.Height / 2;
+            using (var pen = new Pen(e.CellStyle.ForeColor))
+            {
+                e.Graphics.DrawLine(pen, Math.Max(bounds.X, x), y, Math.Min(bounds.Right - 2, x + size.Width), y);
+            }
         }
 
         private static void Apply(DataGridViewCellStyle style, AppearanceObject a, Type type)

@@ -68,9 +68,9 @@ namespace Stimulsoft.Report.Dictionary
 
         internal string Category { get; private set; }
 
-        internal string Name { get; private set; }
+        public string Name { get; private set; }
 
-        internal string Alias { get; set; }
+        public string Alias { get; set; }
 
         internal string Guid { get; private set; }
 
@@ -150,9 +150,9 @@ namespace Stimulsoft.Report.Dictionary
 
         internal string NameInSource { get; private set; }
 
-        internal string Name { get; private set; }
+        public string Name { get; private set; }
 
-        internal string Alias { get; set; }
+        public string Alias { get; set; }
 
         /// <summary>Тип колонки; null, если тип из сохранённого шаблона не найден.</summary>
         internal Type Type { get; private set; }

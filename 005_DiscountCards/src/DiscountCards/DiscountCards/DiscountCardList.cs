@@ -309,6 +309,7 @@ namespace Brarovo.UI.DiscountCards
 
             cardTypeList = new List<DiscountCardType>(cardTypes);
             gridControlDiscount.DataSource = cardList;
+            gridView.RefreshData();
             EnablePrintButton(cardList.Count > 0);
         }
 

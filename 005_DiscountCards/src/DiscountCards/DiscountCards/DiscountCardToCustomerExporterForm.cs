@@ -12,7 +12,8 @@ namespace Brarovo.UI.DiscountCards
 {
     /// <summary>
     /// Экспорт дисконтных карт в гостей: для отмеченных карт с владельцем, номер которых не привязан ни к одному
-    /// гостю, создаются гости (имя - владелец карты, номер карты - номер карты). Шаблоны номеров не экспортируются.
+    /// гостю, создаются гости с номером карты. Владелец "Имя Фамилия" делится по первому пробелу (обратно тому, как
+    /// их соединяет NameSurnameFormatHelper). Шаблоны номеров не экспортируются.
     /// </summary>
     public class DiscountCardToCustomerExporterForm : Form
     {
@@ -75,9 +76,11 @@ namespace Brarovo.UI.DiscountCards
         {
             get
             {
-                return listCards.CheckedIndices.Cast<int>()
-                    .Select(i => new Customer(Guid.NewGuid(), cards[i].NameLocal, null, null) { CardNumber = cards[i].Track })
-                    .ToList();
+                return listCards.CheckedIndices.Cast<int>().Select(i =>
+                {
+                    var name = cards[i].NameLocal.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    return new Customer(Guid.NewGuid(), name[0], name.Length > 1 ? name[1].Trim() : null, null) { CardNumber = cards[i].Track };
+                }).ToList();
             }
         }
     }
