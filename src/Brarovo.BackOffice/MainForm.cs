@@ -25,8 +25,8 @@ namespace Brarovo.BackOffice
             var closeItem = new ToolStripMenuItem("Закрыть вкладку", null, (s, e) => CloseTab(tabs.SelectedTab));
             tabs.ContextMenuStrip = new ContextMenuStrip();
             tabs.ContextMenuStrip.Items.Add(closeItem);
-            // экран вкладки закрывает её сам: фокус сначала уходит из вкладки в навигацию (Mono не снимает фокус с удаляемой вкладки)
-            Brarovo.Framework.UI.Common.TabManager.INSTANCE.CurrentTabCloser = () => { navigation.Focus(); CloseTab(tabs.SelectedTab); };
+            // экран вкладки может закрыть её сам
+            Brarovo.Framework.UI.Common.TabManager.INSTANCE.CurrentTabCloser = () => CloseTab(tabs.SelectedTab);
             tabs.SelectedIndexChanged += (s, e) => SwitchTo(tabs.SelectedTab);
             navigation.NodeMouseDoubleClick += (s, e) => Run(e.Node.Tag as NavMenuItem);
             navigation.KeyDown += (s, e) =>
@@ -149,6 +149,8 @@ namespace Brarovo.BackOffice
             {
                 return false;
             }
+            // фокус уходит из вкладки в навигацию: Mono не снимает фокус с удаляемой вкладки
+            navigation.Focus();
             openPages.Remove(tab);
             if (current == tab)
             {
