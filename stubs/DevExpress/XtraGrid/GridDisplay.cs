@@ -295,7 +295,7 @@ namespace DevExpress.XtraGrid
         /// <summary>Зачёркивает текст ячейки (Mono рисует шрифт Strikeout без линии).</summary>
         private static void StrikeOut(DataGridViewCellPaintingEventArgs e)
         {
-            var text = Convert.ToString(e.FormattedValue);
+            var text = e.FormattedValue as string;
             if (string.IsNullOrEmpty(text)) return;
             var size = TextRenderer.MeasureText(text, e.CellStyle.Font);
             var bounds = e.CellBounds;
