@@ -72,24 +72,26 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void ARefusedRequestCachedByOneClientIsRetriedByFreshOnesUnderTheSameConnectionId()
+        public void RefusedRequestsCachedByOneClientAreRetriedByAFreshOneUnderTheSameConnectionIds()
         {
             var folder = NewFolder();
-            var service = new RecordingService();
-            ILicenseServiceClient client = null;
-            // RequestedConnections.lic: written by each refused request, read back by the next fresh client (twice: the Mono DES slip)
-            for (var i = 0; i < 3; i++)
-            {
-                client = LicenseServiceClient.CreateFileCached(folder);
-                client.SetMainLicenseService(service);
-                Assert.Equal(Status.Exceeded, client.GetSingularConnections(ModuleId.Delivery).Status);
-            }
-            Assert.Equal(3, service.Asked.Count);
-            Assert.Single(service.Asked.Distinct());
+            var first = LicenseServiceClient.CreateFileCached(folder);
+            var firstService = new RecordingService();
+            first.SetMainLicenseService(firstService);
+            // RequestedConnections.lic is written by each refused request; a second write catches the Mono DES slip
+            first.GetSingularConnections(ModuleId.Delivery);
+            first.GetSingularConnections(ModuleId.BackOffice);
+
+            var second = LicenseServiceClient.CreateFileCached(folder);
+            var secondService = new RecordingService();
+            second.SetMainLicenseService(secondService);
+
+            Assert.Equal(Status.Exceeded, second.GetSingularConnections(ModuleId.Delivery, ModuleId.BackOffice).Status);
+            Assert.Equal(firstService.Asked, secondService.Asked);
             // nothing was obtained, so a release hands nothing back to the service
-            Assert.True(client.TryReleaseConnections(ModuleId.Delivery));
-            Assert.Empty(service.Released);
-            Assert.Empty(client.GetObtainedConnections());
+            Assert.True(second.TryReleaseConnections(ModuleId.Delivery));
+            Assert.Empty(secondService.Released);
+            Assert.Empty(second.GetObtainedConnections());
         }
 
         [Fact]
