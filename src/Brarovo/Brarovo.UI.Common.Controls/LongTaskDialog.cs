@@ -1,18 +1,22 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
+using Brarovo.Framework.Common;
 using Brarovo.Framework.Properties;
 
 namespace Brarovo.UI.Common.Controls
 {
     /// <summary>
-    /// Окно долгой операции: показывается модально, пока фоновая задача (событие DoWork, sender - её
-    /// BackgroundWorker) не кончится; задача пишет ход работы в WaitText (через Invoke); кнопка отмены
-    /// (SupportsCancellation) просит задачу остановиться
+    /// Окно долгой операции: показывается модально, пока фоновая задача (событие DoWork) не кончится; sender задачи -
+    /// BackgroundWorker, через который кнопка отмены (SupportsCancellation) просит задачу остановиться
+    /// (CancellationPending); ход работы задача пишет в WaitText (через Invoke)
     /// </summary>
     public class LongTaskDialog : Form
     {
+        private static readonly LogWrapper LogWrapper = new LogWrapper(typeof(LongTaskDialog));
+
         private readonly Label messageLabel;
         private readonly Label waitLabel;
         private readonly Button cancelButton;
@@ -36,19 +40,6 @@ namespace Brarovo.UI.Common.Controls
             Controls.AddRange(new Control[] { messageLabel, waitLabel, cancelButton });
 
             worker = new BackgroundWorker { WorkerSupportsCancellation = true };
-            worker.DoWork += (sender, args) =>
-            {
-                var handler = DoWork;
-                if (handler != null)
-                {
-                    handler(sender, args);
-                }
-            };
-            worker.RunWorkerCompleted += (sender, args) =>
-            {
-                DialogResult = args.Cancelled || args.Error != null ? DialogResult.Cancel : DialogResult.OK;
-                Close();
-            };
         }
 
         /// <summary>Заголовок окна</summary>
@@ -82,12 +73,38 @@ namespace Brarovo.UI.Common.Controls
         /// <summary>Фоновая задача; sender - её BackgroundWorker</summary>
         public event DoWorkEventHandler DoWork;
 
-        /// <summary>Окно показано: задача запускается</summary>
+        /// <summary>
+        /// Окно показано: задача запускается в пуле потоков; когда она кончится, окно закрывается в своём потоке
+        /// (OK или, если задача отменена или упала, Cancel) - независимо от контекста синхронизации вызывающего
+        /// </summary>
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
             cancelButton.Enabled = true;
-            worker.RunWorkerAsync();
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                var args = new DoWorkEventArgs(null);
+                var failed = false;
+                try
+                {
+                    var handler = DoWork;
+                    if (handler != null)
+                    {
+                        handler(worker, args);
+                    }
+                }
+                catch (Exception error)
+                {
+                    failed = true;
+                    LogWrapper.Log.Error(Caption, error);
+                }
+
+                BeginInvoke((Action)(() =>
+                {
+                    DialogResult = args.Cancel || failed ? DialogResult.Cancel : DialogResult.OK;
+                    Close();
+                }));
+            });
         }
     }
 }
