@@ -1,32 +1,9 @@
-using System;
-using Brarovo.Data;
-
 namespace Brarovo.Common.Models
 {
     /// <summary>
     /// Шапка акта разбора для печати
     /// </summary>
-    public class DisassembleDocumentProperties
+    public class DisassembleDocumentProperties : AbstractProductAssemblyDocumentProperties
     {
-        /// <summary>Номер</summary>
-        public string Number { get; set; }
-
-        /// <summary>Дата (имя свойства пишется с кириллической «е», как в коде печати)</summary>
-        public DateTime Datе { get; set; }
-
-        /// <summary>Склад-отправитель</summary>
-        public Store StoreFrom { get; set; }
-
-        /// <summary>Склад-получатель</summary>
-        public Store StoreTo { get; set; }
-
-        /// <summary>Концепция</summary>
-        public Conception Conception { get; set; }
-
-        /// <summary>Комментарий</summary>
-        public string Comment { get; set; }
-
-        /// <summary>Исходный продукт</summary>
-        public IncomingDocumentRecord ProductRecord { get; set; }
     }
 }

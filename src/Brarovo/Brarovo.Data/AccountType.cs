@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +9,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("AccountType")]
-    public sealed class AccountType : IObjectReference
+    public sealed class AccountType : StaticValue<AccountType>
     {
         /// <summary>Денежные средства</summary>
         public static readonly AccountType CASH = new AccountType("CASH", "Денежные средства", CounteragentType.NONE);
@@ -36,18 +34,12 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<AccountType> VALUES = new[] { CASH, ACCOUNTS_RECEIVABLE, ACCOUNTS_PAYABLE, EMPLOYEES_LIABILITY, INVENTORY_ASSETS, INCOME, EXPENSES };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         [NonSerialized]
         private readonly CounteragentType counteragentType;
 
         private AccountType(string name, string localName, CounteragentType counteragentType)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
             this.counteragentType = counteragentType;
         }
 
@@ -61,19 +53,6 @@ namespace Brarovo.Data
         public CounteragentType CounteragentType
         {
             get { return counteragentType; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

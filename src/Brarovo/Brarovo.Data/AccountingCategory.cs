@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Бухгалтерская категория продуктов
     /// </summary>
     [DataClass("AccountingCategory")]
-    public class AccountingCategory : CachedEntity
+    public class AccountingCategory : NamedEntity
     {
-        private LocalizableValue name;
-
         private string code;
 
         private bool system;
@@ -20,23 +18,8 @@ namespace Brarovo.Data
         }
 
         public AccountingCategory(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Код</summary>
@@ -51,11 +34,6 @@ namespace Brarovo.Data
         {
             get { return system; }
             set { system = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

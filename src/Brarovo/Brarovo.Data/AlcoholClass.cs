@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Вид алкогольной продукции
     /// </summary>
     [DataClass("AlcoholClass")]
-    public class AlcoholClass : CachedEntity
+    public class AlcoholClass : NamedEntity
     {
-        private LocalizableValue name;
-
         private string code;
 
         private string description;
@@ -20,23 +18,8 @@ namespace Brarovo.Data
         }
 
         public AlcoholClass(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Код вида</summary>
@@ -51,11 +34,6 @@ namespace Brarovo.Data
         {
             get { return description; }
             set { description = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

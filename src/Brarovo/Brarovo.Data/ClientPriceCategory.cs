@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Ценовая категория клиентов
     /// </summary>
     [DataClass("ClientPriceCategory")]
-    public class ClientPriceCategory : CachedEntity
+    public class ClientPriceCategory : NamedEntity
     {
-        private LocalizableValue name;
-
         private string code;
 
         private bool assignableManually;
@@ -20,23 +18,8 @@ namespace Brarovo.Data
         }
 
         public ClientPriceCategory(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Код</summary>
@@ -51,11 +34,6 @@ namespace Brarovo.Data
         {
             get { return assignableManually; }
             set { assignableManually = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Тип места приготовления блюд
     /// </summary>
     [DataClass("CookingPlaceType")]
-    public class CookingPlaceType : CachedEntity
+    public class CookingPlaceType : NamedEntity
     {
-        private LocalizableValue name;
-
         private long defaultCookingTimeMillis;
 
         private long defaultCookingTimePeakMillis;
@@ -20,23 +18,8 @@ namespace Brarovo.Data
         }
 
         public CookingPlaceType(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Время приготовления по умолчанию, мс</summary>
@@ -51,11 +34,6 @@ namespace Brarovo.Data
         {
             get { return defaultCookingTimePeakMillis; }
             set { defaultCookingTimePeakMillis = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Тип приготовления блюда
     /// </summary>
     [DataClass("CookingType")]
-    public class CookingType : CachedEntity
+    public class CookingType : NamedEntity
     {
-        private LocalizableValue name;
-
         private bool def;
 
         protected CookingType()
@@ -18,23 +16,8 @@ namespace Brarovo.Data
         }
 
         public CookingType(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Тип по умолчанию</summary>
@@ -42,11 +25,6 @@ namespace Brarovo.Data
         {
             get { return def; }
             set { def = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +8,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("CounteragentType")]
-    public sealed class CounteragentType : IObjectReference
+    public sealed class CounteragentType : StaticValue<CounteragentType>
     {
         /// <summary>Поставщик</summary>
         public static readonly CounteragentType SUPPLIER = new CounteragentType("SUPPLIER", "Поставщик");
@@ -27,34 +24,15 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<CounteragentType> VALUES = new[] { SUPPLIER, CLIENT, EMPLOYEE, NONE };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private CounteragentType(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         /// <summary>Имя значения (как на сервере)</summary>
         public string _Value
         {
             get { return name; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

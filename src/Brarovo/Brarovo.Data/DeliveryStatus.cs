@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +8,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому статусы можно сравнивать через ==.
     /// </summary>
     [DataClass("DeliveryStatus")]
-    public sealed class DeliveryStatus : IObjectReference
+    public sealed class DeliveryStatus : StaticValue<DeliveryStatus>
     {
         /// <summary>Новый</summary>
         public static readonly DeliveryStatus NEW = new DeliveryStatus("NEW", "Новый");
@@ -24,30 +21,14 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<DeliveryStatus> VALUES = new[] { NEW, CLOSED, CANCELLED };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private DeliveryStatus(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         public string Name
         {
             get { return name; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Терминал доставки (ресторан, который готовит и отправляет заказы)
     /// </summary>
     [DataClass("DeliveryTerminal")]
-    public class DeliveryTerminal : CachedEntity
+    public class DeliveryTerminal : NamedEntity
     {
-        private LocalizableValue name;
-
         private DeliveryTerminalSettings terminalSettings;
 
         protected DeliveryTerminal()
@@ -18,24 +16,9 @@ namespace Brarovo.Data
         }
 
         public DeliveryTerminal(Guid id, string name, DeliveryTerminalSettings terminalSettings)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             this.terminalSettings = terminalSettings;
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Настройки терминала</summary>
@@ -43,11 +26,6 @@ namespace Brarovo.Data
         {
             get { return terminalSettings; }
             set { terminalSettings = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -10,12 +10,10 @@ namespace Brarovo.Data
     /// Подразделение (торговое предприятие)
     /// </summary>
     [DataClass("DepartmentEntity")]
-    public class DepartmentEntity : CachedEntity, INamed
+    public class DepartmentEntity : NamedEntity, INamed
     {
         /// <summary>Подпись "все подразделения" (когда выбраны все подразделения корпорации)</summary>
         public static readonly string ALL_DEPARTMENT_ENTITIES = "Все подразделения";
-
-        private LocalizableValue name;
 
         private JurPerson jurPerson;
 
@@ -30,23 +28,8 @@ namespace Brarovo.Data
         }
 
         public DepartmentEntity(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Юридическое лицо, к которому относится подразделение</summary>
@@ -94,10 +77,5 @@ namespace Brarovo.Data
 
         /// <summary>Регистрационный номер</summary>
         public string RegistrationNumber { get; set; }
-
-        public override string ToString()
-        {
-            return NameLocal;
-        }
     }
 }

@@ -8,10 +8,8 @@ namespace Brarovo.Data
     /// Тип скидки
     /// </summary>
     [DataClass("DiscountType")]
-    public class DiscountType : CachedEntity
+    public class DiscountType : NamedEntity
     {
-        private LocalizableValue name;
-
         private LocalizableValue shortName;
 
         private bool isConformationRequired;
@@ -45,24 +43,9 @@ namespace Brarovo.Data
         }
 
         public DiscountType(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             shortName = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Название в пречеке</summary>
@@ -167,11 +150,6 @@ namespace Brarovo.Data
         {
             get { return departments; }
             set { departments = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

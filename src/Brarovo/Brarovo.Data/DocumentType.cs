@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +8,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому типы можно сравнивать через == и брать ключом словаря.
     /// </summary>
     [DataClass("DocumentType")]
-    public sealed class DocumentType : IObjectReference
+    public sealed class DocumentType : StaticValue<DocumentType>
     {
         /// <summary>Приходная накладная</summary>
         public static readonly DocumentType INCOMING_INVOICE = new DocumentType("INCOMING_INVOICE", "Приходная накладная");
@@ -55,33 +52,14 @@ namespace Brarovo.Data
             PRODUCTION_DOCUMENT, TRANSFORMATION_DOCUMENT, INCOMING_INVENTORY, INCOMING_SERVICE, OUTGOING_SERVICE, DISASSEMBLE_DOCUMENT
         };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private DocumentType(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         public string Name
         {
             get { return name; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название типа на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

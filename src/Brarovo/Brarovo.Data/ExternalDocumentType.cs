@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -12,7 +10,7 @@ namespace Brarovo.Data
     /// при выгрузке и своего типа документа не имеют. Значения - статические экземпляры (сравнение через ==).
     /// </summary>
     [DataClass("ExternalDocumentType")]
-    public sealed class ExternalDocumentType : IObjectReference
+    public sealed class ExternalDocumentType : StaticValue<ExternalDocumentType>
     {
         public static readonly ExternalDocumentType SALES_DOCUMENT = new ExternalDocumentType("SALES_DOCUMENT", DocumentType.SALES_DOCUMENT);
 
@@ -57,25 +55,18 @@ namespace Brarovo.Data
             SESSION_ORDERS, INCOMING_SERVICE, OUTGOING_SERVICE, DISASSEMBLE_DOCUMENT
         };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         [NonSerialized]
         private readonly DocumentType nativeType;
 
         private ExternalDocumentType(string name, DocumentType nativeType)
+            : base(name, nativeType.ToString())
         {
-            this.name = name;
             this.nativeType = nativeType;
-            localName = nativeType.ToString();
         }
 
         private ExternalDocumentType(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         public string Name
@@ -89,19 +80,6 @@ namespace Brarovo.Data
         public DocumentType NativeType
         {
             get { return nativeType; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название типа на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +8,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("Gender")]
-    public sealed class Gender : IObjectReference
+    public sealed class Gender : StaticValue<Gender>
     {
         /// <summary>Не указан</summary>
         public static readonly Gender NOT_SPECIFIED = new Gender("NOT_SPECIFIED", "Не указан");
@@ -24,28 +21,9 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<Gender> VALUES = new[] { NOT_SPECIFIED, MALE, FEMALE };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private Gender(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Тип заказа
     /// </summary>
     [DataClass("OrderType")]
-    public class OrderType : CachedEntity
+    public class OrderType : NamedEntity
     {
-        private LocalizableValue name;
-
         private OrderServiceType orderServiceType;
 
         protected OrderType()
@@ -18,24 +16,9 @@ namespace Brarovo.Data
         }
 
         public OrderType(Guid id, string name, OrderServiceType orderServiceType)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             this.orderServiceType = orderServiceType;
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Вид обслуживания</summary>
@@ -43,11 +26,6 @@ namespace Brarovo.Data
         {
             get { return orderServiceType; }
             set { orderServiceType = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

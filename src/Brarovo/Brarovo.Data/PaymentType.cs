@@ -7,37 +7,15 @@ namespace Brarovo.Data
     /// Тип оплаты
     /// </summary>
     [DataClass("PaymentType")]
-    public class PaymentType : CachedEntity
+    public class PaymentType : NamedEntity
     {
-        private LocalizableValue name;
-
         protected PaymentType()
         {
         }
 
         public PaymentType(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -9,10 +9,8 @@ namespace Brarovo.Data
     /// Продукт (блюдо, товар, модификатор)
     /// </summary>
     [DataClass("Product")]
-    public class Product : CachedEntity
+    public class Product : NamedEntity
     {
-        private LocalizableValue name;
-
         private decimal price;
 
         private string num;
@@ -26,24 +24,9 @@ namespace Brarovo.Data
         }
 
         public Product(Guid id, string name, decimal price)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             this.price = price;
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Цена</summary>
@@ -224,10 +207,5 @@ namespace Brarovo.Data
 
         /// <summary>Штрихкоды продукта по значению штрихкода</summary>
         public Dictionary<string, BarcodeContainer> Barcodes { get; set; }
-
-        public override string ToString()
-        {
-            return NameLocal;
-        }
     }
 }

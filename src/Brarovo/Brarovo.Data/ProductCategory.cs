@@ -7,37 +7,15 @@ namespace Brarovo.Data
     /// Пользовательская категория продуктов
     /// </summary>
     [DataClass("ProductCategory")]
-    public class ProductCategory : CachedEntity
+    public class ProductCategory : NamedEntity
     {
-        private LocalizableValue name;
-
         protected ProductCategory()
         {
         }
 
         public ProductCategory(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

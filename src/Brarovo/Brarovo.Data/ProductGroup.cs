@@ -7,32 +7,15 @@ namespace Brarovo.Data
     /// Группа продуктов
     /// </summary>
     [DataClass("ProductGroup")]
-    public class ProductGroup : CachedEntity
+    public class ProductGroup : NamedEntity
     {
-        private LocalizableValue name;
-
         protected ProductGroup()
         {
         }
 
         public ProductGroup(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Вышестоящая группа (null - корень номенклатуры)</summary>
@@ -70,10 +53,5 @@ namespace Brarovo.Data
 
         /// <summary>Максимальный остаток на складе</summary>
         public decimal? DefaultMaximumStoreBalanceLevel { get; set; }
-
-        public override string ToString()
-        {
-            return NameLocal;
-        }
     }
 }

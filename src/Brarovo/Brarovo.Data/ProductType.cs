@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +9,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("ProductType")]
-    public sealed class ProductType : IObjectReference
+    public sealed class ProductType : StaticValue<ProductType>
     {
         /// <summary>Товар</summary>
         public static readonly ProductType GOODS = new ProductType("GOODS", "Товар", true);
@@ -30,18 +28,12 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<ProductType> VALUES = new[] { GOODS, DISH, PREPARED, SERVICE, MODIFIER };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         [NonSerialized]
         private readonly bool accountable;
 
         private ProductType(string name, string localName, bool accountable)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
             this.accountable = accountable;
         }
 
@@ -49,19 +41,6 @@ namespace Brarovo.Data
         public bool Accountable
         {
             get { return accountable; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

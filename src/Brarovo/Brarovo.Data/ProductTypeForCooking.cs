@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Тип продукта для приготовления
     /// </summary>
     [DataClass("ProductTypeForCooking")]
-    public class ProductTypeForCooking : CachedEntity
+    public class ProductTypeForCooking : NamedEntity
     {
-        private LocalizableValue name;
-
         private bool def;
 
         protected ProductTypeForCooking()
@@ -18,23 +16,8 @@ namespace Brarovo.Data
         }
 
         public ProductTypeForCooking(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Тип по умолчанию</summary>
@@ -42,11 +25,6 @@ namespace Brarovo.Data
         {
             get { return def; }
             set { def = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Тип удаления (списания) блюд
     /// </summary>
     [DataClass("RemovalType")]
-    public class RemovalType : CachedEntity
+    public class RemovalType : NamedEntity
     {
-        private LocalizableValue name;
-
         private bool writeoff;
 
         private bool manual;
@@ -20,23 +18,8 @@ namespace Brarovo.Data
         }
 
         public RemovalType(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Удаление со списанием продуктов</summary>
@@ -51,11 +34,6 @@ namespace Brarovo.Data
         {
             get { return manual; }
             set { manual = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Роль (должность) сотрудника: оплата труда и права входа
     /// </summary>
     [DataClass("Role")]
-    public class Role : CachedEntity
+    public class Role : NamedEntity
     {
-        private LocalizableValue name;
-
         private string code;
 
         private string comment;
@@ -32,23 +30,8 @@ namespace Brarovo.Data
         }
 
         public Role(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Код</summary>
@@ -105,11 +88,6 @@ namespace Brarovo.Data
         {
             get { return administrator; }
             set { administrator = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -8,10 +8,8 @@ namespace Brarovo.Data
     /// Склад
     /// </summary>
     [DataClass("Store")]
-    public class Store : CachedEntity, INamed
+    public class Store : NamedEntity, INamed
     {
-        private LocalizableValue name;
-
         private string code;
 
         private DepartmentEntity departmentEntity;
@@ -21,25 +19,10 @@ namespace Brarovo.Data
         }
 
         public Store(Guid id, string name, string code, DepartmentEntity departmentEntity)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             this.code = code;
             this.departmentEntity = departmentEntity;
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Код</summary>
@@ -79,10 +62,5 @@ namespace Brarovo.Data
 
         /// <summary>Поставщик, который представляет склад (внутренний поставщик)</summary>
         public User RepresentativeSupplier { get; set; }
-
-        public override string ToString()
-        {
-            return NameLocal;
-        }
     }
 }

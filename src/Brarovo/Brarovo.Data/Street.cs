@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Улица
     /// </summary>
     [DataClass("Street")]
-    public class Street : CachedEntity
+    public class Street : NamedEntity
     {
-        private LocalizableValue name;
-
         private City city;
 
         protected Street()
@@ -18,24 +16,9 @@ namespace Brarovo.Data
         }
 
         public Street(Guid id, string name, City city)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
             this.city = city;
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Город</summary>
@@ -43,11 +26,6 @@ namespace Brarovo.Data
         {
             get { return city; }
             set { city = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +8,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("SupplierType")]
-    public sealed class SupplierType : IObjectReference
+    public sealed class SupplierType : StaticValue<SupplierType>
     {
         /// <summary>Внешний поставщик</summary>
         public static readonly SupplierType EXTERNAL = new SupplierType("EXTERNAL", "Внешний поставщик");
@@ -21,34 +18,15 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<SupplierType> VALUES = new[] { EXTERNAL, INTERNAL };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private SupplierType(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         /// <summary>Имя значения (как на сервере)</summary>
         public string _Value
         {
             get { return name; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

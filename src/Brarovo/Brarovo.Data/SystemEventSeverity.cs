@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -10,7 +7,7 @@ namespace Brarovo.Data
     /// экземпляр, поэтому важности сравниваются через ==.
     /// </summary>
     [DataClass("SystemEventSeverity")]
-    public sealed class SystemEventSeverity : IObjectReference
+    public sealed class SystemEventSeverity : StaticValue<SystemEventSeverity>
     {
         public static readonly SystemEventSeverity INFO = new SystemEventSeverity("INFO", "Информация");
 
@@ -20,15 +17,9 @@ namespace Brarovo.Data
 
         public static readonly SystemEventSeverity[] VALUES = { INFO, WARNING, ERROR };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private SystemEventSeverity(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         public string Name
@@ -39,17 +30,7 @@ namespace Brarovo.Data
         /// <summary>Название на языке пользователя</summary>
         public string GetLocalName()
         {
-            return localName;
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        public override string ToString()
-        {
-            return localName;
+            return ToString();
         }
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -10,7 +7,7 @@ namespace Brarovo.Data
     /// экземпляр.
     /// </summary>
     [DataClass("SystemEventType")]
-    public sealed class SystemEventType : IObjectReference
+    public sealed class SystemEventType : StaticValue<SystemEventType>
     {
         public static readonly SystemEventType SERVER_STARTED = new SystemEventType("SERVER_STARTED", "Запуск сервера");
 
@@ -24,15 +21,9 @@ namespace Brarovo.Data
 
         public static readonly SystemEventType[] VALUES = { SERVER_STARTED, SETTINGS_CHANGED, DB_MAINTENANCE, FRANCHISE, BACKUP };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         private SystemEventType(string name, string localName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
         }
 
         public string Name
@@ -43,17 +34,7 @@ namespace Brarovo.Data
         /// <summary>Название на языке пользователя</summary>
         public string GetLocalName()
         {
-            return localName;
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        public override string ToString()
-        {
-            return localName;
+            return ToString();
         }
     }
 }

@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Налоговая категория продуктов: ставка НДС
     /// </summary>
     [DataClass("TaxCategory")]
-    public class TaxCategory : CachedEntity
+    public class TaxCategory : NamedEntity
     {
-        private LocalizableValue name;
-
         private decimal vatPercent;
 
         protected TaxCategory()
@@ -18,23 +16,8 @@ namespace Brarovo.Data
         }
 
         public TaxCategory(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Ставка НДС, %</summary>
@@ -42,11 +25,6 @@ namespace Brarovo.Data
         {
             get { return vatPercent; }
             set { vatPercent = value; }
-        }
-
-        public override string ToString()
-        {
-            return NameLocal;
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo.Data
@@ -11,7 +9,7 @@ namespace Brarovo.Data
     /// подставляется тот же экземпляр, поэтому значения можно сравнивать через ==.
     /// </summary>
     [DataClass("TransactionType")]
-    public sealed class TransactionType : IObjectReference
+    public sealed class TransactionType : StaticValue<TransactionType>
     {
         /// <summary>Приход по накладной</summary>
         public static readonly TransactionType INVOICE = new TransactionType("INVOICE", "Приходная накладная", "ПН");
@@ -45,18 +43,12 @@ namespace Brarovo.Data
 
         public static readonly IEnumerable<TransactionType> VALUES = new[] { INVOICE, OUTGOING_INVOICE, RETURNED_INVOICE, SALES, WRITEOFF, TRANSFER, PRODUCTION, TRANSFORMATION, DISASSEMBLE, INVENTORY_CORRECTION };
 
-        private readonly string name;
-
-        [NonSerialized]
-        private readonly string localName;
-
         [NonSerialized]
         private readonly string localShortName;
 
         private TransactionType(string name, string localName, string localShortName)
+            : base(name, localName)
         {
-            this.name = name;
-            this.localName = localName;
             this.localShortName = localShortName;
         }
 
@@ -64,19 +56,6 @@ namespace Brarovo.Data
         public string LocalShortName
         {
             get { return localShortName; }
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(v => v.name == name);
-        }
-
-        /// <summary>
-        /// Название значения на языке пользователя
-        /// </summary>
-        public override string ToString()
-        {
-            return localName;
         }
     }
 }

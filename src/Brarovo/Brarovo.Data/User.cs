@@ -7,10 +7,8 @@ namespace Brarovo.Data
     /// Пользователь (сотрудник)
     /// </summary>
     [DataClass("User")]
-    public class User : CachedEntity
+    public class User : NamedEntity
     {
-        private LocalizableValue name;
-
         private string company;
 
         private string taxpayerIdNumber;
@@ -26,23 +24,8 @@ namespace Brarovo.Data
         }
 
         public User(Guid id, string name)
-            : base(id)
+            : base(id, name)
         {
-            this.name = new LocalizableValue(name);
-        }
-
-        /// <summary>Название</summary>
-        public LocalizableValue Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-
-        /// <summary>Название на текущем языке</summary>
-        public string NameLocal
-        {
-            get { return name == null ? null : name.Local; }
-            set { name = new LocalizableValue(value); }
         }
 
         /// <summary>Организация (для контрагента - юридического лица)</summary>
@@ -184,10 +167,5 @@ namespace Brarovo.Data
 
         /// <summary>Регистрационный номер</summary>
         public string RegistrationNumber { get; set; }
-
-        public override string ToString()
-        {
-            return NameLocal;
-        }
     }
 }

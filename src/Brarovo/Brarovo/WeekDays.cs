@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Serialization;
 using Brarovo.Framework.Data;
 
 namespace Brarovo
@@ -12,7 +11,7 @@ namespace Brarovo
     /// DevExpress.XtraScheduler (там свой WeekDays), имя не было неоднозначным.
     /// </summary>
     [DataClass("WeekDays")]
-    public sealed class WeekDays : IObjectReference
+    public sealed class WeekDays : StaticValue<WeekDays>
     {
         public static readonly WeekDays MONDAY = new WeekDays("MONDAY", DayOfWeek.Monday);
 
@@ -30,14 +29,12 @@ namespace Brarovo
 
         public static readonly IEnumerable<WeekDays> VALUES = new[] { MONDAY, TUESDAY, WEDNESDAY, THURSDAY, FRIDAY, SATURDAY, SUNDAY };
 
-        private readonly string name;
-
         [NonSerialized]
         private readonly DayOfWeek dayOfWeek;
 
         private WeekDays(string name, DayOfWeek dayOfWeek)
+            : base(name, name)
         {
-            this.name = name;
             this.dayOfWeek = dayOfWeek;
         }
 
@@ -54,16 +51,6 @@ namespace Brarovo
         public DayOfWeek ToDayOfWeek()
         {
             return dayOfWeek;
-        }
-
-        public object GetRealObject(StreamingContext context)
-        {
-            return VALUES.First(day => day.name == name);
-        }
-
-        public override string ToString()
-        {
-            return name;
         }
     }
 }
