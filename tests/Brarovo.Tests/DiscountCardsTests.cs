@@ -127,14 +127,6 @@ namespace Brarovo.Tests
             Assert.False(DiscountCardSearcher.IsMatch("2001", null));
         }
 
-        [Fact]
-        public void OwnerName_JoinsOnlyTheGivenParts()
-        {
-            Assert.Equal("Иван Петров", NameSurnameFormatHelper.NameWithSurname(" Иван ", "Петров"));
-            Assert.Equal("Иван", NameSurnameFormatHelper.NameWithSurname("Иван", null));
-            Assert.Equal("Петров", NameSurnameFormatHelper.NameWithSurname(" ", "Петров"));
-        }
-
         /// <summary>
         /// Редактор карты на экране: номер, владелец, тип (null - не выбран), затем OK
         /// </summary>

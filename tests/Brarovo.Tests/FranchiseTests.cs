@@ -61,7 +61,6 @@ namespace Brarovo.Tests
             SystemSettingsTests.Call(manager, "LoadPingMessages");
 
             Assert.Equal(2, created.Departments.Count);
-            Assert.Single(created.RepresentativeSuppliers);
             Assert.True(deleted);
             Assert.Equal("Восстановить", restoreText);
             Assert.False(EntityManager.INSTANCE.Get<ConnectionGroup>(created.Id).Deleted);

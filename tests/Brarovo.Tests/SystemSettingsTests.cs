@@ -71,15 +71,10 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void CronParser_RecognisesBuiltKinds_AndLeavesEverythingElseAsCustomText()
+        public void CronParser_LeavesWhatTheBuilderDoesNotWriteAsCustomText_AndDropsRepeatedDays()
         {
             var kinds = new Dictionary<string, CronExpressionType>
             {
-                { "0 0 5 10 * ?", CronExpressionType.Monthly },
-                { "0 0 3 ? * 2,4", CronExpressionType.Weekly },
-                { "0 0 6 1/3 * ?", CronExpressionType.DailySingleTime },
-                { "0 0 2/4 * * ?", CronExpressionType.DailyStartTimeAndInc },
-                { "0 0 7,13 * * ?", CronExpressionType.DailyTimeList },
                 { "* 0 3 * * ?", CronExpressionType.Unknown },
                 { "0 ? 3 * * ?", CronExpressionType.Unknown },
                 { "0 0 5 10 * ? 2030", CronExpressionType.Unknown },

@@ -16,7 +16,7 @@ namespace Brarovo.Plugin.DiscountSystem
         void SubscribeToDiscountPeriodListUpdate(Component component, EventHandler eventHandler);
         IList<DiscountTypeNative> GetDiscountTypes(Boolean showDeactivated);
         IList<DiscountPeriodNative> GetDiscountPeriodList();
-        IList<RemovalTypeNative> GetRemovalTypeList(Boolean notDeleted);
+        IList<RemovalTypeNative> GetRemovalTypeList(Boolean includeDeleted);
         Boolean AddDiscountType(DiscountTypeNative nativeDiscountType, out String errorMsg);
         Boolean UpdateDiscountType(DiscountTypeNative nativeDiscountType, out String errorMsg);
         Boolean DeleteDiscountType(DiscountTypeNative nativeDiscountType, out String errorMsg);

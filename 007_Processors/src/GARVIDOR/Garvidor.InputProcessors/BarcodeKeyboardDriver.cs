@@ -15,8 +15,8 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
 
         internal BarcodeKeyboardDriver(bool configured, [NotNull] IEnumerable<int> cardReaderPrefix, [NotNull] IEnumerable<int> cardReaderSuffix, uint bufferingTimeout)
         {
-            cardPrefixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderPrefix).Reverse().ToArray();
-            cardSuffixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderSuffix).Reverse().ToArray();
+            cardPrefixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderPrefix).ToArray();
+            cardSuffixKeys = ConvertVirtualKeyCodesToScanCodes(cardReaderSuffix).ToArray();
             this.configured = configured;
             this.bufferingTimeout = bufferingTimeout;
         }
@@ -36,7 +36,7 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
             bool isShiftPressed = false;
             short scancode;
 
-            using (var vkIter = virtualKeys.Reverse().GetEnumerator())
+            using (var vkIter = virtualKeys.GetEnumerator())
                 while (vkIter.MoveNext())
                 {
                     int virtualKey = vkIter.Current;

@@ -27,7 +27,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
         /// <inheritdoc />
         public override IMultiReportFactory BuildReport()
         {
-            if (subReport == null) throw new BrarovoException("WriteOffSubReport is null.");
+            if (subReport == null) throw new BrarovoException("SalesSubReport is null.");
 
             var idList = subReport.DocumentInfos.Select(di => di.Id);
 
