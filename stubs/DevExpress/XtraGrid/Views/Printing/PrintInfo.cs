@@ -2,10 +2,12 @@
 // bricks of their editors), group footers and the footer of column summaries, written to a plain text file.
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
@@ -161,6 +163,11 @@ namespace DevExpress.XtraGrid.Views.Printing
             if (printed) Y += footerPanelHeight;
         }
 
+        /// <summary>Строка над заголовками столбцов (у полосного представления — полосы).</summary>
+        internal virtual void PrintBandHeader()
+        {
+        }
+
         /// <summary>Печатает представление в файл: строка страницы — строка текста, ячейки через табуляцию.</summary>
         internal void PrintToFile(string path)
         {
@@ -175,6 +182,7 @@ namespace DevExpress.XtraGrid.Views.Printing
             }
             fMaxRowWidth = x;
             SetDefaultBrickStyle(graph, bricks["HeaderPanel"]);
+            PrintBandHeader();
             foreach (var column in columns) DrawTextBrick(graph, column.Column.GetCaption(), new RectangleF(column.Bounds.X, Y, column.Bounds.Width, RowHeight));
             Y += RowHeight;
             for (var i = 0; i < View.RowCount; i++)
@@ -206,6 +214,17 @@ namespace DevExpress.XtraGrid.Views.Printing
         public BandedGridViewPrintInfo(PrintInfoArgs args)
             : base(args)
         {
+        }
+
+        /// <summary>Заголовки полос, каждый над своими столбцами.</summary>
+        internal override void PrintBandHeader()
+        {
+            foreach (GridBand band in ((BandedGridView)View).Bands)
+            {
+                var own = Columns.Where(c => band.Visible && band.Columns.Contains(c.Column as BandedGridColumn)).ToList();
+                if (own.Count > 0) DrawTextBrick(Graph, band.Caption, new RectangleF(own[0].Bounds.X, Y, own.Sum(c => c.Bounds.Width), own[0].Bounds.Height));
+            }
+            Y += Columns.Count > 0 ? Columns[0].Bounds.Height : 0;
         }
     }
 }
