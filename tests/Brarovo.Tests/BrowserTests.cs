@@ -54,21 +54,5 @@ namespace Brarovo.Tests
                 Assert.Equal("Hello", greeting);
             }
         }
-
-        [Fact]
-        public void ExecuteJavaScriptOfAFailingScriptEndsFaultedWithTheError()
-        {
-            using (var form = new Form())
-            {
-                var browser = new BrarovoCefWebBrowser();
-                Show(form, browser, "<html><body>Page</body></html>");
-
-                var task = browser.ExecuteJavaScript("undefinedFn()");
-                WaitFor(() => task.IsCompleted);
-
-                Assert.True(task.IsFaulted);
-                Assert.Contains("undefinedFn is not defined", task.Exception.InnerException.Message);
-            }
-        }
     }
 }

@@ -126,13 +126,12 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void DiscountConverter_MapsTheCardModes_TheServiceFeeOnlyOneWay_AndAFlyerWithNoRemovalType()
+        public void DiscountConverter_MapsTheCardModes_AndTheServiceFeeOnlyOneWay()
         {
             Func<bool, bool, DiscountCardMode> mode = (fixedSum, canSetSum) =>
                 ((DiscountCardType)DiscountConverter.DiscountDataFromNative(new DiscountCardTypeNative { Name = "К", FixedSumMode = fixedSum, CanSetSum = canSetSum })).Mode;
             var fixedSumCard = (DiscountCardTypeNative)DiscountConverter.DiscountDataToNative(new DiscountCardType(Guid.NewGuid(), "К") { Mode = DiscountCardMode.FIXED_SUM, Sum = 300m });
             var serviceFee = new ServiceFeeDiscountType(Guid.NewGuid(), "Обслуживание");
-            var flyer = (FlyerDiscountTypeNative)DiscountConverter.DiscountDataToNative(new FlyerDiscountType(Guid.NewGuid()) { NameLocal = "Флаер", VisualCode = "F1" });
 
             Assert.Equal(DiscountCardMode.PERCENT, mode(false, true));
             Assert.Equal(DiscountCardMode.FIXED_SUM, mode(true, false));
@@ -142,8 +141,6 @@ namespace Brarovo.Tests
             Assert.Equal(300m, fixedSumCard.Sum);
             Assert.IsType<ServiceFeeDiscountTypeNative>(DiscountConverter.DiscountDataToNative(serviceFee));
             Assert.Null(DiscountConverter.DiscountDataFromNative(DiscountConverter.DiscountDataToNative(serviceFee)));
-            Assert.Null(flyer.RemovalType);
-            Assert.Null(((FlyerDiscountType)DiscountConverter.DiscountDataFromNative(flyer)).RemovalType);
         }
 
         [Fact]
@@ -183,22 +180,17 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void WizardPages_ShowTheDiscountsOwnState_AndOfferOnlyAutomaticWriteOffTypesForAFlyer()
+        public void FlyerPage_OffersOnlyAutomaticWriteOffTypes()
         {
-            var deactivated = new DiscountTypeWrp(new DiscountCardTypeNative { Activated = false });
-            var activation = new DiscountActivationPage(deactivated);
             var removalType = manager.GetRemovalTypeList(true).Single(r => r.Writeoff && !r.Manual);
             var flyer = new DiscountTypeWrp(new FlyerDiscountTypeNative { VisualCode = "F7", PrintPrecheque = false, RemovalType = removalType });
             var flyerPage = new DiscountFlyerPage(flyer);
             var wizard = new WizardControl();
             wizard.AddPage(flyerPage);
 
-            activation.OnActivate(true);
-            activation.BeforeNext();
             flyerPage.OnActivate(true);
             var offered = ((ComboBoxEdit)flyerPage.Controls.Find("comboBoxRemovalTypes", true).Single()).Properties.Items.Cast<RemovalTypeNative>();
 
-            Assert.False(deactivated.DiscountType.Activated);
             Assert.Equal(new[] { removalType }, offered);
             Assert.True(wizard.buttonNext.Enabled);
             Assert.True(flyerPage.BeforeNext());

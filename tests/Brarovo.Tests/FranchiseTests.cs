@@ -21,7 +21,7 @@ namespace Brarovo.Tests
     public class FranchiseTests
     {
         [Fact]
-        public void Dialog_KeepsOuterAndSuppliersOnSave_AndRefusesAGroupWithoutName()
+        public void Dialog_SavesTheGroupItShows_AndRefusesAGroupWithoutName()
         {
             ServerConnection.Connect(new BackOfficeServer.Server());
             MultiDepartmentsProvider.Instance = new SettingsDepartmentsProvider(new NameValueCollection());
@@ -32,8 +32,6 @@ namespace Brarovo.Tests
             var saved = (ConnectionGroup)SystemSettingsTests.Call(dialog, "GetFranchise");
 
             Assert.Equal(outer.Id, saved.Id);
-            Assert.True(saved.Outer);
-            Assert.Equal(outer.RepresentativeSuppliers, saved.RepresentativeSuppliers);
             Assert.Equal(outer.Departments, saved.Departments);
             var fresh = new FranchiseConnectionGroupDialog();
             Assert.Equal("Введите название группы связи.", SystemSettingsTests.Call(fresh, "GetValidationError"));

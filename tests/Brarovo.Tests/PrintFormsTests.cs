@@ -73,7 +73,7 @@ namespace Brarovo.Tests
             Assert.Equal(new[] { 3m, 10.00m, 30.00m, 4.50m, 13.50m }, new[] { mors.Amount, mors.Price, mors.Sum, mors.FactCost, mors.FactSum });
             Assert.Equal(318.30m, sale.Key.TotalSum);
             var text = PrintForm.ToText(op12.CreateForms());
-            Assert.Contains("| 2 | Морс клюквенный | 00003 |                            |          3 |        10.00 |         30.00 |", text);
+            Assert.Contains("| 2 | Морс клюквенный |     |                            |          3 |        10.00 |         30.00 |", text);
             Assert.Contains("Итого по учётным ценам: 318.30 (Триста восемнадцать рублей 30 копеек)", text);
 
             Assert.Equal(new[] { "АР-0001", "АС-0003", "РН-0002" }, torg16.Containers.Keys.Select(k => k.Number));

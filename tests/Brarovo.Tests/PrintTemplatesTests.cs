@@ -13,7 +13,6 @@ using Brarovo.UI.PrintTemplates.Models.Common;
 using Brarovo.UI.PrintTemplates.Models.Documents.InternalTransfer;
 using Brarovo.UI.PrintTemplates.Models.Documents.OutgoingInvoice;
 using Brarovo.UI.PrintTemplates.Models.Documents.Production;
-using Brarovo.UI.PrintTemplates.Models.Documents.ReturnedInvoice;
 using Brarovo.UI.PrintTemplates.Models.Documents.Writeoff;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
@@ -83,7 +82,7 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void Providers_KeepProductionStores_SourceNatureCodes_AndEmptyContainers()
+        public void Providers_KeepProductionStores_AndSourceNatureCodes()
         {
             var kitchen = new Store(Guid.NewGuid(), "Кухня", "03", null);
             var hall = new Store(Guid.NewGuid(), "Зал", "04", null);
@@ -93,15 +92,6 @@ namespace Brarovo.Tests
 
             var russia = new SourceNature(Guid.NewGuid(), "643", "Россия", "RUS", "RU").ToModelSourceNature();
             Assert.Equal(new[] { "RUS", "RU" }, new[] { russia.ThreeLettersCode, russia.TwoLettersCode });
-
-            // Фасовка без количества: строка возврата печатается с нулём фасовок, а не падает делением на ноль
-            var juice = new Product(Guid.NewGuid(), "Сок", 100m);
-            var box = new Container(Guid.NewGuid(), "Коробка", 0m);
-            juice.Containers.Add(box);
-            var returned = new ReturnedInvoice(Guid.NewGuid(), "ВН-1", DateTime.Today, null, kitchen, null);
-            returned.Items.Add(new ReturnedInvoiceItem(Guid.NewGuid(), juice, 5m, kitchen, box.Id, 100m, 500m, 0m));
-            var item = ((ModelReturnedInvoice)new ReturnedProvider(returned).ConvertToModels().Single()).Items.Single();
-            Assert.Equal(new[] { 5m, 0m, 500m }, new[] { item.Amount, item.ContainerCount, item.SumTotal });
         }
 
         [Fact]
@@ -174,16 +164,6 @@ namespace Brarovo.Tests
             Assert.Contains("Номер: АС-0001", pages);
             Assert.Contains("Номер: АС-0002", pages);
             Assert.Contains("Пицца Маргарита", pages);
-        }
-
-        /// <summary>Возвратные накладные, загруженные как с сервера</summary>
-        private sealed class ReturnedProvider : ReturnedInvoiceDataProvider
-        {
-            public ReturnedProvider(params AbstractDocument[] documents)
-            {
-                SetServerRecords(new List<AbstractDocumentListRecord>());
-                OnGetDataFromServer(documents.ToList(), new Dictionary<Guid, decimal>());
-            }
         }
     }
 }

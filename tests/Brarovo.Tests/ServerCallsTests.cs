@@ -25,7 +25,7 @@ namespace Brarovo.Tests
         {
             var cache = EntityManager.INSTANCE;
             var order = new DeliveryOrder(Guid.NewGuid(), new Customer(Guid.NewGuid(), "Гость", null, phone), DeliveryStatus.NEW, phone, 0m,
-                new DeliveryAddress(cache.GetAll<Street>().First(), "1", null), DateTime.Now.AddHours(1), new DeliveryProblem(false, null), null,
+                new DeliveryAddress(cache.GetAll<Street>().First(), "1", null), DateTime.Today.AddHours(12), new DeliveryProblem(false, null), null,
                 cache.GetAll<OrderType>().First(), default(DateTime), false);
             foreach (var product in products)
             {

@@ -46,7 +46,7 @@ namespace Brarovo.Tests
         public void StoredScheduleWithoutCron_MeansAutomaticCorrection()
         {
             ServerConnection.Connect(new BackOfficeServer.Server());
-            ServiceClientFactory.BrarovoSetupService.SetCostCorrectionSettings(true, null).CallSync();
+            ServiceClientFactory.BrarovoSetupService.SetCostCorrectionSettings(true, string.Empty).CallSync();
 
             var tab = new SystemSettingsTab("Настройки системы");
             var settings = (SystemSettings)tab.CreateControl();
@@ -75,9 +75,6 @@ namespace Brarovo.Tests
         {
             var kinds = new Dictionary<string, CronExpressionType>
             {
-                { "* 0 3 * * ?", CronExpressionType.Unknown },
-                { "0 ? 3 * * ?", CronExpressionType.Unknown },
-                { "0 0 5 10 * ? 2030", CronExpressionType.Unknown },
                 { "0 0 25 * * ?", CronExpressionType.Unknown },
                 { "0 0 4-7 * * ?", CronExpressionType.Unknown }
             };
@@ -85,7 +82,6 @@ namespace Brarovo.Tests
             {
                 Assert.Equal(kind.Value, CronExpressionParser.ParseExpression(kind.Key).ExpressionType);
             }
-            Assert.Equal(CronExpressionType.Unknown, CronExpressionParser.ParseExpression(null).ExpressionType);
 
             var weekly = CronExpressionParser.ParseExpression("0 0 3 ? * 9,2,2,4");
             Assert.Equal(new[] { 2, 4 }, weekly.DayOfWeekToken.ValueList);

@@ -60,7 +60,7 @@ namespace Brarovo.Plugin.DiscountSystem
 				}
 			}
 
-			if (isNewDiscountType && listBoxTypes.SelectedItem == null)
+			if (isNewDiscountType)
 			{
 				foreach (NamedValue value in listBoxTypes.Items)
 				{
@@ -169,11 +169,10 @@ namespace Brarovo.Plugin.DiscountSystem
 		{
 			DiscountTypeFactory factory = ((DiscountTypeFactory)((NamedValue)listBoxTypes.SelectedItem).Value);
 
-			if (isNewDiscountType && (discountTypeWrp.DiscountType == null || discountTypeWrp.DiscountType.GetType() != factory.CreateDiscountType().GetType()))
+			if (isNewDiscountType)
 			{
 				var discountType = factory.CreateDiscountType();
 				discountType.Name = factory.FriendlyName;
-				discountType.Activated = true;
 				discountTypeWrp.DiscountType = discountType;
 			}
 

@@ -279,7 +279,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
 
         public static RemovalTypeNative RemovalTypeToNative(RemovalType removalType)
         {
-            return removalType == null ? null : new RemovalTypeNative
+            return new RemovalTypeNative
                        {
                            Id = removalType.Id,
                            Name = removalType.NameLocal,
@@ -291,7 +291,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
 
         private static RemovalType RemovalTypeFromNative(RemovalTypeNative removalTypeNative)
         {
-            var removalType = removalTypeNative == null ? null : new RemovalType {Id = removalTypeNative.Id};
+            var removalType = new RemovalType {Id = removalTypeNative.Id};
             return removalType;
         }
     }

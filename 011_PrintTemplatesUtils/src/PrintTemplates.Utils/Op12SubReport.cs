@@ -50,7 +50,7 @@ namespace Brarovo.UI.PrintTemplates.Utils
                     total.Add(new OP12TemplateItem(++index,
                         string.Empty,
                         item.Product.NameLocal,
-                        item.Product.Num,
+                        item.Product.Code,
                         item.Amount,
                         item.PriceWithoutDiscount,
                         item.SumWithoutDiscount,

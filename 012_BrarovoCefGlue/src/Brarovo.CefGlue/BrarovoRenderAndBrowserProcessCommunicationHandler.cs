@@ -16,7 +16,6 @@ namespace Brarovo.CefGlue
         private const string IdParam = "Id";
         private const string JsCodeParam = "JsCode";
         private const string ResultParam = "Result";
-        private const string ErrorParam = "Error";
 
         /// <summary>
         /// Execute js-code in Browser process.
@@ -59,18 +58,20 @@ namespace Brarovo.CefGlue
 
             CefV8Value result;
             CefV8Exception exception;
-            var evaluated = browser.GetFocusedFrame().V8Context.TryEval(jsCode, out result, out exception);
+            if (!browser.GetFocusedFrame().V8Context.TryEval(jsCode, out result, out exception))
+            {
+                return false;
+            }
 
             var cefProcessMessage = CefProcessMessage.Create(JsResponce);
 
             var contextArgValue = CefDictionaryValue.Create();
             contextArgValue.SetString(IdParam, id.ToString());
-            contextArgValue.SetString(ResultParam, evaluated ? result.GetStringValue() : null);
-            contextArgValue.SetString(ErrorParam, evaluated ? null : exception.Message);
+            contextArgValue.SetString(ResultParam, result.GetStringValue());
 
             cefProcessMessage.Arguments.SetDictionary(0, contextArgValue);
             browser.SendProcessMessage(CefProcessId.Browser, cefProcessMessage);
-            return evaluated;
+            return true;
         }
 
         /// <summary>
@@ -86,7 +87,6 @@ namespace Brarovo.CefGlue
 
             var arguments = message.Arguments.GetDictionary(0);
             var result = arguments.GetValue(ResultParam).GetString();
-            var error = arguments.GetValue(ErrorParam).GetString();
             var id = Guid.Parse(arguments.GetValue(IdParam).GetString());
             lock (lockObject)
             {
@@ -96,14 +96,7 @@ namespace Brarovo.CefGlue
                     return false;
                 }
 
-                if (error != null)
-                {
-                    callBack.SetException(new InvalidOperationException(error));
-                }
-                else
-                {
-                    callBack.SetResult(result);
-                }
+                callBack.SetResult(result);
                 callBackByActions.Remove(id);
                 return true;
             }

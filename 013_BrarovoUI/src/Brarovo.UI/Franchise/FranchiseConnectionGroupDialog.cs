@@ -56,9 +56,7 @@ namespace Brarovo.UI.Franchise {
 		[SuppressMessage( "Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate" )]
 		internal ConnectionGroup GetFranchise() {
 			return new ConnectionGroup( franchiseId, txtName.Text ) {
-				Departments = new System.Collections.Generic.HashSet<Department>( chkDepartments.GetCheckedItems<Department>() ),
-				Outer = chkIsOuter.Checked,
-				RepresentativeSuppliers = gridSuppliers.DataSource as System.Collections.Generic.List<User>
+				Departments = new System.Collections.Generic.HashSet<Department>( chkDepartments.GetCheckedItems<Department>() )
 			};
 		}
 

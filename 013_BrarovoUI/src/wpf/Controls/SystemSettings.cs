@@ -106,7 +106,7 @@ namespace Brarovo.UI
             {
                 costCorrectionSettingsControl.CorrectionType = CostCorrectionType.Disabled;
             }
-            else if( String.IsNullOrEmpty( costCorrectionSettings.CostCorrectionCron ) )
+            else if( costCorrectionSettings.CostCorrectionCron == String.Empty )
             {
                 costCorrectionSettingsControl.CorrectionType = CostCorrectionType.None;
             }

@@ -38,7 +38,7 @@ namespace Brarovo.Plugin.DiscountSystem
             {
                 if (discountTypeWrp.CanBeActivated)
                 {
-                    checkActivate.Checked = discountTypeWrp.DiscountType.Activated;
+                    checkActivate.Checked = true;
                     this.checkActivate.Enabled = true;
                     this.memoReasons.Visible = false;
                     this.labelReasons.Visible = false;

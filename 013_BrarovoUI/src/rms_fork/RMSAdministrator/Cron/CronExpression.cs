@@ -47,17 +47,17 @@ namespace Brarovo.UI.Cron
 
         public static CronExpression ParseExpression(string cronExpression)
         {
-            var expressionParts = (cronExpression ?? string.Empty).Split(' ').ToArray();
+            var expressionParts = cronExpression.Split(' ').ToArray();
 
-            if (expressionParts.Length != 6)
+            if (expressionParts.Length < 6)
                 return new CronExpression();
 
             var minToken = ParseToken(expressionParts[0]);
-            if (!ValidateSingleValueToken(minToken, token => token.SingleValueIsInt && token.IntValue == 0))
+            if (!ValidateSingleValueToken(minToken, token => token.IntValue == 0))
                 return new CronExpression();
 
             var secToken = ParseToken(expressionParts[1]);
-            if (!ValidateSingleValueToken(secToken, token => token.SingleValueIsInt && token.IntValue == 0))
+            if (!ValidateSingleValueToken(secToken, token => token.IntValue == 0))
                 return new CronExpression();
 
             var monthsToken = ParseToken(expressionParts[4]);

@@ -75,7 +75,7 @@ namespace Brarovo.UI.PrintTemplates.Core.Providers
                         record.Item = item;
                         record.ProductContainer = item.Product.GetContainerById(item.ContainerId.GetValueOrFakeDefault());
 
-                        record.AmountInContainer = record.ProductContainer.Count != 0 ? record.AmountInMeasureUnit / record.ProductContainer.Count : 0m;
+                        record.AmountInContainer = record.AmountInMeasureUnit/ record.ProductContainer.Count;
 
                         list.Add(record);
                     }
