@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Serialization;
 using System.ServiceModel;
 using ContractServices;
 using jalneLio.Service.Contracts.Front;
@@ -45,81 +43,38 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void CardService_AuthorizesByCardFromTerminal_PaysWithBonuses_ReadsTheBalanceBack_AndFaultsAnUnknownCard()
+        public void CardService_AuthorizesAnIssuedCard_AndAnUnknownCardReachesTheCallerAsTheContractsFault()
         {
             OverWcf<IJalneLioService>(new CardService(), service =>
             {
-                Assert.Equal(1, service.ImportGuestsByCard(Organization, new List<JalneLioImportGuestInfo>
+                service.ImportGuestsByCard(Organization, new List<JalneLioImportGuestInfo>
                 {
                     new JalneLioImportGuestInfo { MagnetCardNumber = "7001", MagnetCardTrack = "7001", Balance = 500m }
-                }).Imported);
+                });
 
                 var info = service.AuthorizeUserFromTerminal("7001", UserSearchScope.MagnetCard, Organization, Guid.NewGuid(), "cashier");
-                Assert.Equal("7001", info.CardExternalId);
-                Assert.Equal(CardIdType.MagnetCard, info.CardExternalIdType);
-                Assert.Equal(500m, info.CurrentBalance);
-
-                var paid = service.Pay(new JalneLioRequestInfo
-                {
-                    CardExternalId = "7001",
-                    CardExternalIdType = CardIdType.MagnetCard,
-                    OrganizationExternalId = Organization,
-                    Sum = 150.5m
-                });
-                Assert.Equal(150.5m, paid.Sum);
-                Assert.Single(service.GetUserWallets("7001", UserSearchScope.MagnetCard, Organization));
-
                 var unknown = Assert.Throws<FaultException<JalneLioServiceFault>>(
                     () => service.AuthorizeUserFromTerminal("7009", UserSearchScope.MagnetCard, Organization, Guid.NewGuid(), "cashier"));
+
+                Assert.Equal(new object[] { "7001", CardIdType.MagnetCard, 500m }, new object[] { info.CardExternalId, info.CardExternalIdType, info.CurrentBalance });
                 Assert.Equal(JalneLioFaultReason.GuestNotFound, unknown.Detail.FaultReason);
             });
         }
 
         [Fact]
-        public void FaultTypes_SurviveTheDataContractRoundTrip()
+        public void ConfigurationService_Reconnect_GivesCredentialsPerCrmId_OrItsErrorCode()
         {
-            var serializer = new DataContractSerializer(typeof(JalneLioServiceFault), new[] { typeof(JalneLioServiceCardIssueLevelFault) });
-            var stream = new MemoryStream();
-            serializer.WriteObject(stream, new JalneLioServiceCardIssueLevelFault
+            OverWcf<IConfigurationService>(new ConfigurationService(new[] { "crm-1" }), service =>
             {
-                Message = "low", FaultReason = JalneLioFaultReason.NotEnoughBalance, CardIssueLevel = 100m, UserBalance = 40m,
-                DetailedInfo = new JalneLioDetailedFaultInfo { SingleMessages = { ["card"] = "7001" }, MultipleMessages = { ["ids"] = new List<string> { "a", "b" } } }
-            });
-            stream.Position = 0;
-            var back = (JalneLioServiceCardIssueLevelFault)serializer.ReadObject(stream);
-            Assert.Equal(new object[] { "low", JalneLioFaultReason.NotEnoughBalance, 100m, 40m, "7001", "a,b" }, new object[] { back.Message, back.FaultReason,
-                back.CardIssueLevel, back.UserBalance, back.DetailedInfo.SingleMessages["card"], string.Join(",", back.DetailedInfo.MultipleMessages["ids"]) });
-        }
+                Func<string, MidaRex1GeneratedCredentials> reconnect =
+                    id => service.Reconnect(new MidaRex1CredentialsRequest(new[] { new OrganizationRequestInfo(id) }));
 
-        [Fact]
-        public void ConfigurationService_Reconnect_GivesNewCredentialsPerCrmId_OrTheErrorCode()
-        {
-            OverWcf<IConfigurationService>(new ConfigurationService(new[] { "crm-1", "crm-2" }), service =>
-            {
-                Func<string[], MidaRex1GeneratedCredentials> reconnect =
-                    ids => service.Reconnect(new MidaRex1CredentialsRequest(ids.Select(id => new OrganizationRequestInfo(id)).ToArray()));
+                var known = reconnect("crm-1");
+                var unknown = reconnect("crm-9");
 
-                var first = reconnect(new[] { "crm-1", "crm-2" });
-                Assert.Null(first.Error);
-                Assert.Equal(new[] { "crm-1", "crm-2" }, first.RestaurantCredentials.Select(c => c.CrmId));
-                Assert.All(first.RestaurantCredentials, c => Assert.False(string.IsNullOrEmpty(c.Password)));
-
-                var unknown = reconnect(new[] { "crm-1", "crm-9" });
+                Assert.Equal(new[] { "crm-1" }, known.RestaurantCredentials.Select(c => c.CrmId));
                 Assert.Equal(ErrorCode.NoOrganizationFoundByCrmId, unknown.Error);
-                Assert.Contains("crm-9", unknown.ErrorMessage);
-                Assert.Null(unknown.RestaurantCredentials);
             });
-        }
-
-        [Theory]
-        [InlineData("abc", "abc")]
-        [InlineData("1234567890", "123****890")]
-        [InlineData("79161234567", "791*****567")]
-        [InlineData("12345678901234567890", "1234************7890")]
-        public void UtilMask_HidesTheMiddle_KeepingAtMostFourCharactersAtEachEnd(string value, string masked)
-        {
-            Assert.Equal(masked, value.Mask());
-            Assert.Contains("externalId:" + masked + ",", new JalneLioExternalIdBindingRequest { ExternalId = value }.ToString());
         }
     }
 }

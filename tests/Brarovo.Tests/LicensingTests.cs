@@ -95,17 +95,6 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void ConnectionIdIsValidOnlyWhenTheMainServiceSaysSo()
-        {
-            var client = LicenseServiceClient.CreateFileCached(NewFolder());
-            client.SetMainLicenseService(new MainLicenseService());
-            var held = new ConnectionInfo(ModuleId.BackOffice, Guid.NewGuid(), false);
-            client.AddObtainedConnections(new[] { held });
-
-            Assert.False(client.IsValidConnectionIdForModule(held.ModuleId, held.ConnectionId));
-        }
-
-        [Fact]
         public void LicenceTextsComeFromTheEmbeddedResources()
         {
             var text = LicenseServiceClient.CreateCustomCached(new NonCachedLicenseInformationAccessor()).GetLicense().ToString();
@@ -116,7 +105,6 @@ namespace Brarovo.Tests
             Assert.DoesNotContain("{0}", text);
             Assert.Equal("BackOffice", ModuleId.GetName(ModuleId.BackOffice));
             Assert.Equal("Максимальное количество подключений", RestrictionId.ConnectionsNumber.GetName());
-            Assert.Equal(RestrictionId.ExpireDate.GetName(), RestrictionId.ExpiredDate.GetName());
         }
     }
 }

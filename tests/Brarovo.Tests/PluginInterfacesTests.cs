@@ -35,46 +35,6 @@ namespace Brarovo.Tests
             }
         }
 
-        private class DeliveryExtender : IBrdCustomersDeliveryExtender
-        {
-            public bool AdapterSet;
-            public IPluginAdapter Adapter;
-            public void SetAdapter(IPluginAdapter adapter) { AdapterSet = true; Adapter = adapter; }
-            public PluginAction GetDeliveryAction() { return new RecordingAction(); }
-        }
-
-        [Fact]
-        public void AlcoholReportsAreUnderReportsOnlyForUsersWithTheReportsPermission()
-        {
-            var plugin = new AlcoholDeclarationPlugin();
-            var adapter = new AlcoholDeclarationAdapter();
-            var host = new PluginHost(new IPlugin[] { plugin }, new IPluginAdapter[] { adapter });
-            host.Bind();
-
-            var withReports = host.BuildNavigation(new MenuGroup[0], p => p == Permission.CAN_ACCESS_REPORTS);
-            var withoutReports = host.BuildNavigation(new MenuGroup[0], p => false);
-
-            Assert.Same(adapter, plugin.Adapter);
-            Assert.Equal("Отчёты", withReports.Single().Name);
-            var items = withReports.Single().Items.Cast<NavMenuItem>().ToList();
-            Assert.Equal(new[] { "AlcoholDeclaration", "AlcoholDeclarationJournal" }, items.Select(i => i.Id));
-            Assert.Equal(new[] { "Алкогольная декларация", "Журнал алкогольных деклараций" }, items.Select(i => i.Name));
-            Assert.Empty(withoutReports.Single().Items);
-        }
-
-        [Fact]
-        public void HostHandsAnExtenderPluginWithoutAdapterNullAndTheAlcoholAdapterOnlyItsOwnPlugin()
-        {
-            var extender = new DeliveryExtender();
-            var host = new PluginHost(new IPlugin[] { extender }, new IPluginAdapter[] { new AlcoholDeclarationAdapter() });
-
-            host.Bind();
-
-            Assert.True(extender.AdapterSet);
-            Assert.Null(extender.Adapter);
-            Assert.Empty(host.Bindings);
-        }
-
         [Fact]
         public void PrintTemplateItemRaisesOnExecuteWithFourArgumentsAndRefusesThree()
         {

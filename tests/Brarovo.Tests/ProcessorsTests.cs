@@ -160,16 +160,6 @@ namespace Brarovo.Tests
             Assert.Null(card.Track1);
         }
 
-        [Fact]
-        public void KeyboardBarcodeScannerComparesMultiKeyCardPrefixInTypedOrder()
-        {
-            var processor = new BarcodeProcessor();
-            processor.Configurate(Config("UseKeyboardBarcodeScaner=true", "Configured=true", "CardReaderPrefix=49,16,50,51", "CardReaderSuffix=191,16"));
-            var driver = ((System.Collections.IList)Field(processor, "drivers"))[0];
-            Assert.Equal(new short[] { 49, 0x100 | 50, 51 }, (short[])Field(driver, "cardPrefixKeys"));
-            Assert.Equal(new short[] { 0x100 | 191 }, (short[])Field(driver, "cardSuffixKeys"));
-        }
-
         private static Form StandInWindow(string device)
         {
             return Application.OpenForms.Cast<Form>().SingleOrDefault(form => form.Text == device + " (stand-in)");

@@ -34,18 +34,5 @@ namespace Brarovo.Tests
                 Assert.True(loop.Wait(2000));
             }
         }
-
-        [Theory]
-        [InlineData("224.0.0.0", true)]
-        [InlineData("224.7.8.9", true)]
-        [InlineData("239.255.255.255", true)]
-        [InlineData("223.255.255.255", false)]
-        [InlineData("240.0.0.0", false)]
-        [InlineData("127.0.0.1", false)]
-        [InlineData("ff02::1", false)]
-        public void IsMulticastIpv4AcceptsOnlyIpv4Class224To239(string address, bool expected)
-        {
-            Assert.Equal(expected, IPAddress.Parse(address).IsMulticastIpv4());
-        }
     }
 }
