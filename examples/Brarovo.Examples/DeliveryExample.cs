@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using Brarovo.Data;
@@ -11,7 +12,10 @@ namespace Brarovo.Examples
     /// <summary>
     /// Сервисы доставки (002), как их вызывает экран колл-центра: <c>Delivery NAME PHONE [ORDER_ID]</c>.
     /// Подключает клиента к серверу (стенд-ин BackOfficeServer), сохраняет два заказа гостя NAME с телефоном PHONE,
-    /// загружает их обратно по телефону, отменяет первый и печатает заказы дня со стоп-листом.
+    /// загружает их обратно по телефону с частями по кассам, назначает второму оператора (пользователя сессии);
+    /// сохраняет загруженную до этого копию второго - устаревшее сохранение оставляет черновик, который загружается
+    /// и удаляется; отменяет первый, печатает историю заказов гостя и координаты курьера второго заказа, принудительно
+    /// закрывает второй, печатает заказы дня доставки второго со стоп-листом, очищает стоп-листы и печатает стоп-лист снова.
     /// С ORDER_ID дополнительно загружает этот заказ; ошибку сервера (например, такого заказа нет) сообщает
     /// обработчик ошибок сервиса, код выхода 1.
     /// </summary>
@@ -33,8 +37,10 @@ namespace Brarovo.Examples
             var courier = cache.GetAll<OrderType>().First(t => t.OrderServiceType == OrderServiceType.DELIVERY_BY_COURIER);
             var street = cache.GetAll<Street>().First();
             var products = cache.GetAll<Product>();
+            var courierOnDuty = cache.GetAll<DeliveryCourierLocation>().First().Courier;
             var first = NewOrder(customer, courier, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(1), products.Take(1));
             var second = NewOrder(customer, courier, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(2), new[] { products.First(), products.Last() });
+            second.Courier = courierOnDuty;
 
             // сохранение: синхронный вызов
             foreach (var order in new[] { first, second })
@@ -54,6 +60,26 @@ namespace Brarovo.Examples
                 Console.Write("  split part: ");
                 Print(split);
             }
+
+            // оператор: заказ берёт пользователь сессии; копия, загруженная до этого, устаревает
+            var edited = loaded.Last();
+            var assigned = services.DeliveryOrdersService.AssignOperator(ServerSession.CurrentSession.GetCurrentUser(), edited.Id).CallSync();
+            Console.WriteLine("operator of {0}: {1}", assigned.GetDeliveryNumberWrapper(), assigned.DeliveryOperator.NameLocal);
+
+            // черновики: устаревшее сохранение оставляет черновик; загрузка одного заказа, нескольких, удаление
+            edited.Comment = "позвонить за 10 минут";
+            var stale = services.DeliveryOrdersService.SaveDeliveryOrder(edited).CallSync();
+            Console.WriteLine("stale save: conflict={0} {1}", stale.HasConflict, stale.ConflictMessage);
+            foreach (var draft in services.DeliveryOrdersDraftService.LoadDeliveryOrderDraft(edited.Id).CallSync())
+            {
+                Console.Write("  draft \"{0}\" of {1}: ", draft.Comment, draft.DeliveryOrder.GetDeliveryNumberWrapper());
+                Print(draft);
+            }
+            var drafts = services.DeliveryOrdersDraftService.LoadDeliveryOrdersDraft(loaded.Select(o => o.Id).ToList()).CallSync();
+            Console.WriteLine("drafts of orders {0}: {1}", string.Join(", ", loaded.Select(o => o.GetDeliveryNumberWrapper())), drafts.Count);
+            var deleted = services.DeliveryOrdersDraftService.DeleteDeliveryOrderDrafts(edited.Id).CallSync();
+            Console.WriteLine("deleted drafts: {0}; drafts of {1} left: {2}", string.Join(", ", deleted), edited.GetDeliveryNumberWrapper(),
+                services.DeliveryOrdersDraftService.LoadDeliveryOrderDraft(edited.Id).CallSync().Count);
 
             // отмена первого: асинхронный вызов с обработчиками
             var toCancel = loaded.First();
@@ -75,16 +101,39 @@ namespace Brarovo.Examples
             done.WaitOne();
             Console.WriteLine("cache: order {0} is {1}", toCancel.GetDeliveryNumberWrapper(), cache.Get<DeliveryOrder>(toCancel.Id).DeliveryStatus);
 
-            // заказы дня со стоп-листом
-            var day = services.DeliveryOrdersLoadingService.GetAllDeliveryOrdersBrdData(
-                new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(DateTime.Today), null, null, null)).CallSync();
-            Console.WriteLine("orders of {0:dd.MM.yyyy}:", DateTime.Today);
-            day.DeliveryOrdersLoadingResponse.DeliveryOrders.ToList().ForEach(Print);
-            Console.WriteLine("stop list:");
-            foreach (var item in day.DeliveryStopListItems)
+            // история заказов гостя
+            var history = services.CustomerOrdersHistoryService.LoadCustomerOrdersHistory(customer.Id).CallSync();
+            Console.WriteLine("history of {0}: {1} orders, sum {2:0.00}", customer.Name, history.DeliveryOrders.Count, history.TotalSum);
+            history.DeliveryOrders.ToList().ForEach(Print);
+
+            // курьер второго заказа: демо-курьер, последняя точка онлайн, весь путь за сегодня
+            var demo = services.DeliveryCourierLocationService.GetCouriersDemoInfo().CallSync();
+            Console.WriteLine("current user is demo courier: {0}", demo.IsDemoCourier);
+            var online = services.DeliveryCourierLocationService.LoadAllOnlineCourierLocations(
+                new Dictionary<string, bool> { { courierOnDuty.Id.ToString(), false } }).CallSync();
+            foreach (var package in online)
             {
-                Console.WriteLine("  {0}: {1} left at {2}", item.Product.NameLocal, item.Balance, item.Terminal.NameLocal);
+                Console.WriteLine("online: {0} since {1:HH:mm} at {2}, orders: {3}", package.Courier.NameLocal, package.StartTime,
+                    string.Join(" ", package.Locations.Select(Position)), string.Join(", ", package.Orders.Select(o => o.GetDeliveryNumberWrapper())));
             }
+            var path = services.DeliveryCourierLocationService.LoadCourierLocationsDaily(courierOnDuty, null).CallSync();
+            Console.WriteLine("day of {0}: {1}", courierOnDuty.NameLocal, string.Join(" ", path.Select(Position)));
+
+            // принудительное закрытие второго
+            services.DeliveryOrdersService.ForceCloseDeliveries(new[] { edited }).CallSync();
+            var closed = cache.Get<DeliveryOrder>(edited.Id);
+            Console.WriteLine("force-closed {0}: {1} at {2:HH:mm}", closed.GetDeliveryNumberWrapper(), closed.DeliveryStatus, closed.ForceCloseTime);
+
+            // заказы дня доставки второго заказа со стоп-листом
+            var dayRequest = new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(second.DeliveryDate.Date), null, null, null);
+            var day = services.DeliveryOrdersLoadingService.GetAllDeliveryOrdersBrdData(dayRequest).CallSync();
+            Console.WriteLine("orders of {0:dd.MM.yyyy}:", second.DeliveryDate);
+            day.DeliveryOrdersLoadingResponse.DeliveryOrders.ToList().ForEach(Print);
+            PrintStopList("stop list", day);
+
+            // очистка стоп-листов, затем стоп-лист дня снова
+            services.DeliveryStopListService.ClearAllStopLists().CallSync();
+            PrintStopList("stop list after clearing", services.DeliveryOrdersLoadingService.GetAllDeliveryOrdersBrdData(dayRequest).CallSync());
 
             if (args.Length == 3)
             {
@@ -112,7 +161,21 @@ namespace Brarovo.Examples
             return order;
         }
 
-        private static void Print(DeliveryOrder order)
+        private static void PrintStopList(string title, DeliveryOrdersBrdDataLoadingResponse day)
+        {
+            Console.WriteLine("{0}: {1} items", title, day.DeliveryStopListItems.Count);
+            foreach (var item in day.DeliveryStopListItems)
+            {
+                Console.WriteLine("  {0}: {1} left at {2}", item.Product.NameLocal, item.Balance, item.Terminal.NameLocal);
+            }
+        }
+
+        private static string Position(DeliveryCourierLocation location)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0:HH:mm} {1},{2} ±{3} m", location.Date, location.Latitude, location.Longitude, location.Accuracy);
+        }
+
+        private static void Print(AbstractDeliveryOrder order)
         {
             Console.WriteLine("  #{0} {1} {2} {3:0.00} to {4} {5} at {6:HH:mm}, cook from {7:HH:mm}, {8}: {9}", order.GetDeliveryNumberWrapper(), order.DeliveryStatus,
                 order.Customer.Name, order.OrderSum, order.Address.Street.NameLocal, order.Address.House, order.DeliveryDate, order.GetCookingStartTime(),

@@ -81,7 +81,8 @@ namespace BackOfficeServer
                 return new CustomerOrdersHistoryResult(orders, orders.Where(o => o.DeliveryStatus != DeliveryStatus.CANCELLED).Sum(o => o.OrderSum));
             });
 
-            server.Register("deliveryCourierLocation", "getCouriersDemoInfo", args => new DeliveryCourierDemoInfo(server.All<User>().Any(u => u.NameLocal == "demo_courier")));
+            // пользователь сессии - первый пользователь (как у session.getCurrentUser)
+            server.Register("deliveryCourierLocation", "getCouriersDemoInfo", args => new DeliveryCourierDemoInfo(server.All<User>().First().NameLocal == "demo_courier"));
             server.Register("deliveryCourierLocation", "loadAllOnlineCourierLocations", args => args.Get<Dictionary<string, bool>>("courier").Select(c =>
             {
                 // значение - нужен весь сегодняшний путь курьера (иначе только последняя точка)

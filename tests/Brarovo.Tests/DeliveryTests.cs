@@ -23,7 +23,7 @@ namespace Brarovo.Tests
             var first = ServerCallsTests.NewOrder("8 (900) 111-22-33", products.First());
             var second = ServerCallsTests.NewOrder("8 (900) 111-22-33", products.First(), products.Last());
             second.Customer = first.Customer;
-            var request = new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(DateTime.Today), null, null, null);
+            var request = new DeliveryOrdersBrdDataLoadingRequest(null, null, new DeliveryOrdersLoadingRequest(first.DeliveryDate.Date), null, null, null);
 
             services.DeliveryOrdersService.SaveDeliveryOrder(first).CallSync();
             services.DeliveryOrdersService.SaveDeliveryOrder(second).CallSync();
@@ -41,6 +41,29 @@ namespace Brarovo.Tests
             Assert.Equal(new[] { DeliveryStatus.CANCELLED, DeliveryStatus.NEW }, day.DeliveryOrdersLoadingResponse.DeliveryOrders.Select(o => o.DeliveryStatus));
             Assert.NotEmpty(day.DeliveryStopListItems);
             Assert.Equal(second.Items.Sum(i => i.Sum), history.TotalSum);
+        }
+
+        [Fact]
+        public void StaleSave_LeavesADraftOfTheOrder_ThatLoadsAndDeletes()
+        {
+            ServerConnection.Connect(new BackOfficeServer.Server());
+            var services = new DeliveryServiceClientFactory();
+            var order = ServerCallsTests.NewOrder("8 (900) 222-33-44", EntityManager.INSTANCE.GetAll<Product>().First());
+            services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
+            var request = new DeliveryOrdersBrdDataLoadingRequest(null, null, null, null, null, null);
+            var loaded = services.DeliveryOrdersService.LoadDeliveryOrder(request, order.Id).CallSync().DeliveryOrdersLoadingResponse.DeliveryOrders.Single();
+            services.DeliveryOrdersService.AssignOperator(EntityManager.INSTANCE.GetAll<User>().First(), order.Id).CallSync();
+
+            loaded.Comment = "позвонить за 10 минут";
+            var stale = services.DeliveryOrdersService.SaveDeliveryOrder(loaded).CallSync();
+            var drafts = services.DeliveryOrdersDraftService.LoadDeliveryOrdersDraft(new[] { order.Id }).CallSync();
+            var deleted = services.DeliveryOrdersDraftService.DeleteDeliveryOrderDrafts(order.Id).CallSync();
+
+            Assert.True(stale.HasConflict);
+            Assert.Equal("позвонить за 10 минут", drafts.Single().Comment);
+            Assert.Equal(order.Id, drafts.Single().DeliveryOrder.Id);
+            Assert.Equal(drafts.Select(d => d.Id), deleted);
+            Assert.Empty(services.DeliveryOrdersDraftService.LoadDeliveryOrderDraft(order.Id).CallSync());
         }
 
         [Fact]
