@@ -6,6 +6,7 @@ using System.Linq;
 using Brarovo.Data;
 using Brarovo.Framework.Rpc;
 using Brarovo.UI.PrintTemplates.Core;
+using Brarovo.UI.PrintTemplates.Core.Properties;
 using Brarovo.UI.PrintTemplates.Core.Providers;
 using Brarovo.UI.PrintTemplates.Models.Common;
 using Stimulsoft.Report;
@@ -21,6 +22,8 @@ namespace Brarovo.Examples
     /// WRITEOFF_DOCUMENT, SALES_DOCUMENT, INTERNAL_TRANSFER, ...); the server's data file defaults to the one beside the
     /// program, and its templates are kept beside it (the back office's data file shares its templates).
     /// Runs a modal progress window, so it needs a display: <c>xvfb-run -a mono Brarovo.Examples.exe PrintTemplates ...</c>.
+    /// The verbs rename, delete and restore do the part of the template manager's screen (not in part 003) on a stored
+    /// template: <c>PrintTemplates rename NAME NEW-NAME [SERVER-DATA-FILE]</c>, <c>PrintTemplates delete|restore NAME [SERVER-DATA-FILE]</c>.
     /// </summary>
     public static class PrintTemplatesExample
     {
@@ -42,6 +45,10 @@ namespace Brarovo.Examples
 
         public static int Run(string[] args)
         {
+            if (args.Length >= 2 && new[] { "rename", "delete", "restore" }.Contains(args[0]))
+            {
+                return Manage(args);
+            }
             var type = args.Length >= 2 ? DocumentType.VALUES.FirstOrDefault(t => t.Name == args[0]) : null;
             if (type == null || !Printers.ContainsKey(type))
             {
@@ -50,8 +57,7 @@ namespace Brarovo.Examples
                 return 2;
             }
             var output = Path.GetFullPath(args[1]);
-            var dataFile = args.Length > 2 ? Path.GetFullPath(args[2]) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackOfficeServer.data");
-            ServerConnection.Connect(new BackOfficeServer.Server(dataFile));
+            Connect(args, 2);
 
             // The journal's selection: the first two documents of the type
             var records = ServiceClientFactory.DocumentService.GetDocumentsRecords(new DateTime(2000, 1, 1), new DateTime(2100, 1, 1)).CallSync()
@@ -98,6 +104,74 @@ namespace Brarovo.Examples
             }
             Console.WriteLine("{0} page(s) written to {1}", pages, output);
             return 0;
+        }
+
+        /// <summary>
+        /// The template manager's part: renames, deletes (marks deleted) or restores the template NAME through the
+        /// repository of the template director, then prints the templates that a document journal now offers for the
+        /// template's model types (<c>GetCommandsByType</c>) and every stored template
+        /// </summary>
+        private static int Manage(string[] args)
+        {
+            var verb = args[0];
+            if (verb == "rename" && args.Length < 3)
+            {
+                Console.Error.WriteLine("usage: PrintTemplates rename NAME NEW-NAME [SERVER-DATA-FILE]");
+                return 2;
+            }
+            Connect(args, verb == "rename" ? 3 : 2);
+
+            var director = new TemplateDirector(null);
+            var repository = director.Repository;
+            // Delete and rename act on a template in use, restore on a deleted one
+            var package = repository.LoadAll().FirstOrDefault(p => p.Name == args[1] && p.Deleted == (verb == "restore"));
+            if (package == null)
+            {
+                Console.Error.WriteLine("No {0}template \"{1}\"", verb == "restore" ? "deleted " : "", args[1]);
+                return 1;
+            }
+
+            bool done;
+            if (verb == "rename")
+            {
+                // The name checks of the create dialog (FormCreateTemplate), with its messages; a name in use is not overwritten here
+                if (args[2] == "" || repository.IsPresent(args[2]))
+                {
+                    Console.Error.WriteLine(args[2] == "" ? Resources.EnterTemplateName : string.Format(Resources.ErrorTemplateAlreadyPresent, args[2]));
+                    Console.Error.WriteLine("Not renamed");
+                    return 1;
+                }
+                done = repository.Rename(package, args[2]);
+            }
+            else
+            {
+                done = verb == "delete" ? repository.Delete(package) : repository.Restore(package);
+            }
+            if (!done)
+            {
+                Console.Error.WriteLine("The server did not {0} \"{1}\"", verb, args[1]);
+                return 1;
+            }
+            Console.WriteLine("{0}: \"{1}\" is now \"{2}\"{3}, changed {4:g} by {5}", verb, args[1], package.Name,
+                package.Deleted ? " (deleted)" : "", package.Modify.Stamp, package.Modify.UserName);
+
+            var manager = new TemplateCommandManager(director);
+            foreach (var model in package.Models)
+            {
+                var offered = manager.GetCommandsByType(model.Type, (ITemplateDataProvider)null).Select(c => "\"" + c.Text + "\"").ToList();
+                Console.WriteLine("Offered for {0}: {1}", model.Type.GetDescriptionAttr(), offered.Any() ? string.Join(", ", offered) : "none");
+            }
+            Console.WriteLine("Stored: {0}", string.Join(", ", repository.LoadAll().Select(p => "\"" + p.Name + "\"" + (p.Deleted ? " (deleted)" : ""))));
+            return 0;
+        }
+
+        /// <summary>
+        /// Connects to the server stand-in with the data file given at args[index], or the one beside the program
+        /// </summary>
+        private static void Connect(string[] args, int index)
+        {
+            var dataFile = args.Length > index ? Path.GetFullPath(args[index]) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BackOfficeServer.data");
+            ServerConnection.Connect(new BackOfficeServer.Server(dataFile));
         }
 
         private static Tuple<TemplateModelType, Func<IDocumentTemplateDataProvider>> Printer(TemplateModelType modelType, Func<IDocumentTemplateDataProvider> provider)

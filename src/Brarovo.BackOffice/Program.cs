@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -44,6 +45,8 @@ namespace Brarovo.BackOffice
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Язык дизайнера шаблонов печати - язык интерфейса (из папки Localization рядом с программой, если она есть)
+            TemplateLocalization.SetCulture(CultureInfo.CurrentUICulture);
             var host = PluginHost.FromAssembly(typeof(IPlugin).Assembly);
             host.Bind();
             Log.InfoFormat("Плагинов: {0}, адаптеров: {1}, связано: {2}", host.Plugins.Count, host.Adapters.Count, host.Bindings.Count);

@@ -176,6 +176,25 @@ namespace Brarovo.Tests
             Assert.Contains("Пицца Маргарита", pages);
         }
 
+        [Fact]
+        public void StoredTemplate_IsRenamed_Deleted_AndRestored_OnTheServer()
+        {
+            var director = new TemplateDirector(null);
+            var package = director.Invoke(new List<IModelTemplate> { new ModelWriteoff() }, "Акты списания");
+            Assert.True(director.Repository.Rename(package, "Списания"));
+            Assert.True(director.Repository.Delete(package));
+            Assert.Empty(new TemplateCommandManager(director).GetCommandsByType(TemplateModelType.Writeoff, (ITemplateDataProvider)null));
+
+            // Перезапуск: сервер помнит новое имя и пометку удаления
+            ServerConnection.Connect(new BackOfficeServer.Server(dataFile));
+            director = new TemplateDirector(null);
+            var stored = Assert.Single(director.Repository.LoadAll());
+            Assert.Equal(new object[] { "Списания", true }, new object[] { stored.Name, stored.Deleted });
+            Assert.True(director.Repository.Restore(stored));
+            var command = Assert.Single(new TemplateCommandManager(director).GetCommandsByType(TemplateModelType.Writeoff, (ITemplateDataProvider)null));
+            Assert.Equal("Списания", command.Text);
+        }
+
         /// <summary>Возвратные накладные, загруженные как с сервера</summary>
         private sealed class ReturnedProvider : ReturnedInvoiceDataProvider
         {
