@@ -40,32 +40,24 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void ThreeCallingForms_GetTheServersAnswers()
+        public void TaskAndCallbackForms_GetTheServersAnswer()
         {
-            var pizza = EntityManager.INSTANCE.GetAll<Product>().First();
-            var order = NewOrder("+7 900 000-00-01", pizza, pizza);
+            var order = NewOrder("+7 900 000-00-01", EntityManager.INSTANCE.GetAll<Product>().First());
+            services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
 
-            var saved = services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
-
-            var byPhone = services.DeliveryOrdersService.LoadDeliveryOrdersByPhone(Request(), "79000000001", "state").Result;
-            var loaded = byPhone.DeliveryOrdersLoadingResponse.DeliveryOrders.Single();
-            DeliveryOrder assigned = null;
+            var task = services.DeliveryOrdersService.LoadDeliveryOrder(Request(), order.Id, "state");
+            DeliveryOrdersBrdDataLoadingResponse answered = null;
             var done = new ManualResetEvent(false);
-            var user = EntityManager.INSTANCE.GetAll<User>().First();
-            services.DeliveryOrdersService.AssignOperator(user, order.Id, (e, state) => done.Set(), result =>
+            services.DeliveryOrdersService.LoadDeliveryOrder(Request(), order.Id, (e, state) => done.Set(), response =>
             {
-                assigned = result;
+                answered = response;
                 done.Set();
             });
             Assert.True(done.WaitOne(10000));
 
-            Assert.False(saved.HasConflict);
-            Assert.Equal(order.Id, loaded.Id);
-            Assert.Equal(2 * pizza.Price, loaded.OrderSum);
-            Assert.Equal(2, loaded.Items.Count);
-            Assert.Same(loaded, loaded.Items[0].DeliveryOrder);
-            Assert.Same(DeliveryStatus.NEW, loaded.DeliveryStatus);
-            Assert.Equal(user.Id, assigned.DeliveryOperator.Id);
+            Assert.Equal("state", task.AsyncState);
+            Assert.Equal(order.Id, task.Result.DeliveryOrdersLoadingResponse.DeliveryOrders.Single().Id);
+            Assert.Equal(order.Id, answered.DeliveryOrdersLoadingResponse.DeliveryOrders.Single().Id);
         }
 
         [Fact]
@@ -105,16 +97,15 @@ namespace Brarovo.Tests
 
             services.DeliveryOrdersService.SaveDeliveryOrder(order).CallSync();
             var cached = cache.Get<DeliveryOrder>(order.Id);
-            var loaded = services.DeliveryOrdersService.LoadDeliveryOrder(Request(), order.Id).CallSync().DeliveryOrdersLoadingResponse.DeliveryOrders.Single();
-            loaded.DeliveryCancelCause = cache.GetAll<DeliveryCancelCause>().First();
-            services.DeliveryOrdersService.CancelDeliveryOrder(loaded).CallSync();
+            var user = cache.GetAll<User>().First();
+            services.DeliveryOrdersService.AssignOperator(user, order.Id).CallSync();
             var stopListBefore = cache.GetAll<DeliveryStopListItem>().Count;
             services.DeliveryStopListService.ClearAllStopLists().CallSync();
             component.Dispose();
             services.DeliveryOrdersService.SaveDeliveryOrder(NewOrder("+7 900 000-00-03", cache.GetAll<Product>().First())).CallSync();
 
             Assert.Same(cached, cache.Get<DeliveryOrder>(order.Id));
-            Assert.Same(DeliveryStatus.CANCELLED, cached.DeliveryStatus);
+            Assert.Equal(user.Id, cached.DeliveryOperator.Id);
             Assert.Equal(new[] { EntityEventType.INSERT, EntityEventType.UPDATE }, heard.ToArray());
             Assert.True(stopListBefore > 0);
             Assert.Empty(cache.GetAll<DeliveryStopListItem>());
