@@ -19,8 +19,10 @@ namespace Brarovo.Examples
     /// Печатные формы (011), как их печатают журнал документов и экран кассовой смены бэк-офиса:
     /// <c>PrintForms STORE FROM TO SESSION_ID SESSION_DATE FOLDER [--preview]</c> (склад по названию, даты гггг-мм-дд).
     /// Подключает клиента к серверу (стенд-ин BackOfficeServer; режим RMS или сеть - из App.config), берёт из журнала
-    /// документы склада за период и печатает в файлы папки FOLDER: ОП-12 и ТОРГ-16 по каждому документу
-    /// (op12.txt, torg16.txt) и сводные за период (op12-summary.txt, torg16-summary.txt), ОП-6 кассовой смены (op6.txt).
+    /// документы склада за период и печатает в файлы папки FOLDER по каждому документу и сводные за период (-summary):
+    /// ОП-12 (op12), ТОРГ-16 (torg16), ОП-21 (op21), отчёт о продажах (sales), ведомость расхода продуктов (expense-list);
+    /// ОП-6 кассовой смены по парам складов (op6.txt), по складам (op6-stores.txt), по концепциям (op6-conceptions.txt)
+    /// и по часам (op6-hourly.txt).
     /// С --preview показывает ОП-12 по документам в окне просмотра.
     /// </summary>
     public static class PrintFormsExample
@@ -62,7 +64,19 @@ namespace Brarovo.Examples
             var torg16 = TypeIds(records, Torg16SubReport.FilterCriteria);
             Print(new DocumentWithCostReportBuilder(new Torg16SubReport(torg16)), folder, "torg16.txt");
             Print(new DocumentWithCostReportBuilder(new Torg16SubSummaryReport(torg16, stores, period)), folder, "torg16-summary.txt");
+            var op21 = TypeIds(records, Op21SubReport.FilterCriteria);
+            Print(new DocumentWithCostReportBuilder(new Op21SubReport(op21)), folder, "op21.txt");
+            Print(new DocumentWithCostReportBuilder(new Op21SubSummaryReport(op21, stores, period)), folder, "op21-summary.txt");
+            var sales = Infos(records, SalesSubReport.FilterCriteria);
+            Print(new SalesReportBuilder(new SalesSubReport(sales)), folder, "sales.txt");
+            Print(new SalesReportBuilder(new SalesSubSummaryReport(sales, stores, period)), folder, "sales-summary.txt");
+            var writeOffs = Infos(records, WriteOffSubReport.FilterCriteria);
+            Print(new WriteOffReportBuilder(new WriteOffSubReport(writeOffs)), folder, "expense-list.txt");
+            Print(new WriteOffReportBuilder(new WriteOffSubSummaryReport(writeOffs, stores, period)), folder, "expense-list-summary.txt");
             Print(new OlapReportBuilder(new Op6OlapReport(sessionId, sessionDate)), folder, "op6.txt");
+            Print(new OlapReportBuilder(new ExtraOp6OlapReport(sessionId, sessionDate)), folder, "op6-stores.txt");
+            Print(new OlapReportBuilder(new ConceptionOp6OlapReport(sessionId, sessionDate)), folder, "op6-conceptions.txt");
+            Print(new OlapReportBuilder(new HourlyConceptionOp6OlapReport(sessionId, sessionDate)), folder, "op6-hourly.txt");
 
             if (args.Contains("--preview"))
             {
@@ -77,6 +91,17 @@ namespace Brarovo.Examples
         private static Dictionary<DocumentType, List<Guid>> TypeIds(IEnumerable<AbstractDocumentListRecord> records, Func<DocumentType, bool> filter)
         {
             return records.Where(r => filter(r.Type)).GroupBy(r => r.Type).ToDictionary(g => g.Key, g => g.Select(r => r.DocumentID.Value).ToList());
+        }
+
+        /// <summary>
+        /// Сведения о документах типов, которые берёт форма
+        /// </summary>
+        private static List<ReportDocumentInfo> Infos(IEnumerable<AbstractDocumentListRecord> records, Func<DocumentType, bool> filter)
+        {
+            return records.Where(r => filter(r.Type)).Select(r => new ReportDocumentInfo
+            {
+                Id = r.DocumentID.Value, Stores = r.StoresList, DocumentDateTime = r.Date.Value, DocumentNumber = r.Number
+            }).ToList();
         }
 
         private static string Period(DateTime from, DateTime to)

@@ -108,7 +108,7 @@ namespace BackOfficeServer
                     return true;
                 case "ConfigurablePaymentType":
                     var conception = f[4].Length == 0 ? null : server.Get<Conception>(new Guid(f[4]), "Conception");
-                    server.Put(new ConfigurablePaymentType(new Guid(f[1]), f[2], Processor(f[3], conception)));
+                    server.Put(new ConfigurablePaymentType(new Guid(f[1]), f[2], Processor(f[3], conception, f.Length > 5 ? f[5] : null)));
                     return true;
                 case "OrderPayment":
                     store.OrderPayments[Tuple.Create(new Guid(f[1]), int.Parse(f[2], CultureInfo.InvariantCulture))] =
@@ -119,7 +119,7 @@ namespace BackOfficeServer
             }
         }
 
-        private static AbstractDocumentProcessor Processor(string kind, Conception conception)
+        private static AbstractDocumentProcessor Processor(string kind, Conception conception, string operation)
         {
             switch (kind)
             {
@@ -133,6 +133,8 @@ namespace BackOfficeServer
                     return new OutgoingInvoiceDocumentProcessor(conception);
                 case "SalesDocumentProcessor":
                     return new SalesDocumentProcessor(conception);
+                case "TransformationDocumentProcessor":
+                    return new TransformationDocumentProcessor(conception, (ItemOperation)Enum.Parse(typeof(ItemOperation), operation));
                 default:
                     throw new BrarovoException("Unknown document processor " + kind);
             }
