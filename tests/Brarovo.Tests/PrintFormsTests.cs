@@ -9,8 +9,10 @@ using Brarovo.Framework.Rpc;
 using Brarovo.UI.PrintTemplates;
 using Brarovo.UI.PrintTemplates.Documents.OP12;
 using Brarovo.UI.PrintTemplates.Documents.OP21;
+using Brarovo.UI.PrintTemplates.Documents.ProductsExpenseList;
 using Brarovo.UI.PrintTemplates.Documents.Torg16;
 using Brarovo.UI.PrintTemplates.Reports.OP6;
+using Brarovo.UI.PrintTemplates.Reports.Vintage;
 using Brarovo.UI.PrintTemplates.Utils;
 using Xunit;
 
@@ -22,6 +24,10 @@ namespace Brarovo.Tests
     public class PrintFormsTests : IDisposable
     {
         private static readonly Guid Session = new Guid("8bd8e9f3-4c3e-41f6-a214-3f8f62018f57");
+
+        private static readonly Guid PastrySession = new Guid("eff10278-931f-46ae-bc3a-8d1c3c32e1b5");
+
+        private static readonly DateTime June = new DateTime(2025, 6, 1);
 
         private readonly IMultiDepartmentsProvider mode = MultiDepartmentsProvider.Instance;
 
@@ -51,6 +57,14 @@ namespace Brarovo.Tests
             return ServiceClientFactory.DocumentService.GetDocumentsRecords(from, to).CallSync()
                 .Where(r => r.StoresList.Contains(store) && filter(r.Type))
                 .GroupBy(r => r.Type).ToDictionary(g => g.Key, g => g.Select(r => r.DocumentID.Value).ToList());
+        }
+
+        private static List<ReportDocumentInfo> Infos(Store store, Func<DocumentType, bool> filter)
+        {
+            return ServiceClientFactory.DocumentService.GetDocumentsRecords(June, June.AddMonths(1)).CallSync()
+                .Where(r => r.StoresList.Contains(store) && filter(r.Type))
+                .Select(r => new ReportDocumentInfo { Id = r.DocumentID.Value, Stores = r.StoresList, DocumentDateTime = r.Date.Value, DocumentNumber = r.Number })
+                .ToList();
         }
 
         [Fact]
@@ -169,6 +183,70 @@ namespace Brarovo.Tests
             Assert.Equal(new[] { "Морс клюквенный Оплата по договору -3", "Морс клюквенный Питание персонала -1", "Морс клюквенный Представительские расходы 0",
                 "Пицца Маргарита Оплата по договору -2", "Пицца Маргарита Питание персонала -2", "Пицца Маргарита Представительские расходы 0" },
                 form.Value.Select(i => i.ProductName + " " + i.PaymentType + " " + i.Amount).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void Op21Builder_GivesAFormPerSaleOrWriteoff_AndTheSummarySumsThemByProduct()
+        {
+            var pastry = Store("Склад кондитерской");
+            var typeIds = TypeIds(pastry, June, June.AddMonths(1), Op21SubReport.FilterCriteria);
+
+            var perDocument = (OP21MultiReportFactory)new DocumentWithCostReportBuilder(new Op21SubReport(typeIds)).BuildReport();
+            var summary = ((OP21MultiReportFactory)new DocumentWithCostReportBuilder(new Op21SubSummaryReport(typeIds, new[] { pastry }, "июнь"))
+                .BuildReport()).Containers.Single();
+
+            Assert.Equal(new[] { "АР-0003 True", "АС-0004 False", "АР-0004 True" }, perDocument.Containers.Keys.Select(k => k.Number + " " + k.IsCashSale));
+            var cake = summary.Value.Single(i => i.Product == "Чизкейк");
+            Assert.Equal(new[] { 9m, 7m, 98m, 882m, 1820m }, new[] { cake.AmountInMeasureUnit, cake.PackageAmount, cake.Cost, cake.CostWhole, cake.CostPriceSummary });
+        }
+
+        [Fact]
+        public void SalesBuilder_GivesAReportPerDocument_AndTheSummarySumsSalesByProduct()
+        {
+            var pastry = Store("Склад кондитерской");
+            var infos = Infos(pastry, SalesSubReport.FilterCriteria);
+
+            var perDocument = (SalesMultiReportFactory)new SalesReportBuilder(new SalesSubReport(infos)).BuildReport();
+            var summary = ((SalesMultiReportFactory)new SalesReportBuilder(new SalesSubSummaryReport(infos, new[] { pastry }, "июнь")).BuildReport())
+                .Containers.Single();
+
+            Assert.Equal(3, perDocument.Containers.Count);
+            var sold = perDocument.Containers.First().Value.Single();
+            Assert.Equal(new[] { 4m, 260m, 945.45m, 94.55m, 392m, 553.45m }, new[] { sold.Amount, sold.Price, sold.Total, sold.TotalVat, sold.CostTotal, sold.Profit });
+            Assert.Equal(new[] { "Морс клюквенный", "Чизкейк" }, summary.Value.Select(i => i.ProductName));
+            Assert.Equal(new[] { 2m, 240m, 9m, 2016m }, summary.Value.SelectMany(i => new[] { i.Amount, i.TotalWithVat }));
+        }
+
+        [Fact]
+        public void WriteOffBuilder_ListsEachDocumentsExpense_AndTheSummarySumsItByProduct()
+        {
+            var pastry = Store("Склад кондитерской");
+            var infos = Infos(pastry, WriteOffSubReport.FilterCriteria);
+
+            var perDocument = (ProductsExpenseListMultiReportFactory)new WriteOffReportBuilder(new WriteOffSubReport(infos)).BuildReport();
+            var summary = ((ProductsExpenseListMultiReportFactory)new WriteOffReportBuilder(new WriteOffSubSummaryReport(infos, new[] { pastry }, "июнь"))
+                .BuildReport()).Containers.Single();
+
+            var writeoff = perDocument.Containers.Single(c => c.Key.Number == "АС-0004").Value.Single();
+            Assert.Equal(new[] { 2m, 98m, 196m }, new[] { writeoff.Amount, writeoff.Price, writeoff.Sum });
+            Assert.Equal(new[] { "Чизкейк", "Морс клюквенный" }, summary.Value.Select(i => i.Name));
+            Assert.Equal(new[] { 9m, 882m, 2m, 9m }, summary.Value.SelectMany(i => new[] { i.Amount, i.Sum }));
+        }
+
+        [Fact]
+        public void Op6Variants_GroupTheSessionByStore_AndByHourOfClosing()
+        {
+            var date = new DateTime(2025, 6, 10);
+
+            var byStore = (OP6MultiReportFactory)new OlapReportBuilder(new ExtraOp6OlapReport(PastrySession, date)).BuildReport();
+            var hourly = (OP6MultiReportFactory)new OlapReportBuilder(new HourlyConceptionOp6OlapReport(PastrySession, date)).BuildReport();
+
+            var store = byStore.Containers.Single();
+            Assert.Equal("Склад кондитерской", store.Key.Sender);
+            Assert.Equal(-6m, store.Value.Single(i => i.ProductName == "Чизкейк" && i.PaymentType == "Выпечка на заказ").Amount);
+            var cakes = hourly.Containers.Single(c => c.Key.Conception == "Кондитерская на Тверской").Value.Where(i => i.ProductName == "Чизкейк").ToList();
+            Assert.Equal(new[] { 2m, 0, 0, 0, 3m, 0, 0, 0, 0, 0, 0, 0, 1m }, Enumerable.Range(10, 13).Select(h => cakes.Where(i => i.NumericHour == h).Sum(i => i.Amount)));
+            Assert.Equal(new[] { 6m, 5m }, new[] { "Итого за час", "Итого" }.Select(total => cakes.Single(i => i.PaymentType == total).Amount));
         }
 
         [Fact]
