@@ -15,6 +15,7 @@ namespace Brarovo.BackOffice
         private readonly TreeView navigation = new TreeView { Dock = DockStyle.Left, Width = 260, HideSelection = false };
         private readonly TabControl tabs = new TabControl { Dock = DockStyle.Fill };
         private readonly Dictionary<TabPage, ITabPage> openPages = new Dictionary<TabPage, ITabPage>();
+        private readonly ContextMenuStrip tabMenu = new ContextMenuStrip();
         private TabPage current;
         private bool closingTab;
 
@@ -22,9 +23,17 @@ namespace Brarovo.BackOffice
         {
             Text = "Brarovo BackOffice";
             Size = new Size(1100, 700);
-            var closeItem = new ToolStripMenuItem("Закрыть вкладку", null, (s, e) => CloseTab(tabs.SelectedTab));
-            tabs.ContextMenuStrip = new ContextMenuStrip();
-            tabs.ContextMenuStrip.Items.Add(closeItem);
+            // меню - только над заголовками вкладок, для вкладки под мышью: Mono не выбирает вкладку правым щелчком
+            TabPage clicked = null;
+            tabMenu.Items.Add(new ToolStripMenuItem("Закрыть вкладку", null, (s, e) => CloseTab(clicked)));
+            tabs.MouseUp += (s, e) =>
+            {
+                clicked = e.Button == MouseButtons.Right ? TabAt(e.Location) : null;
+                if (clicked != null)
+                {
+                    tabMenu.Show(tabs, e.Location);
+                }
+            };
             // экран вкладки может закрыть её сам
             Brarovo.Framework.UI.Common.TabManager.INSTANCE.CurrentTabCloser = () => CloseTab(tabs.SelectedTab);
             tabs.SelectedIndexChanged += (s, e) => SwitchTo(tabs.SelectedTab);
@@ -50,6 +59,24 @@ namespace Brarovo.BackOffice
         public TreeView Navigation
         {
             get { return navigation; }
+        }
+
+        /// <summary>Меню заголовка вкладки</summary>
+        public ContextMenuStrip TabMenu
+        {
+            get { return tabMenu; }
+        }
+
+        private TabPage TabAt(Point point)
+        {
+            for (var i = 0; i < tabs.TabCount; i++)
+            {
+                if (tabs.GetTabRect(i).Contains(point))
+                {
+                    return tabs.TabPages[i];
+                }
+            }
+            return null;
         }
 
         private void FillNavigation(IEnumerable<MenuGroup> groups)
@@ -158,6 +185,10 @@ namespace Brarovo.BackOffice
             }
             closingTab = true;
             tabs.TabPages.Remove(tab);
+            // Mono не показывает вкладку, ставшую текущей на месте удалённой: выбираем её заново
+            var next = tabs.SelectedIndex;
+            tabs.SelectedIndex = -1;
+            tabs.SelectedIndex = next;
             SwitchTo(tabs.SelectedTab);
             closingTab = false;
             tab.Dispose();

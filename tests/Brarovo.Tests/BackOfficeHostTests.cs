@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Brarovo.BackApi.Core;
 using Brarovo.BackApi.Core.Plugin;
@@ -120,6 +121,35 @@ namespace Brarovo.Tests
                 Assert.Equal("Страница first", tab.Text);
                 Assert.Equal(1, form.Tabs.TabPages.Count);
             }
+        }
+
+        [Fact]
+        public void RightClickOnATabHeaderClosesThatTabAndTheNextCurrentTabIsShown()
+        {
+            using (var form = new MainForm(new MenuGroup[0]))
+            {
+                form.Show();
+                var first = form.OpenTab(new Page("first"));
+                var second = form.OpenTab(new Page("second"));
+                var third = form.OpenTab(new Page("third"));
+                var header = form.Tabs.GetTabRect(0);
+                RightClick(form.Tabs, header.X + 2, header.Bottom + 40);
+                Assert.False(form.TabMenu.Visible);
+                RightClick(form.Tabs, header.X + 2, header.Y + 2);
+                form.TabMenu.Items[0].PerformClick();
+
+                Assert.True(first.IsDisposed);
+                Assert.Same(third, form.Tabs.SelectedTab);
+                form.Tabs.SelectedTab = second;
+                Assert.True(form.CloseTab(second));
+                Assert.True(third.Visible);
+            }
+        }
+
+        private static void RightClick(Control control, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, x, y, 0) });
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Brarovo.Framework.Common;
@@ -9,7 +10,7 @@ using Brarovo.Framework.Rpc;
 namespace Brarovo.Data
 {
     /// <summary>
-    /// Вызов сервера с ожиданием. В потоке UI (идёт цикл сообщений) на время вызова показывается окно
+    /// Вызов сервера с ожиданием. В потоке UI (с контекстом синхронизации окон) на время вызова показывается окно
     /// ожидания с сообщением <see cref="Message"/> и кнопкой отмены, ошибка и отмена сообщаются окном;
     /// вне UI вызов просто ожидается, ошибка пишется в лог.
     /// </summary>
@@ -46,7 +47,8 @@ namespace Brarovo.Data
         public bool Call(IServiceMethodCall call)
         {
             var task = Task.Factory.StartNew(() => call.CallSync());
-            var ui = Application.MessageLoop;
+            // не Application.MessageLoop: в Mono он остаётся false, как только закрылся любой модальный диалог
+            var ui = SynchronizationContext.Current is WindowsFormsSynchronizationContext;
             if (ui && !WaitWithDialog(task))
             {
                 MessageBox.Show(owner, CancelMessage ?? Resources.AsyncCallHelperCancelMessage, Resources.GuiUtilInfoMessageCaption);
