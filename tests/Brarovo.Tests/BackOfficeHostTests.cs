@@ -6,6 +6,8 @@ using Brarovo.BackApi.Core;
 using Brarovo.BackApi.Core.Plugin;
 using Brarovo.BackOffice;
 using Brarovo.Framework.Plugin;
+using Brarovo.Plugin.AlcoholDeclaration;
+using Brarovo.PluginAdapter.AlcoholDeclaration;
 using Brarovo.UI.Common.UserAndPermission;
 using Xunit;
 using NavMenuItem = Brarovo.BackApi.Core.MenuItem;
@@ -42,7 +44,8 @@ namespace Brarovo.Tests
 
         private class OtherPlugin : IPlugin
         {
-            public void SetAdapter(IPluginAdapter adapter) { }
+            public bool AdapterSet;
+            public void SetAdapter(IPluginAdapter adapter) { AdapterSet = adapter == null; }
         }
 
         private class Adapter : INavBarPluginAdapter
@@ -72,7 +75,8 @@ namespace Brarovo.Tests
         {
             var plugin = new Plugin();
             var adapter = new Adapter();
-            var host = new PluginHost(new IPlugin[] { plugin, new OtherPlugin() }, new IPluginAdapter[] { adapter });
+            var other = new OtherPlugin();
+            var host = new PluginHost(new IPlugin[] { plugin, other }, new IPluginAdapter[] { adapter });
 
             host.Bind();
             host.Deactivate();
@@ -80,23 +84,26 @@ namespace Brarovo.Tests
             Assert.Same(adapter, plugin.Adapter);
             Assert.Same(plugin, adapter.Active);
             Assert.Single(host.Bindings);
+            Assert.True(other.AdapterSet);
             Assert.True(adapter.Deactivated);
         }
 
         [Fact]
         public void NavigationMergesGroupsOfOneNameAndHidesItemsWithoutPermission()
         {
-            var host = new PluginHost(new IPlugin[] { new Plugin() }, new IPluginAdapter[] { new Adapter() });
+            var plugin = new AlcoholDeclarationPlugin();
+            var adapter = new AlcoholDeclarationAdapter();
+            var host = new PluginHost(new IPlugin[] { plugin }, new IPluginAdapter[] { adapter });
             host.Bind();
             var own = new MenuGroup("Отчёты", new BaseMenuItem[] { new NavMenuItem(new Page("own")) }, "OwnReports");
 
             var withReports = host.BuildNavigation(new[] { own }, p => p == Permission.CAN_ACCESS_REPORTS);
             var withoutReports = host.BuildNavigation(new[] { own }, p => false);
 
-            Assert.Equal(new[] { "Reports" }, withReports.Select(g => g.Id));
-            Assert.Equal(3, withReports[0].Items.Length);
-            Assert.IsType<MenuSeparator>(withoutReports[0].Items[0]);
-            Assert.Equal(2, withoutReports[0].Items.Length);
+            Assert.Same(adapter, plugin.Adapter);
+            Assert.Equal("Отчёты", withReports.Single().Name);
+            Assert.Equal(new[] { "Алкогольная декларация", "Журнал алкогольных деклараций", "Страница own" }, withReports.Single().Items.Cast<NavMenuItem>().Select(i => i.Name));
+            Assert.Equal(new[] { "Страница own" }, withoutReports.Single().Items.Cast<NavMenuItem>().Select(i => i.Name));
         }
 
         [Fact]
