@@ -48,26 +48,13 @@ namespace Brarovo.Tests
             public void SetAdapter(IPluginAdapter adapter) { AdapterSet = adapter == null; }
         }
 
-        private class Adapter : INavBarPluginAdapter
+        private class Adapter : IPluginAdapter
         {
             public Plugin Active;
             public bool Deactivated;
             public bool IsSupportedPlugin(IPlugin plugin) { return plugin is Plugin; }
             public void Activate(IPlugin plugin) { Active = (Plugin)plugin; }
             public void Deactivate() { Deactivated = true; }
-
-            public MenuGroup MenuGroup
-            {
-                get
-                {
-                    // как адаптер: группа строится при чтении и требует связанного плагина
-                    return new MenuPermGroup("Отчёты", new BaseMenuItem[]
-                    {
-                        new MenuPermItem(new Page(Active.GetHashCode().ToString()), new[] { Permission.CAN_ACCESS_REPORTS }),
-                        new MenuSeparator()
-                    }, "Reports");
-                }
-            }
         }
 
         [Fact]

@@ -69,24 +69,17 @@ namespace Brarovo.Tests
         [Fact]
         public void CookingStart_LeavesTimeToCookAndDeliver_ButNotBeforeTheOrderWasTaken()
         {
-            var created = new DateTime(2024, 5, 1, 12, 0, 0);
-            var request = new StartTimeCalculationRequest
-            {
-                CreatedTime = created,
-                DeliveryDate = created.AddHours(2),
-                DeliveryTerminalSettings = new DeliveryTerminalSettings(25, 40)
-            };
-            var courier = StartTimeCalulationService.GetCookingStartTime(request);
-#pragma warning disable 618
-            request.IsSelfService = true;
-#pragma warning restore 618
-            var pickup = StartTimeCalulationService.GetCookingStartTime(request);
-            request.DeliveryDate = created.AddMinutes(20);
-            var rush = StartTimeCalulationService.GetCookingStartTime(request);
+            ServerConnection.Connect(new BackOfficeServer.Server());
+            var order = ServerCallsTests.NewOrder("8 (900) 333-44-55", EntityManager.INSTANCE.GetAll<Product>().First());
+            order.DeliveryTerminal = new DeliveryTerminal(Guid.NewGuid(), "Кухня", new DeliveryTerminalSettings(25, 40));
+            var courier = order.GetCookingStartTime();
+            order.OrderType = EntityManager.INSTANCE.GetAll<OrderType>().Single(t => t.OrderServiceType == OrderServiceType.DELIVERY_PICKUP);
+            var pickup = order.GetCookingStartTime();
+            order.CreatedTime = order.DeliveryDate.AddMinutes(-20);
 
-            Assert.Equal(created.AddMinutes(120 - 25 - 40), courier);
-            Assert.Equal(created.AddMinutes(120 - 25), pickup);
-            Assert.Equal(created, rush);
+            Assert.Equal(order.DeliveryDate.AddMinutes(-25 - 40), courier);
+            Assert.Equal(order.DeliveryDate.AddMinutes(-25), pickup);
+            Assert.Equal(order.CreatedTime, order.GetCookingStartTime());
         }
     }
 }

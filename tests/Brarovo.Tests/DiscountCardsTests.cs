@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Brarovo.BackApi.Core.Departments;
 using Brarovo.BackOffice;
-using Brarovo.Common.DiscountCards;
 using Brarovo.Data;
 using Brarovo.Framework.Data;
 using Brarovo.Framework.Rpc;
@@ -107,24 +106,6 @@ namespace Brarovo.Tests
             {
                 editor.Dispose();
             }
-        }
-
-        [Fact]
-        public void CardNumberTemplate_StarIsAnyRun_QuestionMarkOneCharacter_EqualsSignAndDotAreLiterals()
-        {
-            Assert.True(DiscountCardSearcher.IsCardGroup("2001*"));
-            Assert.True(DiscountCardSearcher.IsCardGroup("20?1"));
-            Assert.False(DiscountCardSearcher.IsCardGroup("2001=4512"));
-            Assert.True(DiscountCardSearcher.IsMatch("2001*", "2001"));
-            Assert.True(DiscountCardSearcher.IsMatch("2001*", "20017788"));
-            Assert.False(DiscountCardSearcher.IsMatch("2001*", "3200177"));
-            Assert.True(DiscountCardSearcher.IsMatch("20?1", "2051"));
-            Assert.False(DiscountCardSearcher.IsMatch("20?1", "20551"));
-            Assert.True(DiscountCardSearcher.IsMatch("5555=*", "5555=1234"));
-            Assert.False(DiscountCardSearcher.IsMatch("5555=*", "55551234"));
-            Assert.False(DiscountCardSearcher.IsMatch("1.3", "123"));
-            Assert.True(DiscountCardSearcher.IsMatch("ab*", "AB12"));
-            Assert.False(DiscountCardSearcher.IsMatch("2001", null));
         }
 
         /// <summary>

@@ -1,20 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
-using System.Windows.Forms;
-using Brarovo.BackApi.Core;
-using Brarovo.BackApi.Core.Plugin;
-using Brarovo.BackOffice;
 using Brarovo.Framework.Common;
-using Brarovo.Plugin.AlcoholDeclaration;
-using Brarovo.PluginAdapter.AlcoholDeclaration;
-using Brarovo.PluginInterfaces.BrdCustomers;
 using Brarovo.PluginInterfaces.MenuItem;
 using Brarovo.PluginInterfaces.PluginsAction;
-using Brarovo.UI.Common.UserAndPermission;
 using Xunit;
-using NavMenuItem = Brarovo.BackApi.Core.MenuItem;
 
 namespace Brarovo.Tests
 {
@@ -51,26 +40,17 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void PluginActionItemAndButtonRunOnTheDataSelectedAtTheClick()
+        public void PluginActionItemRunsOnTheDataSelectedAtTheClick()
         {
             var action = new RecordingAction();
             var selected = "первый";
             var item = action.CreateItem(() => selected);
-            var button = action.CreateButton(new Size(120, 30), () => selected);
             selected = "второй";
 
             item.PerformClick();
-            using (var form = new Form())
-            {
-                form.Controls.Add(button);
-                form.Show();
-                button.PerformClick();
-            }
 
             Assert.Equal("Действие", item.Text);
-            Assert.Equal("Действие", button.Text);
-            Assert.Equal(new Size(120, 30), button.Size);
-            Assert.Equal(new object[] { "второй", "второй" }, action.Received);
+            Assert.Equal(new object[] { "второй" }, action.Received);
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Brarovo.Data;
 using Brarovo.Framework.Data;
 using Brarovo.Framework.Rpc;
@@ -84,6 +86,38 @@ namespace Brarovo.Tests
             Assert.IsType<ServerException>(callbackError);
             Assert.Equal(sync.Message, callbackError.Message);
             Assert.False(resultCalled);
+        }
+
+        [Fact]
+        public void ScreensCall_ShowsTheServersRefusalToTheUser()
+        {
+            var unknown = Guid.NewGuid();
+            string shown = null;
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    Assert.False(new AsyncCallHelper().Call(services.DeliveryOrdersService.LoadDeliveryOrder(Request(), unknown)));
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previous);
+                }
+            }
+
+            Assert.Contains(unknown.ToString(), shown);
         }
 
         [Fact]

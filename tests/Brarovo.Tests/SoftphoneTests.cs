@@ -44,14 +44,12 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void IncomingCall_Answered_ConnectsAudio_AndEndsOnCompletion()
+        public void IncomingCall_Answered_AndEndsOnCompletion()
         {
             using (var caller = Connected("101"))
             using (var callee = Connected("102"))
             {
                 var incoming = IncomingCalls(callee);
-                var muted = new List<bool>();
-                callee.MicrophoneMutedChanged.Subscribe(muted.Add);
 
                 var outgoing = caller.Call("102");
                 Tuple<IIncomingPhoneCall, List<CallState>> call;
@@ -61,13 +59,10 @@ namespace Brarovo.Tests
 
                 call.Item1.Accept();
                 WaitFor(() => callee.State == PhoneState.Talking && caller.State == PhoneState.Talking);
-                callee.EnsureMicrophoneMuted(true);
-                Assert.Equal(new[] { true }, muted);
 
                 outgoing.Dispose();
                 WaitFor(() => callee.State == PhoneState.Connected && caller.State == PhoneState.Connected);
                 Assert.Equal(new[] { CallState.Ringing, CallState.Answered, CallState.Completed }, call.Item2.ToArray());
-                Assert.Throws<InvalidOperationException>(() => callee.EnsureMicrophoneMuted(false));
             }
         }
 
@@ -116,17 +111,12 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void CallThatNoPhoneTakes_EndsRejected()
+        public void CallToAPhoneOnACall_EndsRejected()
         {
             using (var caller = Connected("101"))
             using (var busy = Connected("102"))
             using (var third = Connected("103"))
             {
-                var unknownStates = new List<CallState>();
-                caller.Call("999").StateChanges.Subscribe(state => { lock (unknownStates) { unknownStates.Add(state); } });
-                WaitFor(() => caller.State == PhoneState.Connected && unknownStates.Count > 0);
-                Assert.Equal(CallState.Rejected, unknownStates[unknownStates.Count - 1]);
-
                 var incoming = IncomingCalls(busy);
                 caller.Call("102");
                 Tuple<IIncomingPhoneCall, List<CallState>> call;

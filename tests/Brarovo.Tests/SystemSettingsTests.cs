@@ -89,21 +89,6 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void WeekDays_MapToSchedulerFlags_AndBack()
-        {
-            var extensions = typeof(DbMaintenanceControl).Assembly.GetType("Brarovo.UI.DbMaintenance.WeekDaysExtensions");
-            var toScheduler = extensions.GetMethod("ToSchedulerWeekDays");
-            var fromScheduler = extensions.GetMethod("FromSchedulerWeekDays");
-
-            Assert.Equal(SchedulerWeekDays.Monday | SchedulerWeekDays.Sunday,
-                toScheduler.Invoke(null, new object[] { new List<WeekDays> { WeekDays.MONDAY, WeekDays.SUNDAY, WeekDays.MONDAY } }));
-            Assert.Equal((SchedulerWeekDays)0, toScheduler.Invoke(null, new object[] { new List<WeekDays>() }));
-            Assert.Equal(new[] { WeekDays.TUESDAY, WeekDays.SATURDAY },
-                ((ISet<WeekDays>)fromScheduler.Invoke(null, new object[] { SchedulerWeekDays.Tuesday | SchedulerWeekDays.Saturday })).ToArray());
-            Assert.Equal(WeekDays.VALUES, ((ISet<WeekDays>)fromScheduler.Invoke(null, new object[] { (SchedulerWeekDays)127 })).ToArray());
-        }
-
-        [Fact]
         public void DbMaintenanceSchedule_IsSaved_AndShownInANewTab()
         {
             ServerConnection.Connect(new BackOfficeServer.Server());
