@@ -1,11 +1,13 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Brarovo.Windows.Forms.Controls.BrarovoGrid;
+using Brarovo.Windows.Forms.Helper;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -19,9 +21,14 @@ namespace Brarovo.Examples
     /// Показывает окно с гридом Ресто (BrarovoGrid) и полосным представлением (BrarovoBandedGridView) над строками
     /// из ROWS_FILE и печатает представление в PRINT_FILE (печать через BrarovoBandedGridViewPrintInfo: чекбоксы -
     /// Да/Нет, итоги колонок в подвале); с --close закрывает окно после печати.
-    /// ROWS_FILE - текст UTF-8 через табуляцию: первая строка - заголовки "Полоса/Колонка", дальше строки значений;
-    /// колонка, все значения которой числа (с точкой), - числовая, с форматом n2 и суммой в подвале;
-    /// колонка из true/false - флажок.
+    /// Включает то, что грид даёт экранам: своё контекстное меню (копировать, вырезать, вставить строки через буфер
+    /// обмена; добавить, изменить, удалить строку), выбор полей по правой кнопке на заголовках колонок, сортировку
+    /// по нескольким колонкам щелчками по заголовкам и раскладку под именем ROWS_FILE (без расширения) в
+    /// Layouts/&lt;пользователь&gt;/ рядом с программой: она восстанавливается при запуске, сохраняется выбором полей
+    /// при каждой смене и при закрытии окна.
+    /// ROWS_FILE - текст UTF-8 через табуляцию: первая строка - заголовки "Полоса/Колонка" (не больше 10 колонок),
+    /// дальше строки значений; колонка, все значения которой числа (с точкой), - числовая, с форматом n2 и суммой
+    /// в подвале; колонка из true/false - флажок.
     /// </summary>
     public static class BandedGridExample
     {
@@ -33,16 +40,32 @@ namespace Brarovo.Examples
                 return 2;
             }
             var lines = File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0).Select(l => l.Split('\t')).ToList();
-            var table = ReadTable(lines);
+            if (lines[0].Length > 10)
+            {
+                Console.Error.WriteLine("{0}: {1} columns, at most 10", args[0], lines[0].Length);
+                return 2;
+            }
+            var types = ColumnTypes(lines);
+            // Запись строки - Row с типами колонок (лишние поля - object), источник грида - List<Row<...>>
+            var rowType = typeof(Row<,,,,,,,,,>).MakeGenericType(types.Concat(Enumerable.Repeat(typeof(object), 10 - types.Length)).ToArray());
+            var rows = ReadRows(lines, types, rowType);
+
+            // Раскладки гридов - у каждого пользователя свои, в папке данных запуска (как в бэк-офисе)
+            LayoutSaveHelperBuilder.Factory = new RMSLayoutSaveHelperFactory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Layouts", Environment.UserName));
 
             var form = new Form { Text = Path.GetFileName(args[0]), Width = 800, Height = 400 };
-            var grid = new BrarovoGrid { Dock = DockStyle.Fill, Name = "grid", ShowContextMenu = false };
-            var view = new BrarovoBandedGridView { Name = "bandedView", SupportSorting = true };
+            var grid = new BrarovoGrid
+            {
+                Dock = DockStyle.Fill, Name = "grid", ShowContextMenu = true, ShowClipboardMenu = true, ShowAddMenuItem = true,
+                ShowEditMenuItem = true, ShowDeleteMenuItem = true, UseMultyColumnSortHelper = true
+            };
+            var view = new BrarovoBandedGridView { Name = "bandedView", SupportSorting = true, AllowCopy = true, AllowCut = true, AllowPaste = true };
             ((ISupportInitialize)grid).BeginInit();
             ((ISupportInitialize)view).BeginInit();
             grid.MainView = view;
             grid.ViewCollection.AddRange(new BaseView[] { view });
             view.OptionsPrint.PrintFooter = true;
+            view.OptionsSelection.MultiSelect = true;
             foreach (var header in lines[0].Select((text, index) => new { Parts = text.Split('/'), Index = index }))
             {
                 var bandCaption = header.Parts.Length > 1 ? header.Parts[0] : string.Empty;
@@ -52,16 +75,16 @@ namespace Brarovo.Examples
                     band = new GridBand { Caption = bandCaption };
                     view.Bands.AddRange(new[] { band });
                 }
-                var dataColumn = table.Columns[header.Index];
-                var column = new BrarovoBandedGridColumn { FieldName = dataColumn.ColumnName, Caption = header.Parts.Last(), Name = "col" + dataColumn.ColumnName, Visible = true };
-                if (dataColumn.DataType == typeof(decimal))
+                var field = "F" + header.Index;
+                var column = new BrarovoBandedGridColumn { FieldName = field, BoundedDataId = field, Caption = header.Parts.Last(), Name = "col" + field, Visible = true };
+                if (types[header.Index] == typeof(decimal))
                 {
                     column.DisplayFormat.FormatType = FormatType.Numeric;
                     column.DisplayFormat.FormatString = "n2";
                     column.SummaryItem.SummaryType = SummaryItemType.Sum;
                     column.SummaryItem.DisplayFormat = "{0:n2}";
                 }
-                else if (dataColumn.DataType == typeof(bool))
+                else if (types[header.Index] == typeof(bool))
                 {
                     column.ColumnEdit = new RepositoryItemCheckEdit();
                 }
@@ -71,7 +94,34 @@ namespace Brarovo.Examples
             form.Controls.Add(grid);
             ((ISupportInitialize)view).EndInit();
             ((ISupportInitialize)grid).EndInit();
-            grid.DataSource = table;
+            // Выбор полей, сохраняющий раскладку при каждой смене, создаёт UpdateSettings
+            grid.UseFieldChooser = true;
+            grid.UpdateSettings(Path.GetFileNameWithoutExtension(args[0]));
+            grid.DataSource = rows;
+
+            // Пункты "Добавить" (пустая строка после строки под мышью), "Изменить" (редактор ячейки), "Удалить" меню грида
+            grid.ContextAction += (sender, e) =>
+            {
+                switch (e.Action)
+                {
+                    case ActionType.ADD:
+                        var row = Activator.CreateInstance(rowType);
+                        rows.Insert(view.IsDataRow(e.RowHandle) ? view.GetDataSourceRowIndex(e.RowHandle) + 1 : rows.Count, row);
+                        grid.RefreshDataSource();
+                        view.FocusedRowHandle = view.GetRowHandle(rows.IndexOf(row));
+                        view.ShowEditor();
+                        break;
+                    case ActionType.EDIT:
+                        view.FocusedRowHandle = e.RowHandle;
+                        view.ShowEditor();
+                        break;
+                    case ActionType.REMOVE:
+                        rows.Remove(view.GetRow(e.RowHandle));
+                        grid.RefreshDataSource();
+                        break;
+                }
+            };
+            form.FormClosing += (sender, e) => grid.SaveLayoutToFile();
 
             // Форматы XLSX при экспорте - в инвариантной культуре
             BrarovoGridExportFormatter.XlsFormattingCulture = CultureInfo.InvariantCulture;
@@ -87,31 +137,56 @@ namespace Brarovo.Examples
         }
 
         /// <summary>
-        /// Таблица строк файла: колонки F0, F1, ... с типом по значениям
+        /// Строка файла: значения колонок по порядку в F0, F1, ... (буфер обмена грида читает и пишет записи по свойствам)
         /// </summary>
-        private static DataTable ReadTable(System.Collections.Generic.List<string[]> lines)
+        public class Row<T0, T1, T2, T3, T4, T5, T6, T7, T8, T9>
         {
-            var table = new DataTable("rows");
+            public T0 F0 { get; set; }
+            public T1 F1 { get; set; }
+            public T2 F2 { get; set; }
+            public T3 F3 { get; set; }
+            public T4 F4 { get; set; }
+            public T5 F5 { get; set; }
+            public T6 F6 { get; set; }
+            public T7 F7 { get; set; }
+            public T8 F8 { get; set; }
+            public T9 F9 { get; set; }
+        }
+
+        /// <summary>
+        /// Тип каждой колонки по её значениям: число, флажок или текст
+        /// </summary>
+        private static Type[] ColumnTypes(List<string[]> lines)
+        {
             var rows = lines.Skip(1).ToList();
-            for (var i = 0; i < lines[0].Length; i++)
+            return lines[0].Select((header, i) =>
             {
                 var values = rows.Select(r => i < r.Length ? r[i] : string.Empty).ToList();
                 decimal number;
                 bool flag;
-                var type = values.All(v => decimal.TryParse(v, NumberStyles.Number, CultureInfo.InvariantCulture, out number)) ? typeof(decimal)
+                return values.All(v => decimal.TryParse(v, NumberStyles.Number, CultureInfo.InvariantCulture, out number)) ? typeof(decimal)
                     : values.All(v => bool.TryParse(v, out flag)) ? typeof(bool) : typeof(string);
-                table.Columns.Add("F" + i, type);
-            }
-            foreach (var row in rows)
+            }).ToArray();
+        }
+
+        /// <summary>
+        /// Записи строк файла
+        /// </summary>
+        private static IList ReadRows(List<string[]> lines, Type[] types, Type rowType)
+        {
+            var rows = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(rowType));
+            foreach (var line in lines.Skip(1))
             {
-                table.Rows.Add(table.Columns.Cast<DataColumn>().Select(c =>
+                var row = Activator.CreateInstance(rowType);
+                for (var i = 0; i < types.Length; i++)
                 {
-                    var text = c.Ordinal < row.Length ? row[c.Ordinal] : string.Empty;
-                    return c.DataType == typeof(decimal) ? decimal.Parse(text, CultureInfo.InvariantCulture)
-                        : c.DataType == typeof(bool) ? (object)bool.Parse(text) : text;
-                }).ToArray());
+                    var text = i < line.Length ? line[i] : string.Empty;
+                    rowType.GetProperty("F" + i).SetValue(row, types[i] == typeof(decimal) ? decimal.Parse(text, CultureInfo.InvariantCulture)
+                        : types[i] == typeof(bool) ? (object)bool.Parse(text) : text);
+                }
+                rows.Add(row);
             }
-            return table;
+            return rows;
         }
     }
 }

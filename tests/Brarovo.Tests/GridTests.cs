@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Brarovo.Data;
 using Brarovo.Framework.Data;
 using Brarovo.Windows.Forms.Controls.BrarovoGrid;
+using Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard;
 using Brarovo.Windows.Forms.Helper;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -155,14 +156,9 @@ namespace Brarovo.Tests
         public void HeaderClicksSortByTheClickedColumnKeepingTheEarlierOnes()
         {
             var rows = new List<Dish> { NewDish("Борщ", 200), NewDish("Плов", 320), NewDish("Борщ", 250), NewDish("Суп", 180) };
-            using (var form = new Form { Width = 600, Height = 400 })
+            var grid = CreateGrid(rows, true);
+            using (ShowInForm(grid))
             {
-                var grid = CreateGrid(rows, true);
-                grid.Dock = DockStyle.Fill;
-                form.Controls.Add(grid);
-                form.Show();
-                Application.DoEvents();
-
                 ClickHeader(grid, "Price");
                 Assert.Equal(new[] { "Суп 180", "Борщ 200", "Борщ 250", "Плов 320" }, ShownRows(grid));
                 ClickHeader(grid, "Price");
@@ -178,15 +174,88 @@ namespace Brarovo.Tests
         /// </summary>
         private static void ClickHeader(BrarovoGrid grid, string fieldName)
         {
+            Click(grid, MouseButtons.Left, fieldName, -1);
+        }
+
+        /// <summary>
+        /// Щелчок кнопкой button по ячейке колонки fieldName в строке row таблицы грида (-1 - заголовок)
+        /// </summary>
+        private static void Click(BrarovoGrid grid, MouseButtons button, string fieldName, int row)
+        {
             var display = grid.Controls.OfType<DataGridView>().Single();
             var column = View(grid).Columns[fieldName];
             var index = display.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == column).Index;
-            var bounds = display.GetCellDisplayRectangle(index, -1, false);
-            var e = new MouseEventArgs(MouseButtons.Left, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
+            var bounds = display.GetCellDisplayRectangle(index, row, false);
+            var e = new MouseEventArgs(button, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
             foreach (var handler in new[] { "OnMouseDown", "OnMouseUp" })
             {
                 typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, new object[] { e });
             }
+        }
+
+        /// <summary>
+        /// Грид в показанном окне
+        /// </summary>
+        private static Form ShowInForm(BrarovoGrid grid)
+        {
+            var form = new Form { Width = 600, Height = 400 };
+            grid.Dock = DockStyle.Fill;
+            form.Controls.Add(grid);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void TwoRowsCopiedFromTheGridMenuGoToTheClipboardAndArePastedFromIt()
+        {
+            WithCachedProduct(product =>
+            {
+                var rows = new List<Dish> { NewDish("Борщ", 250, product), NewDish("Плов", 320, product), NewDish("Суп", 200, product) };
+                var grid = CreateGrid(rows);
+                grid.ShowContextMenu = true;
+                View(grid).OptionsSelection.MultiSelect = true;
+                ToolStripItemCollection menu = null;
+                grid.OnShowContextMenu += (sender, e, items) => menu = items;
+                using (ShowInForm(grid))
+                {
+                    var display = grid.Controls.OfType<DataGridView>().Single();
+                    display.Rows[0].Selected = display.Rows[1].Selected = true;
+                    Click(grid, MouseButtons.Right, "Name", 1);
+                    menu["COPY"].PerformClick();
+                    var text = (string)System.Windows.Forms.Clipboard.GetDataObject().GetData(typeof(BrarovoGridXMLClipBoard).FullName);
+                    Assert.Contains("Борщ", text);
+                    Assert.Contains("Плов", text);
+
+                    Click(grid, MouseButtons.Right, "Name", 2);
+                    menu["PASTE"].PerformClick();
+                    Assert.Equal(new[] { "Борщ 250", "Плов 320", "Борщ 250", "Плов 320", "Суп 200" }, ShownRows(grid));
+                }
+            });
+        }
+
+        [Fact]
+        public void ColumnHiddenInTheFieldChooserStaysHiddenOnTheNextStart()
+        {
+            WithLayoutsIn(dir =>
+            {
+                var rows = new List<Dish> { NewDish("Борщ", 250) };
+                var grid = CreateGrid(rows);
+                grid.UseFieldChooser = true;
+                grid.UpdateSettings("Меню/Блюда");
+                using (ShowInForm(grid))
+                {
+                    Click(grid, MouseButtons.Right, "Price", -1);
+                    var chooserMenu = (ContextMenuStrip)typeof(FieldChooser).GetField("cMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid.Chooser);
+                    chooserMenu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Weight").PerformClick();
+                }
+                Assert.True(File.Exists(Path.Combine(dir, "Меню_Блюда.xml")));
+                using (var restarted = CreateGrid(rows))
+                {
+                    restarted.UpdateSettings("Меню/Блюда");
+                    Assert.Equal(new[] { "Name", "Price", "Product" }, View(restarted).VisibleColumns.Cast<GridColumn>().Select(c => c.FieldName));
+                }
+            });
         }
 
         [Fact]
@@ -229,12 +298,28 @@ namespace Brarovo.Tests
             }
         }
 
-        [Fact]
-        public void SavedLayoutIsRestoredByTheScreenAfterARestartUntilTheLayoutsAreDeleted()
+        /// <summary>
+        /// Раскладки в своей временной папке на время действия
+        /// </summary>
+        private static void WithLayoutsIn(Action<string> action)
         {
             var dir = Path.Combine(Path.GetTempPath(), "brarovo-layouts-" + Guid.NewGuid().ToString("N"));
             LayoutSaveHelperBuilder.Factory = new RMSLayoutSaveHelperFactory(dir);
             try
+            {
+                action(dir);
+            }
+            finally
+            {
+                LayoutSaveHelperBuilder.Factory = null;
+                RMSLayoutSaveHelper.DeleteSaveDir(dir);
+            }
+        }
+
+        [Fact]
+        public void SavedLayoutIsRestoredByTheScreenAfterARestartUntilTheLayoutsAreDeleted()
+        {
+            WithLayoutsIn(dir =>
             {
                 var rows = new List<Dish> { NewDish("Борщ", 250) };
                 using (var grid = CreateGrid(rows))
@@ -263,12 +348,7 @@ namespace Brarovo.Tests
                     Assert.Equal(4, View(grid).VisibleColumns.Count);
                     Assert.Equal(1, defaults);
                 }
-            }
-            finally
-            {
-                LayoutSaveHelperBuilder.Factory = null;
-                RMSLayoutSaveHelper.DeleteSaveDir(dir);
-            }
+            });
         }
     }
 }

@@ -81,7 +81,12 @@ namespace DevExpress.XtraGrid
             get { return dataSource; }
             set
             {
-                if (ReferenceEquals(dataSource, value)) return;
+                if (ReferenceEquals(dataSource, value))
+                {
+                    // тот же список ещё раз: представления перечитывают его строки (список мог измениться)
+                    foreach (BaseView view in viewCollection) view.RefreshData();
+                    return;
+                }
                 dataSource = value;
                 foreach (BaseView view in viewCollection) view.OnDataSourceChanged();
             }

@@ -114,7 +114,8 @@ namespace DevExpress.XtraGrid
                 }
                 var options = view.OptionsView;
                 AutoSizeColumnsMode = options.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
-                foreach (DataGridViewColumn dc in Columns)
+                // по порядку показа: DisplayIndex одного столбца сдвигает остальные
+                foreach (var dc in Columns.Cast<DataGridViewColumn>().OrderBy(c => columns.FindIndex(t => t.Item1 == (GridColumn)c.Tag)).ToList())
                 {
                     var column = (GridColumn)dc.Tag;
                     dc.DisplayIndex = columns.FindIndex(t => t.Item1 == column);
@@ -391,7 +392,8 @@ namespace DevExpress.XtraGrid
             if (e.Button == MouseButtons.Right && hit.InRow && !view.IsRowSelected(hit.RowHandle)) view.FocusedRowHandle = hit.RowHandle;
             if (e.Button == MouseButtons.Left && view.IsGroupRow(hit.RowHandle) && e.X < (RowHeadersVisible ? RowHeadersWidth : 0) + (view.GetGroup(hit.RowHandle).Level + 1) * GroupIndent + 8)
                 view.SetGroupExpanded(hit.RowHandle, !view.GetRowExpanded(hit.RowHandle), false);
-            base.OnMouseDown(e);
+            // правая кнопка не меняет выделенных строк (DataGridView в Mono выделил бы строку под мышью)
+            if (e.Button != MouseButtons.Right) base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

@@ -309,7 +309,6 @@ namespace Brarovo.UI.DiscountCards
 
             cardTypeList = new List<DiscountCardType>(cardTypes);
             gridControlDiscount.DataSource = cardList;
-            gridView.RefreshData();
             EnablePrintButton(cardList.Count > 0);
         }
 

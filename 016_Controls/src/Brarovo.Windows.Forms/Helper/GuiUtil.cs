@@ -30,8 +30,11 @@ namespace Brarovo.Windows.Forms.Helper
             catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
             {
                 // Mono: user32 нет - фокус ищем по ActiveControl активного окна (или окна с фокусом) и вложенных в него контейнеров
-                for (var container = (ContainerControl)(Form.ActiveForm ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.ContainsFocus)); container != null && container.ActiveControl != null; container = control as ContainerControl)
+                var form = Form.ActiveForm ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.ContainsFocus);
+                for (var container = (ContainerControl)form; container != null && container.ActiveControl != null; container = control as ContainerControl)
+                {
                     control = container.ActiveControl;
+                }
                 return control;
             }
             if (handle != IntPtr.Zero)

@@ -44,7 +44,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
         public BrarovoClipboardData LoadFromClipboard()
         {
             var ido = Clipboard.GetDataObject();
-            if (ido.GetDataPresent(typeof(BrarovoGridXMLClipBoard).FullName))
+            if (ido != null && ido.GetDataPresent(typeof(BrarovoGridXMLClipBoard).FullName))
             {
                 var gridXmlBoard = new BrarovoGridXMLClipBoard((string)ido.GetData(typeof(BrarovoGridXMLClipBoard).FullName));
                 return

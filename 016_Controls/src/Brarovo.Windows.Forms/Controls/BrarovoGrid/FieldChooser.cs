@@ -205,7 +205,6 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid
 		
 		private void grid_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (savedGrid is BrarovoGrid && ((BrarovoGrid)savedGrid).Chooser != null && ((BrarovoGrid)savedGrid).Chooser != this) return; // меню показывает только нынешний выбор полей грида
 			GridHitInfo info = ((GridView)savedGrid.MainView).CalcHitInfo(e.Location);
 			if(e.Button == MouseButtons.Right)
 			{
@@ -324,8 +323,8 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid
 			{
 				send.Checked = true;
 				col.Visible = true;
-				if (savedData.ContainsKey(col) && savedData[col].VisibleIndex >= 0)
-					col.VisibleIndex = savedData[col].VisibleIndex;
+				if (send.Tag != null)
+					col.VisibleIndex = ((GridColumn)send.Tag).VisibleIndex;
 			}
 
 			UpdateBands();
