@@ -160,6 +160,12 @@ namespace Brarovo.Tests
             Assert.Equal(3, log.Length);
             Assert.EndsWith("01.03.2025 - 31.03.2025 | 1 | 1", second[ExternalDocumentType.WRITEOFF_DOCUMENT].Item1);
             Assert.Empty(nothing);
+
+            // текст с разделителем - в кавычках, кавычки внутри удваиваются
+            var quoted = Directory.CreateDirectory(Path.Combine(folder, "quoted")).FullName;
+            var juice = Document(ExternalDocumentType.WRITEOFF_DOCUMENT, "АС-2", new DateTime(2025, 3, 10), "Морс; 0,5 \"л\"");
+            new Csv1CDataSaver(quoted).ExportData(Data(ExternalDocumentType.WRITEOFF_DOCUMENT, new List<ExternalDocument> { juice }), March, state);
+            Assert.Contains(";\"Морс; 0,5 \"\"л\"\"\";", File.ReadAllText(Path.Combine(quoted, "Акт списания.csv"), Encoding.GetEncoding(1251)));
         }
 
         private Csv1CLoader Loader(params string[] storeCodes)

@@ -297,6 +297,8 @@ namespace BrarovoExport.Core
                         default:
                             var val = paramValue.ToString();
                             val = Regex.Replace(val, @"\r\n|\r|\n", " ");
+                            if (val.Contains(CsvRazd))
+                                val = "\"" + val.Replace("\"", "\"\"") + "\"";
                             result.Append(val);
                             break;
                     }
