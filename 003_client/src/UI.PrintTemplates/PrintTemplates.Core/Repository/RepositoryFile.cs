@@ -95,8 +95,10 @@ namespace Brarovo.UI.PrintTemplates.Core.Repository
                 return false;
             }
 
+            var deleted = package.Deleted;
             this.Delete(package);
             package.Name = newName;
+            package.Deleted = deleted;
             this.Save(package);
 
             return true;
