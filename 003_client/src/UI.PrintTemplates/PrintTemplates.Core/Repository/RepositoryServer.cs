@@ -158,8 +158,8 @@ namespace Brarovo.UI.PrintTemplates.Core.Repository
         private void UpdateModifyInfo(TemplatePackage package, TemplateReportItem serverPackage)
         {
             package.Modify.Stamp = serverPackage.Modified;
-            package.Modify.UserGuid = serverPackage.UserModify.Id;
-            package.Modify.UserName = serverPackage.UserModify.NameLocal;
+            package.Modify.UserGuid = serverPackage.UserModify != null ? serverPackage.UserModify.Id : Guid.Empty;
+            package.Modify.UserName = serverPackage.UserModify != null ? serverPackage.UserModify.NameLocal : "";
         }
         
         private TemplatePackage ServerPackageToTemplatePackage(TemplateReportItem serverPackage)
