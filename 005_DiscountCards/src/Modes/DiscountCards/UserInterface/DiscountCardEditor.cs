@@ -156,6 +156,7 @@ namespace Brarovo.UI.DiscountCards
             {
                 this.errorProvider.SetError( this.buttonEditCardNum, Properties.Resources.CardNumberIsEmptyError );
                 this.buttonEditCardNum.Focus( );
+                return false;
             }
             else if( ExistCardNumber( this.buttonEditCardNum.Text, this.cardRecord.Id ) )
             {
