@@ -135,6 +135,7 @@ namespace Brarovo.Plugin.DiscountSystem
 
         public DiscountRightsNative(bool mustBeConfirmed, RoleIdentifier confirmedBy, bool forSecondSlidingOnly)
         {
+            AllowedRoles = new HashSet<RoleIdentifier>();
             MustBeConfirmed = mustBeConfirmed;
             ConfirmedBy = confirmedBy;
             ForSecondSlidingOnly = forSecondSlidingOnly;
