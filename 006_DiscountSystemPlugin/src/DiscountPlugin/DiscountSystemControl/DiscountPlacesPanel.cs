@@ -68,7 +68,6 @@ namespace Brarovo.Plugin.DiscountSystem {
 		private void InitialChecks() {
 			foreach(var record in records.Where(record => record.IsMeaningfulEntity)) {
 				CheckParents(record);
-				return;
 			}
 		}
 
