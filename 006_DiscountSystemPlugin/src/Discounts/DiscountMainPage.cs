@@ -47,6 +47,8 @@ namespace Brarovo.Plugin.DiscountSystem
 
 		public override void OnActivate(bool byNextButton)
 		{
+			bool fillTypes = !isNewDiscountType || listBoxTypes.Items.Count == 0;
+
 			if (!isNewDiscountType)
 			{
 				listBoxTypes.Items.Clear();
@@ -54,7 +56,7 @@ namespace Brarovo.Plugin.DiscountSystem
 
 			foreach (var discountType in DiscountTypeFactory.StoredTypes)
 			{
-				if (discountTypeWrp.DiscountType == null || discountTypeWrp.DiscountType.TypeName == discountType.TypeName)
+				if (fillTypes && (discountTypeWrp.DiscountType == null || discountTypeWrp.DiscountType.TypeName == discountType.TypeName))
 				{
 					listBoxTypes.Items.Add(new NamedValue(discountType.FriendlyName, discountType));
 				}
