@@ -402,6 +402,8 @@ namespace Brarovo.Plugin.DiscountSystem
             bool old_value;
             foreach (DiscountConstraint constraint in constraints)
             {
+                if (constraint.DiscountType is ServiceFeeDiscountTypeNative)
+                    continue;
                 old_value = constraint.Constraints[payment.Id];
                 constraint.Constraints[payment.Id] = value;
                 if (old_value ^ value)
