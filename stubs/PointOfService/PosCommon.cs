@@ -1,4 +1,5 @@
-// Stands in for Microsoft.PointOfService.PosCommon, Msr, DeviceErrorEventArgs, DeviceErrorEventHandler and ErrorCode
+// Stands in for Microsoft.PointOfService.PosCommon, Msr, DeviceErrorEventArgs, DeviceErrorEventHandler, ErrorCode and
+// PosControlException
 // (POS for .NET): the members of a magnetic stripe reader that the product calls. A reader comes from
 // PosExplorer.CreateInstance (StandInMsr.cs).
 using System;
@@ -24,6 +25,11 @@ namespace Microsoft.PointOfService
         public ErrorCode ErrorCode { get; private set; }
 
         public int ErrorCodeExtended { get; private set; }
+    }
+
+    /// <summary>Устройство не выполнило команду</summary>
+    public class PosControlException : Exception
+    {
     }
 
     public abstract class PosCommon

@@ -36,8 +36,24 @@ namespace Brarovo.Framework.POS
             }
 
             msr = (Msr)explorer.CreateInstance(device);
-            msr.Open();
-            msr.Claim(1000);
+            try
+            {
+                msr.Open();
+                msr.Claim(1000);
+            }
+            catch
+            {
+                var failed = msr;
+                msr = null;
+                try
+                {
+                    failed.Close();
+                }
+                catch (PosControlException)
+                {
+                }
+                throw;
+            }
             msr.DataEvent += MsrDataEvent;
             msr.ErrorEvent += MsrErrorEvent;
             msr.DeviceEnabled = true;
