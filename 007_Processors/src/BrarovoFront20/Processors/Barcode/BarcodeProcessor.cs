@@ -50,7 +50,7 @@ namespace Brarovo.Input.Processors
 
             ClearDrivers();
 
-            foreach (string oposBarcodeScanerName in config.OPOSBarcodeScanerName)
+            foreach (string oposBarcodeScanerName in config.OPOSBarcodeScanerName ?? Enumerable.Empty<string>())
             {
                 var driver = new BarcodeOPOSDriver(oposBarcodeScanerName);
                 driver.BarcodeScanned += driver_BarcodeScanned;
@@ -59,7 +59,7 @@ namespace Brarovo.Input.Processors
                 Log.Info(String.Format("Add Driver {0}", driver.Name));
             }
 
-            foreach (string comBarcodeScanerPort in config.ComBarcodeScanerPort)
+            foreach (string comBarcodeScanerPort in config.ComBarcodeScanerPort ?? Enumerable.Empty<string>())
             {
                 var driver = new BarcodeComDriver(comBarcodeScanerPort);
                 driver.BarcodeScanned += driver_BarcodeScanned;
