@@ -117,6 +117,8 @@ namespace Brarovo.Tests
             Assert.Equal("662316/", read("[7]0A1B2C#\r", new[] { "ComCardReaderPrefix=[?]", "ComCardReaderSuffix=#",
                 "ComCardReaderHex=true", "ComCardReaderHexToDec=1", "ComCardReaderAddTrailingSlash=true" }));
             Assert.Equal("010027044", read("0A1B2C\n", new[] { "ComCardReaderHex=true", "ComCardReaderHexToDec=2" }));
+            Assert.Equal("662316", read("[7]0A1B2C#\r\n", new[] { "ComCardReaderPrefix=[?]", "ComCardReaderSuffix=#",
+                "ComCardReaderHex=true", "ComCardReaderHexToDec=1" }));
             Assert.Null(read("X0A1B2C#\r", new[] { "ComCardReaderPrefix=[?]", "ComCardReaderSuffix=#", "ComCardReaderHex=true" }));
             Assert.Null(read("123", new string[0]));
 

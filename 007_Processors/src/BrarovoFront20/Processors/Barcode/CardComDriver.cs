@@ -241,7 +241,7 @@ namespace Brarovo.Input.Processors
                     if (!read.Contains("\r") && !read.Contains("\n") && (minBytesToReceive <= 0 || minBytesToReceive > length))
                         return;
 
-				    read = read.Trim('\0').Trim('\r').Trim('\n');
+				    read = read.Trim('\0', '\r', '\n');
 				    Log.Debug("Line from reader scanned " + read); 
 				}
 
