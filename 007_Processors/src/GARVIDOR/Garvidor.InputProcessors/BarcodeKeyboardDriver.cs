@@ -98,7 +98,7 @@ namespace Brarovo.Input.Processors.BarcodeDrivers
                 && msg.wParam == bufferingTimer && msg.hwnd == IntPtr.Zero)
             {
                 lock (buffer)
-                    ResetBuffering();
+                    StopBuffering();
                 return;
             }
             if (msg.message != WinApi.WM_CHAR)
