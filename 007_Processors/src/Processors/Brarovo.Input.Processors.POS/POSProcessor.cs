@@ -32,6 +32,7 @@ namespace Brarovo.Input.Processors
 
         public override void Detach()
         {
+            MagneticStripeReader.CardSlided -= MagneticStripeReader_CardSlided;
             MagneticStripeReader.Deactivate();
         }
 
