@@ -126,7 +126,7 @@ namespace Brarovo.Tests
         }
 
         [Fact]
-        public void DiscountConverter_MapsTheCardModes_AndTheServiceFeeOnlyOneWay()
+        public void DiscountConverter_MapsTheCardModes_AndTheServiceFeeBothWays()
         {
             Func<bool, bool, DiscountCardMode> mode = (fixedSum, canSetSum) =>
                 ((DiscountCardType)DiscountConverter.DiscountDataFromNative(new DiscountCardTypeNative { Name = "К", FixedSumMode = fixedSum, CanSetSum = canSetSum })).Mode;
@@ -140,7 +140,8 @@ namespace Brarovo.Tests
             Assert.False(fixedSumCard.CanSetSum);
             Assert.Equal(300m, fixedSumCard.Sum);
             Assert.IsType<ServiceFeeDiscountTypeNative>(DiscountConverter.DiscountDataToNative(serviceFee));
-            Assert.Null(DiscountConverter.DiscountDataFromNative(DiscountConverter.DiscountDataToNative(serviceFee)));
+            var back = Assert.IsType<ServiceFeeDiscountType>(DiscountConverter.DiscountDataFromNative(DiscountConverter.DiscountDataToNative(serviceFee)));
+            Assert.Equal(serviceFee.Id, back.Id);
         }
 
         [Fact]

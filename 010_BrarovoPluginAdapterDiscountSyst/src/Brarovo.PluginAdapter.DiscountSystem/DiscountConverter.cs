@@ -48,6 +48,14 @@ namespace Brarovo.PluginAdapter.DiscountSystem
                 return discountCard;
             }
 
+            if (discountTypeNative is ServiceFeeDiscountTypeNative)
+            {
+                var serviceFeeDiscountType = new ServiceFeeDiscountType(discountTypeNative.Id, discountTypeNative.Name);
+                SetDiscountBaseDataFromNative(discountTypeNative, serviceFeeDiscountType);
+
+                return serviceFeeDiscountType;
+            }
+
             if (discountTypeNative is FlyerDiscountTypeNative)
             {
                 var flyerDiscountTypeNative = (FlyerDiscountTypeNative) discountTypeNative;
