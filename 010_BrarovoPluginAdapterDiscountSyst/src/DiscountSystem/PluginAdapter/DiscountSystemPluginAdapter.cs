@@ -140,7 +140,7 @@ namespace Brarovo.PluginAdapter.DiscountSystem
 
             var result = ServiceClientFactory.DiscountService.RemoveDiscountType(nativeDiscountType.Id);
             var retVal = !acHelper.Call(result) || acHelper.Value;
-            if (nativeDiscountType.DiscountPeriod !=null)
+            if (retVal && nativeDiscountType.DiscountPeriod !=null)
                 if (!DeleteDiscountPeriod(nativeDiscountType.DiscountPeriod, out errorMsg))
                     return false;
             
