@@ -231,6 +231,8 @@ namespace Brarovo.UI
             new TextEdit[] { spinEditMonthlyDay, comboMonthlyTime, checkedComboWeeklyDays, comboWeeklyTime,
                 spinEditDailySingleIncrement, comboDailySingleTime, comboDailyStartFrom, spinEditDailyIncrement, textEditCronExpression
             }.ToList().ForEach(control => control.EditValueChanged += RaiseChangedEvent);
+
+            gridView1.CellValueChanged += RaiseChangedEvent;
         }
 
         private void InitRadioButtonMaps()
