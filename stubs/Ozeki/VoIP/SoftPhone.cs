@@ -33,7 +33,7 @@ namespace Ozeki.VoIP
         public RegState State { get; private set; }
     }
 
-    public interface IPhoneLine
+    public interface IPhoneLine : IDisposable
     {
         event EventHandler<RegistrationStateChangedArgs> RegistrationStateChanged;
 
@@ -51,6 +51,8 @@ namespace Ozeki.VoIP
         void UnregisterPhoneLine(IPhoneLine line);
 
         IPhoneCall CreateCallObject(IPhoneLine line, string dialedNumber);
+
+        void Close();
     }
 
     public static class SoftPhoneFactory
@@ -207,6 +209,19 @@ namespace Ozeki.VoIP
             return new SIPCall(phoneLine, new SIPAddress(dialedNumber, account.DomainServerHost, account.DomainServerPort), dialedNumber, Guid.NewGuid().ToString());
         }
 
+        /// <summary>Закрыть софтфон: все его линии освобождаются</summary>
+        public void Close()
+        {
+            List<PhoneLine> closing;
+            lock (lines) { closing = lines.ToList(); }
+            closing.ForEach(line => line.Dispose());
+        }
+
+        public void Remove(PhoneLine line)
+        {
+            lock (lines) { lines.Remove(line); }
+        }
+
         /// <summary>Входящий INVITE: звонок на первую зарегистрированную линию, которая опознала запрос</summary>
         public SIPCall ReceiveInvite(SIPRequestInfo request, SIPAddress callerAddress, SIPCall caller)
         {
@@ -250,6 +265,13 @@ namespace Ozeki.VoIP
             return configuration.SourceIdentifier != null
                 ? configuration.SourceIdentifier.Identify(instanceInfo, request)
                 : Contact.ContactCompare(request.RequestURI);
+        }
+
+        /// <summary>Освободить линию: она снимается с сервера и больше не принимает звонков</summary>
+        public void Dispose()
+        {
+            SoftPhone.Remove(this);
+            SipNetwork.Post(() => SipNetwork.Unregister(this));
         }
 
         public void SetRegState(RegState state)

@@ -151,6 +151,8 @@ namespace Brarovo.Softphone
         {
             Disconnect(DisposeTimeout);
             incomingCallsSubscription.Dispose();
+            phoneLine.Dispose();
+            softPhone.Close();
         }
 
         /// <summary>
