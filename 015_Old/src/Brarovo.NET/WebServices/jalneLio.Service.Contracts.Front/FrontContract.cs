@@ -205,6 +205,9 @@ namespace jalneLio.Service.Contracts.Front
 		/// </summary>
 		/// <param name="requestInfo">Информация об операции над картой лояльности.</param>
 		/// <returns>Результат операции.</returns>
+		[OperationContract]
+		[FaultContract(typeof(Exceptions.JalneLioServiceFault))]
+		[TransactionFlow(TransactionFlowOption.Allowed)]
 		JalneLioOperationResult ApplyDiscount(JalneLioRequestInfo requestInfo);
 
 		/// <summary>
