@@ -228,7 +228,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid
 
 		public void ShowDialog(int x, int y)
 		{
-			ShowDialog(x, y, null);
+			ShowDialog(x, y, savedGrid.MainView as GridView);
 		}
 
 		public void ShowDialog(int x, int y, GridView view)
