@@ -362,7 +362,7 @@ namespace Brarovo.Windows.Forms.Helper
             }
             else
             {
-                var screenWorkingArea = Screen.FromControl(MainFormInstance.MainForm).WorkingArea;
+                var screenWorkingArea = MainFormInstance.MainForm != null ? Screen.FromControl(MainFormInstance.MainForm).WorkingArea : Screen.PrimaryScreen.WorkingArea;
                 if (owner == null)
                 {
                     workingArea = screenWorkingArea;
@@ -423,7 +423,7 @@ namespace Brarovo.Windows.Forms.Helper
                     {
                         if (e.KeyCode == Keys.Escape)
                         {
-                            form.DialogResult = DialogResult.No;
+                            form.DialogResult = buttons.Contains(DialogResult.Cancel) ? DialogResult.Cancel : buttons.Contains(DialogResult.No) ? DialogResult.No : buttons.LastOrDefault();
                             form.Close();
                         }
                     };
