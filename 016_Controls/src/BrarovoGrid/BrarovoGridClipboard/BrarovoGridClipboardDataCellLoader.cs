@@ -68,12 +68,12 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
                         var itemType = instanceType ?? types[0];
                         var itemPropType = itemType.GetProperty(gridView.FocusedColumn.FieldName);
 
-                        if (itemPropType.PropertyType == info.Item.GetType())
+                        if (itemPropType != null && itemPropType.PropertyType.IsInstanceOfType(info.Item))
                         {
                             ReflectionHelper.SetProperty(gridDataSource[gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle)],
                                 gridView.FocusedColumn.FieldName, info.Item);
+                            addedRowInds.Add(gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle));
                         }
-                        addedRowInds.Add(gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle));
                     }
 
                     clipboard.AfterPasteObject(data);
