@@ -122,6 +122,14 @@ namespace Brarovo.Tests
                     grid.Clipboard.CopyToClipboard();
                     grid.Clipboard.PasteFromClipBoard();
                     Assert.Equal(4, rows.Count);
+
+                    // в отсортированном гриде запись встаёт в список перед записью строки в фокусе
+                    view.Columns["Price"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+                    view.FocusedRowHandle = view.GetRowHandle(3);
+                    grid.Clipboard.CopyToClipboard();
+                    view.FocusedRowHandle = view.GetRowHandle(1);
+                    grid.Clipboard.PasteFromClipBoard();
+                    Assert.Equal(new[] { "Борщ 250", "Суп 200", "Плов 320", "Борщ 250", "Суп 200" }, rows.Select(d => d.ToString()));
                 }
             });
         }

@@ -88,6 +88,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
             {
                 rowHandle = gridView.RowCount - 1;
             }
+            rowHandle = gridView.GetDataSourceRowIndex(rowHandle);
 
             if (rowHandle < 0)
             {
