@@ -44,7 +44,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
             IList rows = (IList)this.gridView.DataSource;
             BrarovoGridColumn brarovoGridColumn = (BrarovoGridColumn)this.gridView.FocusedColumn;
 
-            if (brarovoGridColumn != null && rows != null)
+            if (brarovoGridColumn != null && rows != null && brarovoGridColumn.AllowCopy && !string.IsNullOrEmpty(brarovoGridColumn.Column.FieldName))
             {
                 BrarovoClipboardOperationInfoCell info = new BrarovoClipboardOperationInfoCell(BrarovoClipboardOperationType.Cut);
 
