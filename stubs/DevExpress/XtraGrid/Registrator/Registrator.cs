@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid.Registrator
         }
     }
 
-    internal class BandedGridInfoRegistrator : GridInfoRegistrator
+    public class BandedGridInfoRegistrator : GridInfoRegistrator
     {
         public override string ViewName => "BandedGridView";
 

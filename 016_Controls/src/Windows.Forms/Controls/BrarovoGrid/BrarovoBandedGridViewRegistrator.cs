@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 
 namespace Brarovo.Windows.Forms.Controls.BrarovoGrid
 {
-    public class BrarovoBandedGridViewRegistrator : GridInfoRegistrator
+    public class BrarovoBandedGridViewRegistrator : BandedGridInfoRegistrator
     {
         #region GridInfoRegistrator Members
 
