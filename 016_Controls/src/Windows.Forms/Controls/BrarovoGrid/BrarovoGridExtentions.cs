@@ -43,7 +43,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid
         /// </summary>
         public static IEnumerable<T> GetChildRowsInGroup<T>(GridView view, int groupRowHandle) where T : class
         {
-            for (var rowHandle = 0; view.IsDataRow(rowHandle); rowHandle++)
+            for (var rowHandle = 0; view.IsDataRow(rowHandle) && rowHandle < view.DataRowCount; rowHandle++)
             {
                 var parent = view.GetParentRowHandle(rowHandle);
                 while (parent != GridControl.InvalidRowHandle && parent != groupRowHandle)

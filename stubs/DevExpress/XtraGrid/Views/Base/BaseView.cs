@@ -257,7 +257,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal List<GridColumn> GroupColumns => Enumerable.Range(0, SortInfo.GroupCount).Select(i => SortInfo[i].Column).ToList();
 
-        internal int DataRowCount => dataRows.Count;
+        public int DataRowCount => dataRows.Count;
 
         protected virtual GridColumnCollection CreateColumnCollection()
         {
