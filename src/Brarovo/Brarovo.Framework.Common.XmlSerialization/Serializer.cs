@@ -48,7 +48,7 @@ namespace Brarovo.Framework.Common.XmlSerialization
         /// <param name="skipUnknownFields">пропускать поля, которых нет в типе (иначе ошибка)</param>
         public static T Deserialize<T>(string xml, bool skipUnknownFields)
         {
-            var document = new XmlDocument();
+            var document = new XmlDocument { PreserveWhitespace = true };
             document.LoadXml(xml);
             return (T)new XmlObjectReader(skipUnknownFields).Read(document.DocumentElement, typeof(T));
         }
@@ -72,7 +72,7 @@ namespace Brarovo.Framework.Common.XmlSerialization
         /// </summary>
         public static T Deserialize<T>(XmlReader reader, SimpleDeserializationContext context, bool skipUnknownFields)
         {
-            var document = new XmlDocument();
+            var document = new XmlDocument { PreserveWhitespace = true };
             document.Load(reader);
             return (T)new XmlObjectReader(skipUnknownFields) { Context = context }.Read(document.DocumentElement, typeof(T));
         }
@@ -316,7 +316,8 @@ namespace Brarovo.Framework.Common.XmlSerialization
                 }
                 if (value is IEnumerable && types != null)
                 {
-                    var add = value is IList ? null : type.GetMethod("Add", new[] { types[0] });
+                    var add = value is IList ? null : type.GetMethod("Add", new[] { types[0] })
+                                                      ?? typeof(ICollection<>).MakeGenericType(types[0]).GetMethod("Add");
                     foreach (var child in children)
                     {
                         var item = Read(child, types[0]);
