@@ -28,7 +28,7 @@ namespace Brarovo.UI.Common
                 {
                     e.NewValue = model.GetValue(e.NewValue);
                 }
-                else if (e.NewValue is string && !Properties.AddIfNotExists)
+                else if (e.NewValue is string && !Properties.AddIfNotExists && !Properties.Items.Contains(e.NewValue))
                 {
                     e.NewValue = null;
                 }
