@@ -2,7 +2,7 @@ namespace Brarovo.Data
 {
     /// <summary>
     /// Режим автоматической корректировки затрат. У каждого значения два имени: экран настроек системы
-    /// называет их None/Disabled/Cron, панель корректировки - Off/Auto/Schedule.
+    /// называет их Disabled/None/Cron, панель корректировки - Off/Auto/Schedule.
     /// </summary>
     public enum CostCorrectionType
     {
