@@ -34,12 +34,12 @@ namespace Brarovo.Examples
             var cache = EntityManager.INSTANCE;
 
             var customer = new Customer(Guid.NewGuid(), args[0], null, args[1]);
-            var courier = cache.GetAll<OrderType>().First(t => t.OrderServiceType == OrderServiceType.DELIVERY_BY_COURIER);
+            var courierOrderType = cache.GetAll<OrderType>().First(t => t.OrderServiceType == OrderServiceType.DELIVERY_BY_COURIER);
             var street = cache.GetAll<Street>().First();
             var products = cache.GetAll<Product>();
             var courierOnDuty = cache.GetAll<DeliveryCourierLocation>().First().Courier;
-            var first = NewOrder(customer, courier, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(1), products.Take(1));
-            var second = NewOrder(customer, courier, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(2), new[] { products.First(), products.Last() });
+            var first = NewOrder(customer, courierOrderType, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(1), products.Take(1));
+            var second = NewOrder(customer, courierOrderType, cache.GetAll<DeliveryTerminal>().First(), street, DateTime.Now.AddHours(2), new[] { products.First(), products.Last() });
             second.Courier = courierOnDuty;
 
             // сохранение: синхронный вызов
