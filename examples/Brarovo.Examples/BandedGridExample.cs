@@ -50,7 +50,7 @@ namespace Brarovo.Examples
             var rowType = typeof(Row<,,,,,,,,,>).MakeGenericType(types.Concat(Enumerable.Repeat(typeof(object), 10 - types.Length)).ToArray());
             var rows = ReadRows(lines, types, rowType);
 
-            // Раскладки гридов - у каждого пользователя свои, в папке данных запуска (как в бэк-офисе)
+            // Раскладки гридов - у каждого пользователя свои, рядом с программой (как в бэк-офисе)
             LayoutSaveHelperBuilder.Factory = new RMSLayoutSaveHelperFactory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Layouts", Environment.UserName));
 
             var form = new Form { Text = Path.GetFileName(args[0]), Width = 800, Height = 400 };

@@ -17,7 +17,7 @@ namespace Brarovo.Examples
     /// Поднимает стенд-ин сервиса на 127.0.0.1 (порт <c>CardServicePort</c> из App.config) и обращается к нему через
     /// канал WCF. Сервис выдает гостям организации (<c>JalneLioOrganizationId</c>) карты ISSUED_CARD с балансом BALANCE;
     /// касса (<c>TerminalId</c>) авторизует гостя по карте CARD, оплачивает бонусами сумму SUM и читает баланс обратно.
-    /// Ошибку сервиса (неизвестная карта, недостаточно бонусов) печатает из ифта JalneLioServiceFault, код выхода 1.
+    /// Ошибку сервиса (неизвестная карта, недостаточно бонусов) печатает из FaultException с JalneLioServiceFault, код выхода 1.
     /// </summary>
     public static class CardServiceExample
     {

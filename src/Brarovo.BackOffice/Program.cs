@@ -39,7 +39,7 @@ namespace Brarovo.BackOffice
             BackgroundTaskExtension.StartBackgroundTaskFunc = BackgroundTaskContext.Start;
             MultiDepartmentsProvider.Instance = new SettingsDepartmentsProvider(ConfigurationManager.AppSettings);
             SetLicenseService(Path.Combine(baseDir, "License"));
-            // Раскладки гридов и других контролов - у каждого пользователя свои, в папке данных запуска
+            // Раскладки гридов и других контролов - у каждого пользователя свои, рядом с программой
             LayoutSaveHelperBuilder.Factory = new RMSLayoutSaveHelperFactory(Path.Combine(baseDir, "Layouts", Environment.UserName));
             ServerConnection.Connect(new BackOfficeServer.Server());
 

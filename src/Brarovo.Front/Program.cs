@@ -40,8 +40,8 @@ namespace Brarovo.Front
             var input = new InputProcessorHost(new AppSettingsCardReaderConfig(ConfigurationManager.AppSettings), form);
             input.Start(Loader.GetFrontProcessors());
 
-            // Другие службы фронта (софтфон, браузер, фабрика служб доставки) запускаются здесь,
-            // каждая со своей вкладкой окна: form.AddTab(...)
+            // Другие службы фронта запускаются здесь: софтфон и браузер - каждый со своей вкладкой окна (form.AddTab),
+            // фабрика служб доставки пишет в общий список событий
             var phones = SoftphonePanel.Start(ConfigurationManager.AppSettings, form);
             BrowserPanel.Start(ConfigurationManager.AppSettings, form);
             ServerConnection.Connect(new BackOfficeServer.Server());
