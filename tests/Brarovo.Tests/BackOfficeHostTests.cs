@@ -44,8 +44,8 @@ namespace Brarovo.Tests
 
         private class OtherPlugin : IPlugin
         {
-            public bool AdapterSet;
-            public void SetAdapter(IPluginAdapter adapter) { AdapterSet = adapter == null; }
+            public bool GotNoAdapter;
+            public void SetAdapter(IPluginAdapter adapter) { GotNoAdapter = adapter == null; }
         }
 
         private class Adapter : IPluginAdapter
@@ -71,7 +71,7 @@ namespace Brarovo.Tests
             Assert.Same(adapter, plugin.Adapter);
             Assert.Same(plugin, adapter.Active);
             Assert.Single(host.Bindings);
-            Assert.True(other.AdapterSet);
+            Assert.True(other.GotNoAdapter);
             Assert.True(adapter.Deactivated);
         }
 
