@@ -122,10 +122,10 @@ namespace Microsoft.PointOfService
             track1 = Encoding.ASCII.GetBytes(tracks.Groups["track1"].Value);
             track2 = Encoding.ASCII.GetBytes(tracks.Groups["track2"].Value);
             track3 = Encoding.ASCII.GetBytes(tracks.Groups["track3"].Value);
-            var data = DataEvent;
-            if (data != null)
+            var dataHandler = DataEvent;
+            if (dataHandler != null)
             {
-                data(this, new DataEventArgs(0));
+                dataHandler(this, new DataEventArgs(0));
             }
         }
     }

@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors
     /// <summary>Окно сообщения: значок, текст и по кнопке SimpleButton на каждый DialogResult.</summary>
     public class XtraMessageBoxForm : XtraForm
     {
-        private const int Margin4 = 12;
+        private const int Spacing = 12;
 
         public XtraMessageBoxForm()
         {
@@ -69,16 +69,16 @@ namespace DevExpress.XtraEditors
         public DialogResult ShowMessageBoxDialog(XtraMessageBoxArgs message)
         {
             Text = message.Caption;
-            var x = Margin4;
+            var x = Spacing;
             if (message.Icon != null)
             {
-                var picture = new PictureBox { Image = message.Icon.ToBitmap(), Location = new Point(Margin4, Margin4), Size = new Size(32, 32) };
+                var picture = new PictureBox { Image = message.Icon.ToBitmap(), Location = new Point(Spacing, Spacing), Size = new Size(32, 32) };
                 Controls.Add(picture);
-                x += 32 + Margin4;
+                x += 32 + Spacing;
             }
-            var maxTextWidth = MaximumSize.Width > 0 ? MaximumSize.Width - x - 2 * Margin4 : 600;
+            var maxTextWidth = MaximumSize.Width > 0 ? MaximumSize.Width - x - 2 * Spacing : 600;
             var textSize = TextRenderer.MeasureText(message.Text ?? string.Empty, Font, new Size(maxTextWidth, 0), TextFormatFlags.WordBreak);
-            var label = new Label { Text = message.Text, Location = new Point(x, Margin4), Size = textSize };
+            var label = new Label { Text = message.Text, Location = new Point(x, Spacing), Size = textSize };
             Controls.Add(label);
 
             var buttons = new List<SimpleButton>();
@@ -88,17 +88,17 @@ namespace DevExpress.XtraEditors
                 Controls.Add(button);
                 buttons.Add(button);
             }
-            var top = Margin4 + Math.Max(textSize.Height, message.Icon != null ? 32 : 0) + Margin4;
+            var top = Spacing + Math.Max(textSize.Height, message.Icon != null ? 32 : 0) + Spacing;
             var buttonsWidth = 0;
             foreach (var button in buttons) buttonsWidth += button.Width + 6;
-            var width = Math.Max(x + textSize.Width + Margin4, buttonsWidth + 2 * Margin4);
+            var width = Math.Max(x + textSize.Width + Spacing, buttonsWidth + 2 * Spacing);
             var left = (width - buttonsWidth) / 2;
             foreach (var button in buttons)
             {
                 button.Location = new Point(left, top);
                 left += button.Width + 6;
             }
-            ClientSize = new Size(width, top + 23 + Margin4);
+            ClientSize = new Size(width, top + 23 + Spacing);
             var index = message.DefaultButtonIndex;
             if (index >= 0 && index < buttons.Count)
             {

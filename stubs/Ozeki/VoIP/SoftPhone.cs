@@ -130,9 +130,9 @@ namespace Ozeki.VoIP
             }
         }
 
-        static string AddressOfRecord(string userName, SIPAccount server)
+        static string AddressOfRecord(string userName, SIPAccount account)
         {
-            return userName + "@" + server.DomainServerHost + ":" + server.DomainServerPort;
+            return userName + "@" + account.DomainServerHost + ":" + account.DomainServerPort;
         }
 
         public static bool Register(PhoneLine line)
