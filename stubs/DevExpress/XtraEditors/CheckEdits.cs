@@ -170,7 +170,7 @@ namespace DevExpress.XtraEditors
             for (var i = 0; i < buttons.Count; i++) buttons[i].Checked = i == index;
         }
 
-        /// <summary>Пункты в ряд, если ширины хватает, иначе столбиком.</summary>
+        /// <summary>Пункты столбиком, если хватает высоты (20 пикселей на пункт), иначе в ряд.</summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);

@@ -414,7 +414,7 @@ namespace DevExpress.XtraEditors
             var selected = SelectedItem;
             InnerList.BeginUpdate();
             InnerList.Items.Clear();
-            foreach (var item in (IEnumerable)DataSourceRows() ?? Items) InnerList.Items.Add(item);
+            foreach (var item in DataSourceRows() ?? Items) InnerList.Items.Add(item);
             InnerList.EndUpdate();
             if (selected != null && InnerList.Items.Contains(selected)) SelectedItem = selected;
         }

@@ -414,7 +414,7 @@ namespace DevExpress.XtraGrid
             else if (e.Button == MouseButtons.Right && hit.InRow) view.ShowRowMenu(this, e.Location, hit);
         }
 
-        /// <summary>Счётчик, по которому видно, что обработчики мыши сами поменяли сортировку.</summary>
+        /// <summary>Отпечаток (хеш) сортировки, по которому видно, что обработчики мыши сами поменяли сортировку.</summary>
         private int SortVersion()
         {
             var hash = view.SortInfo.Count * 31 + view.SortInfo.GroupCount;

@@ -1022,7 +1022,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public List<GroupNode> Children { get; } = new List<GroupNode>();
     }
 
-    /// <summary>Фильтр представления (условий код не задаёт; очистка сообщает об изменении).</summary>
+    /// <summary>Фильтр представления: условие - ColumnView.ActiveFilterCriteria; Clear снимает его, смена сообщается Changed.</summary>
     public class ViewFilter
     {
         private readonly ColumnView view;
