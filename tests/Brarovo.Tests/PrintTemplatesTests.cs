@@ -167,6 +167,36 @@ namespace Brarovo.Tests
         }
 
         [Fact]
+        public void EditorSave_ThatTheServerFails_IsNotReportedAsSaved_AndKeepsTheWindowOpen()
+        {
+            var package = new TemplateDirector(null).Invoke(new List<IModelTemplate> { new ModelWriteoff() }, "Акты списания");
+            // Сервер не может записать файл шаблонов
+            var templatesFile = Path.Combine(folder, "TemplateReports.xml");
+            File.Delete(templatesFile);
+            Directory.CreateDirectory(templatesFile);
+
+            var forms = Application.OpenForms.Cast<Form>().ToList();
+            using (var window = new TemplateEditorWindow(package))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var saved = 0;
+                window.Saving += (sender, e) => saved++;
+                // Сообщения и вопрос «Сохранить?» получают ответ «Да»
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Except(forms).Where(form => form != window).ToList()
+                    .ForEach(form => form.DialogResult = DialogResult.Yes);
+                timer.Start();
+                window.Show();
+                var toolStrip = window.Controls.Find("stiRibbonDesignerControl", true).Single().Controls.OfType<ToolStrip>().Single();
+                toolStrip.Items[0].PerformClick();
+                Assert.Equal(0, saved);
+
+                ((Stimulsoft.Report.Design.StiDesignerControl)toolStrip.Parent).Report.IsModified = true;
+                window.Close();
+                Assert.Equal(new object[] { 0, false }, new object[] { saved, window.IsDisposed });
+            }
+        }
+
+        [Fact]
         public void StoredTemplate_IsRenamed_Deleted_AndRestored_OnTheServer()
         {
             var director = new TemplateDirector(null);

@@ -164,21 +164,25 @@ namespace Brarovo.UI.PrintTemplates.Core
             window.SaveReport();
         }
 
-        private void SaveReport()
+        private bool SaveReport()
         {
             var package = Package;
             var report = stiRibbonDesignerControl.Report;
             if (report == null)
             {
-                return;
+                return true;
             }
 
             package.SaveData(report);
-            Director.Repository.Save(package);
+            if (!Director.Repository.Save(package))
+            {
+                return false;
+            }
 
             //Информируем пользователя
             GuiUtil.ShowInfoMessage(this, Resources.PrintTemplateManagerSaveTemplateSucceed);
             RaiseSavingEvent();
+            return true;
         }
 
         #endregion
@@ -234,7 +238,7 @@ namespace Brarovo.UI.PrintTemplates.Core
             //Закрываем окно, если выполнили сохранение
             if (dialogResult == DialogResult.Yes)
             {
-                SaveReport();
+                e.Cancel = !SaveReport();
             }
         }
 
