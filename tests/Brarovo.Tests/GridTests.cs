@@ -161,6 +161,25 @@ namespace Brarovo.Tests
         }
 
         [Fact]
+        public void InCellModeTheCopiedCellIsPastedIntoTheFocusedCellOfAListBehindABindingSource()
+        {
+            var rows = new List<Dish> { NewDish("Плов", 320), NewDish("Щи", 150) };
+            using (var grid = CreateGrid(new BindingSource(rows, null)))
+            {
+                // Так буфер собирает грид в режиме ClipboardMode.Cell (CreateMainView)
+                grid.Clipboard.CilpboardDataFormer = new BrarovoGridClipboardDataCellFormer();
+                grid.Clipboard.ClipboardDataLoader = new BrarovoGridClipboardDataCellLoader();
+                var view = View(grid);
+                view.FocusedColumn = view.Columns["Name"];
+                view.FocusedRowHandle = view.GetRowHandle(0);
+                grid.Clipboard.CopyToClipboard();
+                view.FocusedRowHandle = view.GetRowHandle(1);
+                grid.Clipboard.PasteFromClipBoard();
+                Assert.Equal(new[] { "Плов 320", "Плов 150" }, rows.Select(d => d.ToString()));
+            }
+        }
+
+        [Fact]
         public void HeaderClicksSortByTheClickedColumnKeepingTheEarlierOnes()
         {
             var rows = new List<Dish> { NewDish("Борщ", 200), NewDish("Плов", 320), NewDish("Борщ", 250), NewDish("Суп", 180) };

@@ -58,7 +58,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
                 var info = new BrarovoClipboardOperationInfoCell(BrarovoClipboardOperationType.Paste);
                 info.FocusedColumn = gridView.FocusedColumn;
                 info.FocusedRowHandle = gridView.FocusedRowHandle;
-                var types = gridDataSource.GetType().GetGenericArguments();
+                var types = GetDataSource().GetType().GetGenericArguments();
                 foreach (var data in pastedRecords)
                 {
                     info.Item = data;

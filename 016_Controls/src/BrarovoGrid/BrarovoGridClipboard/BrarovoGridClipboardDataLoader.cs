@@ -169,7 +169,7 @@ namespace Brarovo.Windows.Forms.Controls.BrarovoGrid.BrarovoGridClipboard
 
         #region private methods
 
-        private object GetDataSource()
+        protected object GetDataSource()
         {
             var data = gridView.DataSource;
             if (data is BindingSource)
