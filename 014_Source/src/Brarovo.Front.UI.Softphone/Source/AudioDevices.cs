@@ -96,7 +96,7 @@ namespace Brarovo.Softphone
             ringbackPlayer = new WaveStreamPlayback(ringbackStream, true, false);
             connector.Connect(ringbackPlayer, speaker);
 
-            var ringtoneStream = GetType().Assembly.GetManifestResourceStream("Brarovo.Softphone.Resources.ringback.wav");
+            var ringtoneStream = GetType().Assembly.GetManifestResourceStream("Brarovo.Softphone.Resources.ringtone.wav");
             ringtonePlayer = new WaveStreamPlayback(ringtoneStream, true, false);
             connector.Connect(ringtonePlayer, speaker);
         }
