@@ -137,17 +137,37 @@ namespace Brarovo.Framework.Common.XmlSerialization
             return Regex.Replace(type.AssemblyQualifiedName, @", (Version|Culture|PublicKeyToken)=[^,\]]+", string.Empty);
         }
 
+        /// <summary>
+        /// Тип по имени из атрибута t. Сборка берётся из загруженных или из папки программы; годен только тип, который
+        /// пишут значения продукта (<see cref="IsKnown"/>), иначе ошибка
+        /// </summary>
         internal static Type ResolveType(string name)
         {
             var type = Type.GetType(name,
                 assemblyName => AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == assemblyName.Name)
-                                ?? Assembly.Load(assemblyName),
+                                ?? (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyName.Name + ".dll")) ? Assembly.Load(assemblyName) : null),
                 null, false);
-            if (type == null)
+            if (type == null || !IsKnown(type))
             {
                 throw new BrarovoException("Unknown type in XML: " + name);
             }
             return type;
+        }
+
+        /// <summary>
+        /// Простой тип, object, тип сборки продукта (этой или ссылающейся на неё) или коллекция System.Collections.Generic,
+        /// с аргументами и элементами массива из таких же типов
+        /// </summary>
+        private static bool IsKnown(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsKnown(type.GetElementType());
+            }
+            var product = typeof(Serializer).Assembly;
+            return (IsSimple(type) || type == typeof(object) || type.IsGenericType && type.Namespace == "System.Collections.Generic" || type.Assembly == product
+                    || type.Assembly.GetReferencedAssemblies().Any(a => a.Name == product.GetName().Name))
+                   && type.GetGenericArguments().All(IsKnown);
         }
 
         private sealed class XmlObjectWriter
