@@ -186,11 +186,11 @@ namespace Brarovo.Tests
                     .ForEach(form => form.DialogResult = DialogResult.Yes);
                 timer.Start();
                 window.Show();
-                var toolStrip = window.Controls.Find("stiRibbonDesignerControl", true).Single().Controls.OfType<ToolStrip>().Single();
-                toolStrip.Items[0].PerformClick();
+                var designer = (Stimulsoft.Report.Design.StiDesignerControl)window.Controls.Find("stiRibbonDesignerControl", true).Single();
+                designer.Controls.OfType<ToolStrip>().Single().Items[0].PerformClick();
                 Assert.Equal(0, saved);
 
-                ((Stimulsoft.Report.Design.StiDesignerControl)toolStrip.Parent).Report.IsModified = true;
+                designer.Report.IsModified = true;
                 window.Close();
                 Assert.Equal(new object[] { 0, false }, new object[] { saved, window.IsDisposed });
             }
